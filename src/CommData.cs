@@ -1,0 +1,227 @@
+using System;
+using System.Xml;
+
+public class CommData : FNode {
+	public CommData() {
+	}
+
+	public Portrait portrait;
+
+	public string name = string.Empty;
+
+	public string music = string.Empty;
+
+	public DialogueTree dialoguetree;
+
+	public string document = string.Empty;
+
+	public string path = string.Empty;
+
+	public int questItem = 999;
+
+	public void dialoagueForId(string id, string doc, string dir)
+	{
+		XmlDocument xmlDocument = new XmlDocument();
+		xmlDocument.Load(doc);
+		XmlElement documentElement = xmlDocument.DocumentElement;
+		// Closes the attribute predicate opened by dir, so dir must end with "[@id='" and the id
+		// must not contain a single quote.
+		string xpath = dir + id + "']";
+		// SelectSingleNode returns null when no dialogue matches, and the loop below then throws
+		// on xmlNode.ChildNodes.
+		XmlNode xmlNode = documentElement.SelectSingleNode(xpath);
+		dialoguetree = new DialogueTree();
+		// Only "response" children become nodes, so a response's index in the tree is its position
+		// among response elements, and goto values refer to that position.
+		for (int i = 0; i < xmlNode.ChildNodes.Count; i++)
+		{
+			if (xmlNode.ChildNodes[i].Name == "response")
+			{
+				DialogueNode dialogueNode = new DialogueNode();
+				foreach (object obj in xmlNode.ChildNodes[i].ChildNodes)
+				{
+					XmlNode xmlNode2 = (XmlNode)obj;
+					if (xmlNode2.Name == "text")
+					{
+						dialogueNode.nodeText = xmlNode2.InnerText;
+					}
+					else if (xmlNode2.Name == "choice")
+					{
+						DialogueChoice dialogueChoice = new DialogueChoice();
+						// The choice is added before its fields are parsed; later fields in the
+						// same choice element overwrite earlier ones because amount and
+						// requirement are shared.
+						dialogueNode.addChoice(dialogueChoice);
+						foreach (object obj2 in xmlNode2.ChildNodes)
+						{
+							XmlNode xmlNode3 = (XmlNode)obj2;
+							if (xmlNode3.Name == "ctext")
+							{
+								dialogueChoice.choiceText = xmlNode3.InnerText;
+							}
+							else if (xmlNode3.Name == "hex" && xmlNode3.InnerText != null && xmlNode3.InnerText != string.Empty)
+							{
+								dialogueChoice.hexValue = xmlNode3.InnerText;
+							}
+							else if (xmlNode3.Name == "goto")
+							{
+								// int.Parse throws on empty or non-numeric text. Values below 900
+								// are node indices; 999, 989, 988, 987, 990, 991 and values above
+								// 9980 are actions handled by CommunicationsScreen.
+								dialogueChoice.indexToGoTo = int.Parse(xmlNode3.InnerText);
+							}
+							else if (xmlNode3.Name == "req" && xmlNode3.InnerText != string.Empty)
+							{
+								// The whole text must be exactly "993"; it only marks the choice
+								// to show an alert when it raises a planet level.
+								if (xmlNode3.InnerText == "993")
+								{
+									dialogueChoice.alert = true;
+								}
+								string[] array = xmlNode3.InnerText.Split(new char[]
+								{
+									'='
+								});
+								// "989=planet" drops the choice when the planet is not complete at
+								// load time, so the check is not repeated when the screen is
+								// shown.
+								if (array[0] == "989" && !StatsAndModiferManager.isPlanetComplete(array[1]))
+								{
+									dialogueChoice.deleate = true;
+								}
+								if (array[0] == "997")
+								{
+									dialogueChoice.requiresPlanetComplete = true;
+									dialogueChoice.requirement = array[1];
+								}
+								else if (array[0] == "996")
+								{
+									dialogueChoice.requiresPlanetLevel = true;
+									// Format "996=planet*level", for example "996=X*3" requires
+									// zone level 3 of planet X. A missing '*' throws
+									// IndexOutOfRangeException.
+									string[] array2 = array[1].Split(new char[]
+									{
+										'*'
+									});
+									dialogueChoice.requirement = array2[0];
+									dialogueChoice.amount = int.Parse(array2[1]);
+								}
+								else if (array[0] == "994")
+								{
+									dialogueChoice.requiresMapLevel = true;
+									dialogueChoice.maplevel = int.Parse(array[1]);
+								}
+							}
+							else if (xmlNode3.Name == "addpl" && xmlNode3.InnerText != string.Empty)
+							{
+								dialogueChoice.givesNewPlanetLevel = true;
+								// Format "planet*level"; amountToGive is the target level, not an
+								// increment.
+								string[] array3 = xmlNode3.InnerText.Split(new char[]
+								{
+									'*'
+								});
+								dialogueChoice.planetToUpgrade = array3[0];
+								dialogueChoice.amountToGive = int.Parse(array3[1]);
+							}
+							else if (xmlNode3.Name == "itemreq" && xmlNode3.InnerText != string.Empty)
+							{
+								dialogueChoice.requiresItem = true;
+								// Format "item*count", for example "scrap*5" needs a stack of at
+								// least 5. This shares amount with giveDY and addrep, so a choice
+								// combining them keeps whichever is parsed last.
+								string[] array4 = xmlNode3.InnerText.Split(new char[]
+								{
+									'*'
+								});
+								dialogueChoice.requirement = array4[0];
+								dialogueChoice.amount = int.Parse(array4[1]);
+							}
+							else if (xmlNode3.Name == "giveDY" && xmlNode3.InnerText != string.Empty)
+							{
+								dialogueChoice.givesMoney = true;
+								dialogueChoice.amount = int.Parse(xmlNode3.InnerText);
+							}
+							else if (xmlNode3.Name == "dropItem" && xmlNode3.InnerText != string.Empty)
+							{
+								dialogueChoice.dropsItem = true;
+								dialogueChoice.itemToDrop = xmlNode3.InnerText;
+							}
+							else if (xmlNode3.Name == "questitem" && xmlNode3.InnerText != string.Empty)
+							{
+								dialogueChoice.givesQuestItem = true;
+								dialogueChoice.itemToDrop = xmlNode3.InnerText;
+							}
+							else if (xmlNode3.Name == "addrep" && xmlNode3.InnerText != string.Empty)
+							{
+								// Format "faction*amount"; amount may be negative. A zero amount
+								// or an unknown faction leaves the choice without any rep flag.
+								string[] array5 = xmlNode3.InnerText.Split(new char[]
+								{
+									'*'
+								});
+								int num = int.Parse(array5[1]);
+								if (num != 0 && array5[0] == "human")
+								{
+									dialogueChoice.adjustsHumanRep = true;
+									dialogueChoice.amount = num;
+									dialogueChoice.adjustsRep = true;
+								}
+								else if (num != 0 && array5[0] == "anoa")
+								{
+									dialogueChoice.adjustsAnoaRep = true;
+									dialogueChoice.amount = num;
+									dialogueChoice.adjustsRep = true;
+								}
+								else if (num != 0 && array5[0] == "kaidun")
+								{
+									dialogueChoice.adjustskaidunRep = true;
+									dialogueChoice.amount = num;
+									dialogueChoice.adjustsRep = true;
+								}
+								else if (num != 0 && array5[0] == "kursha")
+								{
+									dialogueChoice.adjustsKursahRep = true;
+									dialogueChoice.amount = num;
+									dialogueChoice.adjustsRep = true;
+								}
+								else if (num != 0 && array5[0] == "suna")
+								{
+									dialogueChoice.adjustsSunaRep = true;
+									dialogueChoice.amount = num;
+									dialogueChoice.adjustsRep = true;
+								}
+								else if (num != 0 && array5[0] == "pirate")
+								{
+									dialogueChoice.adjustsPirateRep = true;
+									dialogueChoice.amount = num;
+									dialogueChoice.adjustsRep = true;
+								}
+							}
+						}
+						// A deleted choice is forced to require completion of planet "1986", so
+						// showChoices hides it unless that planet is complete. Item, rep and drop
+						// flags are left as parsed.
+						if (dialogueChoice.deleate)
+						{
+							dialogueChoice.requiresMapLevel = false;
+							dialogueChoice.requiresPlanetComplete = true;
+							dialogueChoice.requiresPlanetLevel = false;
+							dialogueChoice.amount = 0;
+							dialogueChoice.amountToGive = 0;
+							dialogueChoice.planetToUpgrade = string.Empty;
+							dialogueChoice.givesNewPlanetLevel = false;
+							dialogueChoice.givesMoney = false;
+							dialogueChoice.givesQuestItem = false;
+							dialogueChoice.requirement = "1986";
+						}
+					}
+				}
+				// Nodes are added in document order, so node 0 is the first response and is shown
+				// first by setCommData.
+				dialoguetree.addAReponse(dialogueNode);
+			}
+		}
+	}
+}

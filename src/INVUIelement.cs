@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base for the inventory screen panels; adds nothing to CRobject.
+/// </summary>
+public class INVUIelement : CRobject {
+
+	public INVUIelement(){
+		}
+	
+}
