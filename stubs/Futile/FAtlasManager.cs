@@ -1,0 +1,164 @@
+// Replacement for the Futile 2D scene-graph library (a small working stand-in written from the game's calls):
+// atlases, images, elements and fonts. The game's art and font files are not in the repository, so loading
+// only records names: an element that no loaded atlas holds is a blank 32x32 px placeholder made on request
+// (and kept, so the same name gives the same element), and a font is a placeholder with 8x8 px glyphs and an
+// 8 px advance. Pixel sizes become points through Futile.resourceScale.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FAtlasElement
+{
+	public string name;
+	public FAtlas atlas;
+	// In points, from the element's top-left within its source image.
+	public Rect sourceRect;
+	public Vector2 sourceSize;
+	public Vector2 sourcePixelSize;
+
+	public FAtlasElement()
+	{
+	}
+
+	/// <summary>A blank element of the given size in pixels.</summary>
+	internal static FAtlasElement MakeBlank(string name, float pixelWidth, float pixelHeight)
+	{
+		FAtlasElement element = new FAtlasElement();
+		element.name = name;
+		element.sourcePixelSize = new Vector2(pixelWidth, pixelHeight);
+		element.sourceSize = new Vector2(pixelWidth / Futile.resourceScale, pixelHeight / Futile.resourceScale);
+		element.sourceRect = new Rect(0f, 0f, element.sourceSize.x, element.sourceSize.y);
+		return element;
+	}
+}
+
+public class FAtlas
+{
+	public string name;
+	public string imagePath;
+	public bool isSingleImage;
+	public Texture texture;
+	public List<FAtlasElement> elements = new List<FAtlasElement>();
+
+	public FAtlas(string name, string imagePath, bool isSingleImage)
+	{
+		this.name = name;
+		this.imagePath = imagePath;
+		this.isSingleImage = isSingleImage;
+	}
+}
+
+/// <summary>A font whose glyph file is missing: every character is the same size.</summary>
+public class FFont
+{
+	public const float GlyphPixelSize = 8f;
+
+	public string name;
+	public string elementName;
+	public string configPath;
+	public float offsetX;
+	public float offsetY;
+
+	public FFont(string name, string elementName, string configPath, float offsetX, float offsetY)
+	{
+		this.name = name;
+		this.elementName = elementName;
+		this.configPath = configPath;
+		this.offsetX = offsetX;
+		this.offsetY = offsetY;
+	}
+
+	// In points.
+	public float advance { get { return GlyphPixelSize / Futile.resourceScale; } }
+	public float lineHeight { get { return GlyphPixelSize / Futile.resourceScale; } }
+}
+
+public class FAtlasManager
+{
+	private readonly List<FAtlas> _atlases = new List<FAtlas>();
+	private readonly Dictionary<string, FAtlasElement> _placeholders = new Dictionary<string, FAtlasElement>();
+	private readonly Dictionary<string, FFont> _fonts = new Dictionary<string, FFont>();
+
+	/// <summary>Records a single image; its one element is named after its path.</summary>
+	public void LoadImage(string imagePath)
+	{
+		if (GetAtlasWithName(imagePath) != null) return;
+		FAtlas atlas = new FAtlas(imagePath, imagePath, true);
+		FAtlasElement element = FAtlasElement.MakeBlank(imagePath, 32f, 32f);
+		element.atlas = atlas;
+		atlas.elements.Add(element);
+		_atlases.Add(atlas);
+	}
+
+	/// <summary>Records an atlas by its path; its element list (a missing data file) stays empty.</summary>
+	public void LoadAtlas(string atlasPath)
+	{
+		if (GetAtlasWithName(atlasPath) != null) return;
+		_atlases.Add(new FAtlas(atlasPath, atlasPath, false));
+	}
+
+	/// <summary>Records an atlas made from a loaded texture; its element data file is missing, so it holds no elements.</summary>
+	public void LoadAtlasFromTexture(string name, string dataPath, Texture texture)
+	{
+		if (GetAtlasWithName(name) != null) return;
+		FAtlas atlas = new FAtlas(name, dataPath, false);
+		atlas.texture = texture;
+		_atlases.Add(atlas);
+	}
+
+	public FAtlas GetAtlasWithName(string name)
+	{
+		for (int i = 0; i < _atlases.Count; i++)
+		{
+			if (_atlases[i].name == name) return _atlases[i];
+		}
+		return null;
+	}
+
+	public void UnloadAtlas(string name)
+	{
+		ActuallyUnloadAtlasOrImage(name);
+	}
+
+	public void ActuallyUnloadAtlasOrImage(string name)
+	{
+		FAtlas atlas = GetAtlasWithName(name);
+		if (atlas != null) _atlases.Remove(atlas);
+	}
+
+	/// <summary>The element from a loaded atlas, else the blank 32x32 px placeholder for that name.</summary>
+	public FAtlasElement GetElementWithName(string name)
+	{
+		for (int i = 0; i < _atlases.Count; i++)
+		{
+			List<FAtlasElement> elements = _atlases[i].elements;
+			for (int j = 0; j < elements.Count; j++)
+			{
+				if (elements[j].name == name) return elements[j];
+			}
+		}
+		FAtlasElement placeholder;
+		if (!_placeholders.TryGetValue(name, out placeholder))
+		{
+			placeholder = FAtlasElement.MakeBlank(name, 32f, 32f);
+			_placeholders[name] = placeholder;
+		}
+		return placeholder;
+	}
+
+	public void LoadFont(string name, string elementName, string configPath, float offsetX, float offsetY)
+	{
+		_fonts[name] = new FFont(name, elementName, configPath, offsetX, offsetY);
+	}
+
+	/// <summary>A loaded font, else a placeholder of the same glyph size.</summary>
+	internal FFont GetFontWithName(string name)
+	{
+		FFont font;
+		if (!_fonts.TryGetValue(name, out font))
+		{
+			font = new FFont(name, name, name, 0f, 0f);
+			_fonts[name] = font;
+		}
+		return font;
+	}
+}
