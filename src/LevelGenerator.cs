@@ -104,7 +104,7 @@ public class LevelGenerator : FNode
 					if(obstacles.tempTiles[x,y] == null)
 					{
 						int xx = x * 16 + 8;
-						int yy = map.mapHeight - y * 16;
+						int yy = (int)map.mapHeight - y * 16;
 						Vector2 v = new Vector2(xx, yy);
 					}
 				}
@@ -142,7 +142,7 @@ public class LevelGenerator : FNode
 						if(obstacles.tempTiles[n[0], n[1]] == null)
 						{
 							int xx = n[0] * 16 + 8;
-							int yy = map.mapHeight - n[1] * 16;
+							int yy = (int)map.mapHeight - n[1] * 16;
 							Vector2 v = new Vector2(xx, yy);
 						}
 					}

@@ -509,7 +509,7 @@ public class SaveDataManager : FNode
 		}
 		
 	
-		Crewmen[] allCrew = CrewmenManager.getAllCrewmen();
+		Crewmen[] allCrew = CrewmenManager.getAllCrewmen().ToArray();
 		foreach(Crewmen crewm in allCrew)
 		{
 			crewm.pingHealth();
@@ -1742,7 +1742,7 @@ public class SaveDataManager : FNode
 
 		XmlNode crewNode = thisSave.CreateElement("crew");
 		saveDataNode.AppendChild(crewNode);
-		Crewmen[] allCrewmen = CrewmenManager.getAllCrewmen();
+		Crewmen[] allCrewmen = CrewmenManager.getAllCrewmen().ToArray();
 		foreach(Crewmen crewm in allCrewmen)
 		{
 			if(crewm.getHealth() > 0 && !crewm.isDead())
@@ -1956,7 +1956,7 @@ public class SaveDataManager : FNode
 		
 		XmlNode crewNode = thisSave.CreateElement("crew");
 		saveDataNode.AppendChild(crewNode);
-		Crewmen[] allCrewmen = CrewmenManager.getAllCrewmen();
+		Crewmen[] allCrewmen = CrewmenManager.getAllCrewmen().ToArray();
 		foreach(Crewmen crewm in allCrewmen)
 		{
 			if(crewm.getHealth() > 0 && !crewm.isDead())
@@ -2116,7 +2116,7 @@ public class SaveDataManager : FNode
 
 		XmlNode crewNode = thisSave.CreateElement("crew");
 		saveDataNode.AppendChild(crewNode);
-		Crewmen[] allCrewmen = CrewmenManager.getAllCrewmen();
+		Crewmen[] allCrewmen = CrewmenManager.getAllCrewmen().ToArray();
 		foreach(Crewmen crewm in allCrewmen)
 		{
 			if(crewm.getHealth() > 0 && !crewm.isDead())

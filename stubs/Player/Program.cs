@@ -1,0 +1,215 @@
+// Stand-in for the Unity player, which would load the game's scene and call its components. The scene
+// is not in this repository; this program does that part and no more: it builds the scene (Futile's
+// component, SceneManager and SteamConnector), calls Start and OnApplicationFocus(true), builds it again
+// on Application.LoadLevel, runs frames at a fixed 1/60 s, steps coroutines, and feeds the mouse and
+// keyboard from an input script (a file named on the command line, else standard input).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Runs the game from its boot scene on the commands of an input script.
+/// </summary>
+public static class Program
+{
+	const float FrameTime = 1f / 60f;
+
+	static List<MonoBehaviour> components = new List<MonoBehaviour>();
+
+	public static int Main(string[] args)
+	{
+		TextReader script = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		BuildScene();
+		string line;
+		while ((line = script.ReadLine()) != null && !Application.quitRequested)
+		{
+			Run(line.Trim());
+		}
+		return 0;
+	}
+
+	// Unity's scene holds the Futile component beside the game's two MonoBehaviours.
+	static void BuildScene()
+	{
+		Application.loadLevelRequested = false;
+		Coroutine.StopAll();
+		components = new List<MonoBehaviour> { new Futile(), new SceneManager(), new SteamConnector() };
+		foreach (MonoBehaviour component in components)
+		{
+			Send(component, "Start", null);
+		}
+		foreach (MonoBehaviour component in components)
+		{
+			Send(component, "OnApplicationFocus", true);
+		}
+	}
+
+	// As in Unity, an exception in a component's message is logged and the frame goes on.
+	static void Send(MonoBehaviour component, string message, object value)
+	{
+		try
+		{
+			if (value == null)
+			{
+				component.SendMessage(message);
+			}
+			else
+			{
+				component.SendMessage(message, value);
+			}
+		}
+		catch (Exception e)
+		{
+			Console.Error.WriteLine(e);
+		}
+	}
+
+	static void Frame()
+	{
+		if (Application.quitRequested)
+		{
+			return;
+		}
+		Time.Advance(FrameTime);
+		foreach (MonoBehaviour component in components)
+		{
+			Send(component, "Update", null);
+		}
+		Coroutine.StepAll();
+		Input.EndFrame();
+		if (Application.loadLevelRequested)
+		{
+			BuildScene();
+		}
+	}
+
+	static void Run(string line)
+	{
+		if (line.Length == 0 || line.StartsWith("#"))
+		{
+			return;
+		}
+		string[] words = line.Split(' ', 2);
+		string argument = words.Length > 1 ? words[1] : string.Empty;
+		switch (words[0])
+		{
+			case "wait":
+				int frames = int.Parse(argument, CultureInfo.InvariantCulture);
+				for (int i = 0; i < frames; i++)
+				{
+					Frame();
+				}
+				break;
+			case "mouse":
+				string[] xy = argument.Split(' ');
+				Input.SetMouse(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+				Frame();
+				break;
+			case "click":
+			case "rclick":
+				int button = words[0] == "click" ? 0 : 1;
+				Input.SetButton(button, true);
+				Frame();
+				Input.SetButton(button, false);
+				Frame();
+				break;
+			case "key":
+				KeyCode key = ParseKey(argument);
+				Input.SetKey(key, true);
+				Frame();
+				Input.SetKey(key, false);
+				Frame();
+				break;
+			case "hold":
+				Input.SetKey(ParseKey(argument), true);
+				Frame();
+				break;
+			case "release":
+				Input.SetKey(ParseKey(argument), false);
+				Frame();
+				break;
+			case "type":
+				Input.Type(argument);
+				Frame();
+				break;
+			case "screen":
+				PrintScreen();
+				break;
+			case "find":
+				Find(argument);
+				break;
+			case "quit":
+				Application.quitRequested = true;
+				break;
+			default:
+				Console.Error.WriteLine("unknown command: " + line);
+				break;
+		}
+	}
+
+	static KeyCode ParseKey(string name)
+	{
+		return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+	}
+
+	static string Where(FNode node)
+	{
+		Vector2 p = node.LocalToScreen(Vector2.zero);
+		return Mathf.Round(p.x) + " " + Mathf.Round(p.y);
+	}
+
+	static void PrintScreen()
+	{
+		Console.WriteLine("scene: " + (SceneManager.currentScene == null ? "none" : SceneManager.currentScene.GetType().Name));
+		if (Futile.stage != null)
+		{
+			Visit(Futile.stage, 1f, delegate(FNode node)
+			{
+				FLabel label = node as FLabel;
+				if (label != null && label.text.Trim().Length > 0)
+				{
+					Console.WriteLine("label \"" + label.text.Replace("\n", "\\n") + "\" at " + Where(label));
+				}
+			});
+		}
+	}
+
+	static void Find(string text)
+	{
+		if (Futile.stage == null)
+		{
+			return;
+		}
+		Visit(Futile.stage, 1f, delegate(FNode node)
+		{
+			FLabel label = node as FLabel;
+			FSprite sprite = node as FSprite;
+			string name = label != null ? label.text : sprite != null && sprite.element != null ? sprite.element.name : null;
+			if (name != null && name.Contains(text))
+			{
+				Console.WriteLine("found " + node.GetType().Name + " \"" + name.Replace("\n", "\\n") + "\" at " + Where(node));
+			}
+		});
+	}
+
+	// Walks the nodes a person could see: visible, and not fully faded out with their containers.
+	static void Visit(FNode node, float alpha, Action<FNode> action)
+	{
+		alpha *= node.alpha;
+		if (!node.isVisible || alpha <= 0f)
+		{
+			return;
+		}
+		action(node);
+		FContainer container = node as FContainer;
+		if (container != null)
+		{
+			for (int i = 0; i < container.GetChildCount(); i++)
+			{
+				Visit(container.GetChildAt(i), alpha, action);
+			}
+		}
+	}
+}
