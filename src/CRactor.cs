@@ -957,6 +957,7 @@ public class CRactor : CRInfoObject
 		}
 		headpeice = armor;
 		hasheadpeice = true;
+		CrewGenerator.generateSpecificHelmetToSpriteSegement(armor, race);
 		armor.isEquipped = true;
 		armor.sortZ = 3f;
 		AddChild(armor);
@@ -974,6 +975,7 @@ public class CRactor : CRInfoObject
 		}
 		chestpeice = armor;
 		hasChestpeice = true;
+		CrewGenerator.generateSpecificShirtToSpriteSegement(armor, race);
 		armor.isEquipped = true;
 		armor.sortZ = 4f;
 		AddChild(armor);
@@ -987,6 +989,7 @@ public class CRactor : CRInfoObject
 		}
 		leggings = armor;
 		hasLeggings = true;
+		CrewGenerator.generateSpecificLegsForSpriteSegment(armor, race);
 		armor.isEquipped = true;
 		armor.sortZ = 3f;
 		AddChild(armor);
