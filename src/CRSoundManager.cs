@@ -99,7 +99,7 @@ public class CRSoundManager : FNode
 		afterString = music;
 	}
 	
-	public static void playMusics(string sound, bool randomizeIt)
+	public static void playMusics(string sound, bool randomizeIt = true)
 	{
 		// Asking for the current song does nothing.
 		if(currentSongString != sound)

@@ -490,7 +490,7 @@ public class CrewFile : CRobject
 
                     this.textWriter.RemoveAllChildren();
                     this.textWriter.RemoveFromContainer();
-                    this.textWriter = new CRTextInput(20, FLabelAlignment.Left, Extensions.HexToColor(StationGUI.DBcyan()), "Last Name", Color.white);
+                    this.textWriter = new CRTextInput(20, FLabelAlignment.Left, HexToColor(DBcyan()), "Last Name", Color.white);
                     this.textWriter.SetPosition(pos);
                     AddChild(textWriter);
                     this.textWriter.SetString(crewman.lastName);
@@ -523,16 +523,16 @@ public class CrewFile : CRobject
         // on the label's y. It grows as the name gets longer.
         if (this.getClickBoxForLabel(this.NameLabel).Contains(this.NameLabel.container.GetLocalMousePosition()))
         {
-            if (this.NameLabel.color != Extensions.HexToColor(StationGUI.DBlime()))
+            if (this.NameLabel.color != HexToColor(DBlime()))
             {
-                this.NameLabel.color = Extensions.HexToColor(StationGUI.DBlime());
+                this.NameLabel.color = HexToColor(DBlime());
                 CRSoundManager.playSoundEffect("hoveroption");
             }
             MouseManager.TypeCursor();
 
             if (Input.GetMouseButtonUp(0))
             {
-                this.textWriter = new CRTextInput(20, FLabelAlignment.Left, Extensions.HexToColor(StationGUI.DBcyan()), "First Name", Color.white);
+                this.textWriter = new CRTextInput(20, FLabelAlignment.Left, HexToColor(DBcyan()), "First Name", Color.white);
                 textWriter.x = this.NameLabel.x + this.textWriter.width / 2 - 2;
                 textWriter.y = NameLabel.y + 1;
                 textWriter.sortZ = 20;

@@ -55,7 +55,7 @@ public class ParallaxNode : FContainer
 	/// Following the player takes precedence over scrolling. scrollspeed is made negative for
 	/// leftward scrolling, and rain uses movespeed as its fall speed.
 	/// </summary>
-	public ParallaxNode(string spriteElementTouse, bool movesWPlayer, bool scrollz, bool scrollsleft, float scrollspeed, float layerAlpha, bool bottomSticks, float startingSpot)
+	public ParallaxNode(string spriteElementTouse, bool movesWPlayer, bool scrollz, bool scrollsleft, float scrollspeed, float layerAlpha, bool bottomSticks = false, float startingSpot = 0f)
 	{
 		this.sticksToBottom = bottomSticks;
 		this.loadString = spriteElementTouse;

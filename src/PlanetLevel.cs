@@ -451,7 +451,7 @@ public class PlanetLevel:FContainer{
                         currSpecialTile.AddChild(marker);
                         SpecialFX.runSpecialEffect(marker);
                         MouseManager.registerRightUsed();
-                        SpecialFX.FlashObject(currSpecialTile, Helpers.HexToColor(Helpers.DBblue()), 2);
+                        SpecialFX.FlashObject(currSpecialTile, HexToColor(DBblue()), 2);
                     }
                 }
             }
@@ -3031,7 +3031,7 @@ public class PlanetLevel:FContainer{
 							PopMod tempMod2 = new PopMod();
 							tempMod2.amount = current.value;
 							tempMod2.descriptor = "$";
-							tempMod2.color = Helpers.HexToColor(Helpers.DByellow());
+							tempMod2.color = HexToColor(DByellow());
 							player.dyadjust.Add(tempMod2);		
 							
 							// 1 in 10000 chances each for two coin-related traits; greed requires
@@ -3296,7 +3296,7 @@ public class PlanetLevel:FContainer{
 									if(player.getGun().currentAmmo < player.getGun().maxAmmo) {
 										player.getGun().currentAmmo = player.getGun().maxAmmo;
                                         CRSoundManager.playSoundEffect("weapon_reload");
-                                        TextFX textFX = new TextFX("Reloaded", Vector2.zero, Helpers.HexToColor(Helpers.DBblack()));
+                                        TextFX textFX = new TextFX("Reloaded", Vector2.zero, HexToColor(DBblack()));
 										player.AddChild(textFX);
 										SpecialFX.runTextEffect(textFX);
 										if(snagged2 == null) {

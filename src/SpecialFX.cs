@@ -154,7 +154,7 @@ public class SpecialFX : FContainer
         }
     }
 
-    public static void GenerateSpark(Vector2 v, FContainer container, float speed, bool inSpace, string otherString)
+    public static void GenerateSpark(Vector2 v, FContainer container, float speed, bool inSpace, string otherString = null)
     {
         Spark newFx = new Spark(speed, inSpace, otherString);
         newFx.setTotallyAtPosition(v);
@@ -164,7 +164,7 @@ public class SpecialFX : FContainer
         sparks.Add(newFx);
     }
 
-    public static void generateSmokePuff(Vector2 v, Vector2 goal, float speed, FContainer parent, float xvariable, float yvariable, string image)
+    public static void generateSmokePuff(Vector2 v, Vector2 goal, float speed, FContainer parent, float xvariable = 0f, float yvariable = 0f, string image = null)
     {
         SmokeFX newFx = new SmokeFX();
         newFx.SetPosition(v);

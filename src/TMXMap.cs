@@ -53,7 +53,7 @@ public class TMXMap : FContainer
         }
     }
 
-    public int getTileDistanceForVector2(Vector2 v, TMXLayer obstacles, List<ladder> ladders, List<specialTile> specials)
+    public int getTileDistanceForVector2(Vector2 v, TMXLayer obstacles, List<ladder> ladders = null, List<specialTile> specials = null)
     {
         if (ladders != null)
         {
