@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -31,7 +32,7 @@ public static class Program
 	}
 
 	// Unity's scene holds the Futile component beside the game's two MonoBehaviours.
-	static void BuildScene()
+	public static void BuildScene()
 	{
 		Application.loadLevelRequested = false;
 		Coroutine.StopAll();
@@ -66,7 +67,7 @@ public static class Program
 		}
 	}
 
-	static void Frame()
+	public static void Frame()
 	{
 		if (Application.quitRequested)
 		{
@@ -85,7 +86,7 @@ public static class Program
 		}
 	}
 
-	static void Run(string line)
+	public static void Run(string line)
 	{
 		if (line.Length == 0 || line.StartsWith("#"))
 		{
@@ -135,10 +136,10 @@ public static class Program
 				Frame();
 				break;
 			case "screen":
-				PrintScreen();
+				Console.Write(ScreenText());
 				break;
 			case "find":
-				Find(argument);
+				Console.Write(FindText(argument));
 				break;
 			case "quit":
 				Application.quitRequested = true;
@@ -160,9 +161,11 @@ public static class Program
 		return Mathf.Round(p.x) + " " + Mathf.Round(p.y);
 	}
 
-	static void PrintScreen()
+	/// <summary>The current scene's class and every visible label's text with its screen position.</summary>
+	public static string ScreenText()
 	{
-		Console.WriteLine("scene: " + (SceneManager.currentScene == null ? "none" : SceneManager.currentScene.GetType().Name));
+		StringBuilder text = new StringBuilder();
+		text.AppendLine("scene: " + (SceneManager.currentScene == null ? "none" : SceneManager.currentScene.GetType().Name));
 		if (Futile.stage != null)
 		{
 			Visit(Futile.stage, 1f, delegate(FNode node)
@@ -170,28 +173,32 @@ public static class Program
 				FLabel label = node as FLabel;
 				if (label != null && label.text.Trim().Length > 0)
 				{
-					Console.WriteLine("label \"" + label.text.Replace("\n", "\\n") + "\" at " + Where(label));
+					text.AppendLine("label \"" + label.text.Replace("\n", "\\n") + "\" at " + Where(label));
 				}
 			});
 		}
+		return text.ToString();
 	}
 
-	static void Find(string text)
+	/// <summary>The screen position of each visible node whose label text or element name contains the text.</summary>
+	public static string FindText(string find)
 	{
+		StringBuilder text = new StringBuilder();
 		if (Futile.stage == null)
 		{
-			return;
+			return string.Empty;
 		}
 		Visit(Futile.stage, 1f, delegate(FNode node)
 		{
 			FLabel label = node as FLabel;
 			FSprite sprite = node as FSprite;
 			string name = label != null ? label.text : sprite != null && sprite.element != null ? sprite.element.name : null;
-			if (name != null && name.Contains(text))
+			if (name != null && name.Contains(find))
 			{
-				Console.WriteLine("found " + node.GetType().Name + " \"" + name.Replace("\n", "\\n") + "\" at " + Where(node));
+				text.AppendLine("found " + node.GetType().Name + " \"" + name.Replace("\n", "\\n") + "\" at " + Where(node));
 			}
 		});
+		return text.ToString();
 	}
 
 	// Walks the nodes a person could see: visible, and not fully faded out with their containers.
