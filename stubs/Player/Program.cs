@@ -158,7 +158,7 @@ public static class Program
 	static string Where(FNode node)
 	{
 		Vector2 p = node.LocalToScreen(Vector2.zero);
-		return Mathf.Round(p.x) + " " + Mathf.Round(p.y);
+		return Math.Round(p.x) + " " + Math.Round(p.y);
 	}
 
 	/// <summary>The current scene's class and every visible label's text with its screen position.</summary>
