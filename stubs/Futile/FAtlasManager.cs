@@ -1,7 +1,7 @@
 // Replacement for the Futile 2D scene-graph library (a small working stand-in written from the game's calls):
 // atlases, images, elements and fonts. The game's art and font files are not in the repository, so loading
-// only records names: an element that no loaded atlas holds is a blank 32x32 px placeholder made on request
-// (and kept, so the same name gives the same element), and a font is a placeholder with 8x8 px glyphs and an
+// only records names: an element that no loaded atlas holds is a blank 16x16 px placeholder made on request
+// (the size of a map tile, so tile maps keep their 16 px grid; kept, so the same name gives the same element), and a font is a placeholder with 8x8 px glyphs and an
 // 8 px advance. Pixel sizes become points through Futile.resourceScale.
 using System.Collections.Generic;
 using UnityEngine;
@@ -83,7 +83,7 @@ public class FAtlasManager
 	{
 		if (GetAtlasWithName(imagePath) != null) return;
 		FAtlas atlas = new FAtlas(imagePath, imagePath, true);
-		FAtlasElement element = FAtlasElement.MakeBlank(imagePath, 32f, 32f);
+		FAtlasElement element = FAtlasElement.MakeBlank(imagePath, 16f, 16f);
 		element.atlas = atlas;
 		atlas.elements.Add(element);
 		_atlases.Add(atlas);
@@ -125,7 +125,7 @@ public class FAtlasManager
 		if (atlas != null) _atlases.Remove(atlas);
 	}
 
-	/// <summary>The element from a loaded atlas, else the blank 32x32 px placeholder for that name.</summary>
+	/// <summary>The element from a loaded atlas, else the blank 16x16 px placeholder for that name.</summary>
 	public FAtlasElement GetElementWithName(string name)
 	{
 		for (int i = 0; i < _atlases.Count; i++)
@@ -139,7 +139,7 @@ public class FAtlasManager
 		FAtlasElement placeholder;
 		if (!_placeholders.TryGetValue(name, out placeholder))
 		{
-			placeholder = FAtlasElement.MakeBlank(name, 32f, 32f);
+			placeholder = FAtlasElement.MakeBlank(name, 16f, 16f);
 			_placeholders[name] = placeholder;
 		}
 		return placeholder;
