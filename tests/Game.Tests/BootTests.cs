@@ -8,6 +8,10 @@ public class BootTests
 	[Fact]
 	public void SplashesAndTitleLeadToTheMainMenu()
 	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
 		TestGame.Start("wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60");
 		Assert.Contains("scene: TitleScreen", TestGame.Screen());
 		Assert.Contains("Press Any Key To Begin", TestGame.Screen());

@@ -1,5 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
 using Xunit;
 
 // The game keeps its state in statics, so tests run one at a time.
@@ -12,6 +17,47 @@ using Xunit;
 public static class TestGame
 {
 	static string root;
+
+	/// <summary>
+	/// The game keeps its state in statics, as a program that runs once per process may. A test that starts
+	/// the game begins with `if (TestGame.Isolate()) return;`: the first call runs the same test method again
+	/// in fresh copies of the game's assemblies (fresh statics, as a new process has) and returns true; the
+	/// call inside that copy returns false and the test goes on there.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool Isolate([CallerMemberName] string method = null)
+	{
+		if (AssemblyLoadContext.GetLoadContext(typeof(TestGame).Assembly) != AssemblyLoadContext.Default)
+		{
+			return false;
+		}
+		Type caller = new StackFrame(1).GetMethod().DeclaringType;
+		Assembly tests = new FreshContext().LoadFromAssemblyPath(typeof(TestGame).Assembly.Location);
+		Type type = tests.GetType(caller.FullName);
+		try
+		{
+			type.GetMethod(method).Invoke(Activator.CreateInstance(type), null);
+		}
+		catch (TargetInvocationException e)
+		{
+			ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+		}
+		return true;
+	}
+
+	// Loads the game, its stand-ins, the player and the tests anew; xunit's own assemblies stay shared.
+	class FreshContext : AssemblyLoadContext
+	{
+		protected override Assembly Load(AssemblyName name)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+			if (name.Name == "Game" || name.Name == "Stubs" || name.Name == "Player" || name.Name == "Game.Tests")
+			{
+				return LoadFromAssemblyPath(path);
+			}
+			return null;
+		}
+	}
 
 	/// <summary>Makes a new working folder with the repository's data files and goes there.</summary>
 	public static void FreshRoot()
