@@ -51,7 +51,7 @@ public class HoverInfoManager : FContainer
 	/// </summary>
 	public static void checkIfHovering(CRInfoObject obj)
 	{
-		if (instance == null || obj.container == null || string.IsNullOrEmpty(obj.hoverInfo))
+		if (instance == null || obj == null || obj.container == null || string.IsNullOrEmpty(obj.hoverInfo))
 		{
 			return;
 		}

@@ -17,6 +17,8 @@ public class ship_human_fighter1 : Ship
 		this.unknownName = "Unknown fighter";
 		this.description = "A small human fighter with a single cabin.";
 		this.debrisAmount = 8;
+		this.addItemToLootList("inventory_projectile_one", "projectile");
+		this.addItemToLootList("armorplates", "repair plates");
 		this.scanTime = 23f;
 		this.size = 1;
 		this.cargoPods = 1;
