@@ -43,7 +43,7 @@ public class YesNoPrompt : CRobject
 	public static bool isYes = false;
 
 	/// <summary>
-	/// Any earlier window is torn down first, so repeated calls never stack prompts; sortZ 100
+	/// Any earlier window and answer are cleared first, so repeated calls never stack prompts; sortZ 100
 	/// keeps it above other children.
 	/// </summary>
 	public static void show(FContainer parent)
@@ -54,6 +54,8 @@ public class YesNoPrompt : CRobject
 			YesNoPrompt.instance.RemoveFromContainer();
 			YesNoPrompt.instance = null;
 		}
+		YesNoPrompt.isYes = false;
+		YesNoPrompt.isNo = false;
 		YesNoPrompt.instance = new YesNoPrompt();
 		parent.AddChild(YesNoPrompt.instance);
 		YesNoPrompt.instance.isVisible = true;

@@ -124,11 +124,17 @@ public static class Program
 				Frame();
 				break;
 			case "hold":
-				Input.SetKey(ParseKey(argument), true);
-				Frame();
-				break;
 			case "release":
-				Input.SetKey(ParseKey(argument), false);
+				bool held = words[0] == "hold";
+				// Mouse0 / Mouse1 are the left and right mouse buttons, as Unity's KeyCode names them.
+				if (argument.Equals("Mouse0", StringComparison.OrdinalIgnoreCase) || argument.Equals("Mouse1", StringComparison.OrdinalIgnoreCase))
+				{
+					Input.SetButton(argument[5] - '0', held);
+				}
+				else
+				{
+					Input.SetKey(ParseKey(argument), held);
+				}
 				Frame();
 				break;
 			case "type":

@@ -1,0 +1,55 @@
+using System.IO;
+using Xunit;
+
+/// <summary>
+/// New Game with the tutorial skipped (t=1 in settings.txt): the "Skip tutorial?" prompt and SpaceManager(true).
+/// </summary>
+public class NewGameSkipTutorialTests
+{
+	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
+
+	static void StartWithSkippableTutorial()
+	{
+		TestGame.Start();
+		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
+		// The scene is loaded again, as Application.LoadLevel does, so SceneManager reads the settings.
+		Program.BuildScene();
+		TestGame.Play(ToMenu);
+		TestGame.Play("mouse 512 400", "click", "wait 10");
+		Assert.Contains("Skip tutorial?", TestGame.Screen());
+	}
+
+	[Fact]
+	public void YesStartsInSpaceWithTheCorvetteTwoCrewAndHundredDy()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		StartWithSkippableTutorial();
+		// The yesBTN sprite.
+		TestGame.Play("mouse 488 400", "click", "wait 120");
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
+		Assert.Contains("Bootup initiated", TestGame.Screen());
+		Assert.Equal(100, StatsAndModiferManager.getDY());
+		Assert.IsType<Ship_human_corvette_one>(Assert.Single(ShipManager.getAllShips()));
+		Assert.Equal(2, CrewmenManager.getAllCrewmen().Count);
+		Assert.True(TutorialManager.TutorialComplete());
+		Assert.Equal(1, StatsAndModiferManager.GetQuestItems()[21]);
+	}
+
+	[Fact]
+	public void EscapeCancelsThePromptAndNoPlaysTheIntro()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		StartWithSkippableTutorial();
+		TestGame.Play("key Escape", "wait 5");
+		Assert.DoesNotContain("Skip tutorial?", TestGame.Screen());
+		Assert.Contains("scene: TitleScreen", TestGame.Screen());
+		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 540 400", "click", "wait 30");
+		Assert.Contains("scene: Intro_Stars", TestGame.Screen());
+	}
+}

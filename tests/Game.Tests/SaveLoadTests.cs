@@ -1,0 +1,96 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Save, quick save, load and delete through the in-game menu, SaveScreen, SaveFileScreen and SaveDataManager.
+/// </summary>
+public class SaveLoadTests
+{
+	const string Save1 = "Assets/Resources/SaveData/save1.xml";
+
+	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
+
+	// Escape, then "Save Game" in the in-game menu. The point is one no other label's click box covers: with
+	// the 8x8 placeholder font the labels sit 16 pixels apart and their 30-unit boxes overlap.
+	static readonly string[] SaveGameMenu = { "key Escape", "wait 30", "mouse 512 376", "click", "wait 30" };
+
+	// A new game with the tutorial skipped, in space; the first Escape closes the quest log it opens.
+	static void StartInSpace()
+	{
+		TestGame.Start();
+		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
+		Program.BuildScene();
+		TestGame.Play(ToMenu);
+		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 120", "key Escape", "wait 20");
+	}
+
+	// The program started again with the given save in slot 1, at the main menu's "-LOAD SAVE DATA-".
+	static void StartAgainAtLoadScreen(string save1)
+	{
+		TestGame.Start();
+		File.WriteAllText(Save1, save1);
+		TestGame.Play(ToMenu);
+		Assert.Contains("\"Load Game\"", TestGame.Screen());
+		TestGame.Play("mouse 512 384", "click", "wait 60");
+		Assert.Contains("-LOAD SAVE DATA-", TestGame.Screen());
+	}
+
+	static string Game()
+	{
+		return StatsAndModiferManager.getDY()
+			+ " | " + string.Join(",", ShipManager.getAllShips().Select(s => s.GetType().Name + " " + s.id))
+			+ " | " + string.Join(",", CrewmenManager.getAllCrewmen().Select(c => c.firstName))
+			+ " | " + string.Join(",", UIManager.GetInstance().getallInveotryItems().Select(i => i.GetType().Name));
+	}
+
+	[Fact]
+	public void SavedGameLoadsFromTheMainMenuWithTheSameFleetCrewCargoAndMoney()
+	{
+		StartInSpace();
+		StatsAndModiferManager.addDy(23);
+		string saved = Game();
+		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
+		Assert.StartsWith("<savedata>", File.ReadAllText(Save1));
+		StartAgainAtLoadScreen(File.ReadAllText(Save1));
+		Assert.Contains("\"$123\"", TestGame.Screen());
+		// Slot 1, then load.
+		TestGame.Play("mouse 512 554", "click", "wait 10", "mouse 152 234", "click", "wait 120");
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
+		Assert.Equal(saved, Game());
+		Assert.StartsWith("123 | Ship_human_corvette_one", saved);
+	}
+
+	[Fact]
+	public void SavingOverAnotherOccupiedSlotAsksFirstAndF8SavesToTheLastSlot()
+	{
+		StartInSpace();
+		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
+		// Slot 2 is empty: saved without a question.
+		TestGame.Play(SaveGameMenu);
+		TestGame.Play("mouse 712 430", "click", "mouse 152 234", "click", "wait 10");
+		Assert.StartsWith("<savedata>", File.ReadAllText("Assets/Resources/SaveData/save2.xml"));
+		TestGame.Play(SaveGameMenu);
+		TestGame.Play("mouse 512 554", "click", "mouse 152 234", "click", "wait 60");
+		Assert.Contains("overwrite your save file!", TestGame.Screen());
+		File.WriteAllText(Save1, "<blank />");
+		TestGame.Play("mouse 488 400", "click", "wait 10");
+		Assert.StartsWith("<savedata>", File.ReadAllText(Save1));
+		File.WriteAllText(Save1, "<blank />");
+		TestGame.Play("key F8", "wait 2");
+		Assert.StartsWith("<savedata>", File.ReadAllText(Save1));
+	}
+
+	[Fact]
+	public void DeleteAsksThenBlanksTheSlotAndItsFile()
+	{
+		StartInSpace();
+		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
+		StartAgainAtLoadScreen(File.ReadAllText(Save1));
+		TestGame.Play("mouse 512 554", "click", "wait 5", "mouse 152 176", "click", "wait 60");
+		Assert.Contains("Delete this file?", TestGame.Screen());
+		TestGame.Play("mouse 488 400", "click", "wait 60");
+		Assert.Equal(3, TestGame.Screen().Split("\"Blank\"").Length - 1);
+		Assert.Equal("<blank />", File.ReadAllText(Save1).Trim());
+	}
+}
