@@ -52,12 +52,12 @@ public class CRText : FNode {
     }
 
     /// <summary>
-    /// Reset also sets alpha to 0, which the fade never raises.
+    /// Reset clears the text; the colour steps fade it in again.
     /// </summary>
     public void Reset(){
         complete = false;
         label.richText = "";
-        label.alpha = 0;
+        label.alpha = 1;
         colorPount = 1;
         cooldown = cooldownOG;
     }
