@@ -8,7 +8,7 @@ public class DROPoldlas : DroppableItem
         name = "gun";
         saveString = "drop_oldlas";
         // This is the inventory id returned on pickup.
-        itemToGenerate = "inventory_gun_oldlas";
+        itemToGenerate = "inventory_gun_oldlasgun";
         setExplodeVector();
         setupOutline();
         this.setOutlineColor(UnityEngine.Color.yellow);

@@ -12,8 +12,10 @@ public class MasterItemGenerator
 	/// <summary>
 	/// An inventory item by its saveName. Ship guns, stations and upgrades hand out the same key
 	/// as their inventoryString/inventoryItemString, and a crewman's gun as "inventory_" plus the
-	/// gun's saveString. An unknown or null key (a pickup with nothing to carry, such as ammo or a
-	/// quest item) gives an empty item with no saveName, which the callers leave out.
+	/// gun's saveString; a harvested resource as "inventory_" plus the node's resourceType, and a
+	/// piece of armor as "inventory_" plus its armorName. An unknown or null key (a pickup with
+	/// nothing to carry, such as ammo or a quest item) gives an empty item with no saveName, which
+	/// the callers leave out.
 	/// </summary>
 	public static CRInventoryItem GenerateInventoryItemByString(string str)
 	{
@@ -172,21 +174,82 @@ public class MasterItemGenerator
 				return new CRINVdogbone();
 			case "healthpack":
 				return new INVhealthPack();
+			case "healthpack20":
+				return new INVhealthPack20();
 			case "inventory_artifact":
 				return new inventory_artifacts();
 			case "inventory_data":
 				return new inventory_data();
 			case "inventory_dna":
 				return new inventory_animaldata();
+			case "inventory_dynium":
+				return new inventory_dynium();
+			case "inventory_firestone":
+				return new inventory_firestone();
+			case "inventory_fruit":
+				return new inventory_fruit();
+			case "inventory_gas":
+				return new inventory_gas();
+			case "inventory_gem":
+				return new inventory_gem();
+			case "inventory_ooze":
+				return new inventory_ooze();
+			case "inventory_ore":
+				return new inventory_ore();
+			case "inventory_plant":
+				return new inventory_plant();
 			case "inventory_puddle":
 				return new inventory_puddle();
+			case "inventory_pwater":
+				return new inventory_pwater();
 			case "inventory_scrap":
 				return new inventory_scrap();
+			case "inventory_snow":
+				return new inventory_snow();
+			case "inventory_vine":
+				return new inventory_vine();
+			case "inventory_warrelics":
+				return new inventory_warrelics();
 			case "pixcoin":
 				return new PixCoin();
 			default:
+				// Armor (setupAsArmor): "inventory_" plus the piece's armorName, the key its
+				// getINventoryItemString gives.
+				if (str != null && str.StartsWith("inventory_armor_"))
+				{
+					CrewArmor armor = generateArmorByString(str.Substring("inventory_".Length), 0);
+					if (armor != null)
+					{
+						return GenerateArmorItem(armor);
+					}
+				}
 				return new CRInventoryItem();
 		}
+	}
+
+	/// <summary>
+	/// The inventory item a piece of armor turns into when taken off: keyed and drawn by the
+	/// piece's inventory string, named after it, flagged for its slot and set up with its
+	/// armorName, so that equipping the item gives the same piece back. It does not stack, since
+	/// each piece carries its own damage as the item modifier; it costs 100 per point of armor.
+	/// </summary>
+	static CRInventoryItem GenerateArmorItem(CrewArmor armor)
+	{
+		CRInventoryItem item = new CRInventoryItem();
+		item.saveName = armor.getINventoryItemString();
+		item.setSprite(armor.getINventoryItemString());
+		item.setupAsArmor(armor.getArmorName());
+		item.isHeadPeice = armor.isHead;
+		item.isChestPeice = armor.isTorso;
+		item.isLeggings = armor.isLegs;
+		item.originalItemStat = armor.armorValueOrig;
+		item.hoverInfo = armor.name;
+		item.itemName = armor.name;
+		item.detailString = armor.name + ". Armor: " + armor.armorValueOrig;
+		item.maxStack = 1;
+		item.cost = armor.armorValueOrig * 100;
+		item.sellCost = item.cost / 2;
+		return item;
 	}
 
 	/// <summary>
