@@ -5,8 +5,7 @@ using UnityEngine;
 /// Quest log pop-up with one page per collected entry. An entry is collected when its slot in
 /// StatsAndModiferManager's quest items (logIndex 0 to 25) is 1. A page shows the entry's name,
 /// picture and note and its place among the collected entries. The arrows or the arrow keys turn
-/// the pages, and a click outside the log closes it, as do the owners on Escape or L. At most one
-/// log exists, held in the static instance.
+/// the pages; the owners close it on Escape or L. At most one log exists, held in the static instance.
 /// </summary>
 public class PUquestlog : CRobject
 {
@@ -168,7 +167,6 @@ public class PUquestlog : CRobject
 
 		if (Input.GetMouseButtonUp(0))
 		{
-			Vector2 mouse = GetLocalMousePosition();
 			if (leftArrow.Clicked())
 			{
 				MouseManager.registerLeftUsed();
@@ -178,11 +176,6 @@ public class PUquestlog : CRobject
 			{
 				MouseManager.registerLeftUsed();
 				turnPage(1);
-			}
-			else if (!boundingBox().Contains(mouse))
-			{
-				MouseManager.registerLeftUsed();
-				Hide();
 			}
 		}
 	}
