@@ -1126,7 +1126,9 @@ public class CRactor : CRInfoObject
 			{
 				b.done = true;
 			}
-			else if (gun != null && !gun.noCollide && map != null && obstacles != null && b.container == map && map.getATileFromVector2(b.GetPosition(), obstacles) != null)
+			// The map's grid lookup gives the tile under a point (its column starts 8 left and its
+			// row 16 down), so the bullet's own cell is looked up 8 right and 16 up.
+			else if (gun != null && !gun.noCollide && map != null && obstacles != null && b.container == map && map.getATileFromVector2(new Vector2(b.x + 8f, b.y + 16f), obstacles) != null)
 			{
 				b.done = true;
 				if (b.generatesExplosion)

@@ -1,0 +1,137 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Planet exploration on Trade Co's homebase: a save at Trade Co is loaded, P opens the system view, the
+/// drop zone and LAND put the fleet down, then the rules of trade, pick-up and combat.
+/// </summary>
+public class PlanetTests
+{
+	// A save in the game's format: two crewmen and the starting corvette, at a star system (Trade Co here).
+	const string Save = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
+		+ "<crewman><id>c1</id><race>human</race><FirstName>Iris</FirstName><LastName>Cole</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>184</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "<crewman><id>c2</id><race>human</race><FirstName>Rose</FirstName><LastName>Banks</LastName><skin>tan</skin><gender>female</gender><hair>fbrown</hair><health>30</health><healthOG>30</healthOG><x>216</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Trade Co</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap>"
+		+ "<ships><ship><shipType>human_corvette_one</shipType><name>Human Corvette</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships></savedata>";
+
+	/// <summary>
+	/// Loads that save from the main menu (Load Game, slot 1, load), then P, the system's first drop zone
+	/// and LAND.
+	/// </summary>
+	public static PlanetLevel LandAt(string system, int money)
+	{
+		TestGame.FreshRoot();
+		File.WriteAllText("Assets/Resources/SaveData/save1.xml", Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<"));
+		Program.BuildScene();
+		TestGame.Play("wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40");
+		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		TestGame.Play("key P", "wait 90", "mouse 484 380", "click", "wait 20");
+		Assert.Contains("\"LAND\"", TestGame.Screen());
+		TestGame.Play("mouse 484 500", "click", "wait 700");
+		Assert.Contains("scene: PlanetManager", TestGame.Screen());
+		Assert.True(PlanetManager.getInstance().landed);
+		return PlanetManager.getLevel();
+	}
+
+	static PlanetLevel LandAtHomebase()
+	{
+		PlanetLevel level = LandAt("Trade Co", 1000);
+		Assert.Equal("homebase", level.area.saveString);
+		return level;
+	}
+
+	static void ClickAt(FNode node, float localX, float localY)
+	{
+		Vector2 p = node.LocalToScreen(new Vector2(localX, localY));
+		TestGame.Play("mouse " + Mathf.Floor(p.x) + " " + Mathf.Floor(p.y), "click", "wait 5");
+	}
+
+	/// <summary>Takes a crewman out of the ship and stands it on the planet at x.</summary>
+	public static Crewmen StandOnPlanet(PlanetLevel level, int index, float x)
+	{
+		Crewmen c = CrewmenManager.getCrewmanByIndex(index);
+		c.RemoveFromContainer();
+		level.area.map.AddChild(c);
+		c.setTotallyAtPosition(new Vector2(x, 32));
+		c.setPlanetOptions();
+		return c;
+	}
+
+	[Fact]
+	public void TraderSellsWhatIsAffordableRefusesWhatIsNotAndBuysBack()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		PlanetLevel level = LandAtHomebase();
+		NPC trader = level.area.npcs.Find(n => n.isTrader);
+		PUtrade.display(level.area.map, trader.GetPosition(), trader.getStock(), trader, 0f);
+		CRobject window = PUtrade.getInstance();
+		TestGame.Play("wait 5");
+		// Rows are 8 apart from y 9 down: hp + 20 ($5000) first, armor plates ($300) fourth; the
+		// buy button sits at (-39, 5).
+		ClickAt(window, 30, -15);
+		ClickAt(window, -39, 5);
+		Assert.Equal(700, StatsAndModiferManager.getDY());
+		Assert.Equal("armorplates", Assert.Single(PUIcargo.getAllItems()).saveName);
+		// The click after a buy only clears the hold on the selection; then hp + 20, too dear.
+		ClickAt(window, 30, 9);
+		ClickAt(window, 30, 9);
+		ClickAt(window, -39, 5);
+		Assert.Equal(700, StatsAndModiferManager.getDY());
+		Assert.Single(PUIcargo.getAllItems());
+		// The Inventory tab lists the mission cargo; the plates go back for their sale price.
+		ClickAt(window, 141, 0);
+		ClickAt(window, 30, 9);
+		ClickAt(window, -39, 5);
+		Assert.True(StatsAndModiferManager.getDY() > 700);
+		Assert.Empty(PUIcargo.getAllItems());
+	}
+
+	[Fact]
+	public void CrewmanPicksUpTheDroppedItemAndHarvestsTheOre()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		PlanetLevel level = LandAtHomebase();
+		DroppableItem pack = level.area.dropItems.Find(d => d is DROPhealthpack20);
+		Crewmen rose = StandOnPlanet(level, 1, pack.x);
+		TestGame.Play("wait 60");
+		Assert.Equal("healthpack20", Assert.Single(rose.items).saveName);
+		Assert.DoesNotContain(pack, level.area.dropItems);
+		// A crewman carries one item, so the empty-handed one harvests, with the robot sent far off.
+		PlanetEnemyManager.GetAllEnemies()[0].setEnemyAtExactSpot(new Vector2(960, 32));
+		ResourceNode ore = level.getAllResources()[0];
+		Crewmen iris = StandOnPlanet(level, 0, ore.x + 20);
+		TestGame.Play("wait 5");
+		iris.goAndUseResourceNode(ore);
+		TestGame.Play("wait 600");
+		Assert.Equal("inventory_ore", Assert.Single(iris.items).saveName);
+		Assert.Empty(level.getAllResources());
+	}
+
+	[Fact]
+	public void ShotsFromACrewmanOnTheFloorHurtTheEnemy()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		PlanetLevel level = LandAtHomebase();
+		Enemy bot = PlanetEnemyManager.GetAllEnemies()[0];
+		bot.setEnemyAtExactSpot(new Vector2(112, 32));
+		Crewmen iris = StandOnPlanet(level, 0, 64);
+		iris.swapGun(new NeedlePistol());
+		iris.faceRight();
+		TestGame.Play("wait 2");
+		// The shot flies just above the floor, 48 px to the robot; it must not end in the floor tile.
+		float before = bot.health;
+		iris.shootGun(level.area.map);
+		TestGame.Play("wait 12");
+		Assert.True(bot.health < before);
+	}
+}
