@@ -119,11 +119,18 @@ namespace UnityEngine
 			buttons[button] = held;
 		}
 
-		/// <summary>Player hook: presses (true) or releases (false) a key.</summary>
+		/// <summary>
+		/// Player hook: presses (true) or releases (false) a key. As in Unity, pressing Backspace
+		/// types '\b' into this frame's inputString.
+		/// </summary>
 		public static void SetKey(KeyCode key, bool held)
 		{
 			if (held)
 			{
+				if (key == KeyCode.Backspace && !keys.Contains(key))
+				{
+					inputString += "\b";
+				}
 				keys.Add(key);
 			}
 			else

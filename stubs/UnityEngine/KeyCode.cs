@@ -2,7 +2,8 @@
 namespace UnityEngine
 {
 	/// <summary>
-	/// Keys by name (only those the game reads).
+	/// Keys by name (only those the game reads, and Backspace, which reaches it as '\b' in
+	/// Input.inputString).
 	/// </summary>
 	public enum KeyCode
 	{
@@ -43,6 +44,7 @@ namespace UnityEngine
 		LeftShift,
 		LeftAlt,
 		RightAlt,
-		F8
+		F8,
+		Backspace
 	}
 }
