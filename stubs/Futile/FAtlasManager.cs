@@ -1,9 +1,14 @@
 // Replacement for the Futile 2D scene-graph library (a small working stand-in written from the game's calls):
 // atlases, images, elements and fonts. The game's art and font files are not in the repository, so loading
-// only records names: an element that no loaded atlas holds is a blank 16x16 px placeholder made on request
-// (the size of a map tile, so tile maps keep their 16 px grid; kept, so the same name gives the same element), and a font is a placeholder with 8x8 px glyphs and an
-// 8 px advance. Pixel sizes become points through Futile.resourceScale.
+// only records names. An atlas's element data, where its data file (Assets/Resources/<atlas path>.txt, frames as
+// TexturePacker writes them: {"frames": {"name.png": {"sourceSize": {"w": 400, "h": 250}}}}) is there, gives its
+// elements their sizes; the elements are blank. An element that no loaded atlas holds is a blank 16x16 px
+// placeholder made on request (the size of a map tile, so tile maps keep their 16 px grid; kept, so the same name
+// gives the same element), and a font is a placeholder with 8x8 px glyphs and an 8 px advance. Pixel sizes become
+// points through Futile.resourceScale.
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 
 public class FAtlasElement
@@ -89,20 +94,41 @@ public class FAtlasManager
 		_atlases.Add(atlas);
 	}
 
-	/// <summary>Records an atlas by its path; its element list (a missing data file) stays empty.</summary>
+	/// <summary>Records an atlas by its path, with the elements of its data file if there is one.</summary>
 	public void LoadAtlas(string atlasPath)
 	{
 		if (GetAtlasWithName(atlasPath) != null) return;
-		_atlases.Add(new FAtlas(atlasPath, atlasPath, false));
+		FAtlas atlas = new FAtlas(atlasPath, atlasPath, false);
+		LoadAtlasData(atlas, atlasPath);
+		_atlases.Add(atlas);
 	}
 
-	/// <summary>Records an atlas made from a loaded texture; its element data file is missing, so it holds no elements.</summary>
+	/// <summary>Records an atlas made from a loaded texture, with the elements of its data file if there is one.</summary>
 	public void LoadAtlasFromTexture(string name, string dataPath, Texture texture)
 	{
 		if (GetAtlasWithName(name) != null) return;
 		FAtlas atlas = new FAtlas(name, dataPath, false);
 		atlas.texture = texture;
+		LoadAtlasData(atlas, dataPath);
 		_atlases.Add(atlas);
+	}
+
+	// Each frame of the data file becomes a blank element of its source size, named without ".png".
+	private static void LoadAtlasData(FAtlas atlas, string dataPath)
+	{
+		string file = Path.Combine("Assets", "Resources", dataPath + ".txt");
+		if (!File.Exists(file)) return;
+		using (JsonDocument data = JsonDocument.Parse(File.ReadAllText(file)))
+		{
+			foreach (JsonProperty frame in data.RootElement.GetProperty("frames").EnumerateObject())
+			{
+				JsonElement size = frame.Value.GetProperty("sourceSize");
+				string name = frame.Name.EndsWith(".png") ? frame.Name.Substring(0, frame.Name.Length - 4) : frame.Name;
+				FAtlasElement element = FAtlasElement.MakeBlank(name, size.GetProperty("w").GetSingle(), size.GetProperty("h").GetSingle());
+				element.atlas = atlas;
+				atlas.elements.Add(element);
+			}
+		}
 	}
 
 	public FAtlas GetAtlasWithName(string name)
