@@ -497,9 +497,9 @@ public class CRTextBox : FContainer
 
             if (entries != null)
             {
-                // The on-screen labels are rebuilt only when the first visible line changes, which
-                // happens as the visible window scrolls forward.
-                if (toShow == null || entries[currentEntry].GetCurrentVisibleEntries()[0] != toShow[0])
+                // The on-screen labels are rebuilt when the visible window changes: its first line
+                // as it scrolls forward, or its length as lines are added below a short entry.
+                if (toShow == null || entries[currentEntry].GetCurrentVisibleEntries()[0] != toShow[0] || entries[currentEntry].GetCurrentVisibleEntries().Length != toShow.Length)
                 {
                     RemovEntry();
                     toShow = entries[currentEntry].GetCurrentVisibleEntries();

@@ -192,7 +192,7 @@ public class CombatManager
 			EnemyShipManager.clear();
 		}
 		clearField();
-		// Shots still flying at the fleet in the main view stay behind.
+		// Shots still flying at the fleet in the main view leave with the encounter.
 		ShipManager.ClearBullets();
 
 		shownTarget = null;
@@ -883,9 +883,9 @@ public class CombatManager
 	}
 
 	/// <summary>
-	/// Moves every shot. A shot stops at the first thing it meets: a ship of the other side, an
-	/// asteroid, or a piece of debris (destroyed unless invulnerable). Piercing shots carry on.
-	/// Shots that leave the field are dropped.
+	/// Moves every shot. A shot stops at the first thing it meets: a ship of the other side or a
+	/// piece of debris (destroyed unless invulnerable). Piercing shots carry on. Shots that leave
+	/// the field are dropped.
 	/// </summary>
 	private static void updateBullets()
 	{
@@ -923,16 +923,6 @@ public class CombatManager
 						hitEnemy(i, icon, bullet);
 						stopped = !bullet.gun.passesThrough;
 					}
-				}
-			}
-			// Piercing shots fly on through rocks.
-			foreach (TactCollidable rock in asteroids)
-			{
-				if (!stopped && !bullet.gun.passesThrough && rock.boundingBox().Contains(p))
-				{
-					rock.collide = true;
-					explodeOnField(p, 0f);
-					stopped = true;
 				}
 			}
 			if (!stopped)

@@ -6,7 +6,13 @@ namespace UnityEngine
 	/// </summary>
 	public static class Random
 	{
-		private static readonly System.Random source = new System.Random();
+		private static System.Random source = new System.Random();
+
+		/// <summary>Starts the sequence again from a seed, so that the same seed gives the same numbers.</summary>
+		public static void InitState(int seed)
+		{
+			source = new System.Random(seed);
+		}
 
 		/// <summary>
 		/// A whole number from min up to but not including max. Equal ends give min; when max is

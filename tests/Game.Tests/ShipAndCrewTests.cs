@@ -74,8 +74,8 @@ public class ShipAndCrewTests
 		return UIManager.GetInstance().getallInveotryItems().First(i => i is T);
 	}
 
-	// The fleet manager cannot take a drop with the placeholder art (its 16-point tiles overlap at their 8-point
-	// spacing), so a station item from the cargo goes on ship 0's floor as its InstallStation does it.
+	// A station item from the cargo goes on ship 0's floor as the fleet manager's InstallStation puts it (the drop
+	// itself is tested in AtlasSizesTests).
 	static Stations Install(Ship ship, CRInventoryItem item, int column)
 	{
 		Stations station = MasterItemGenerator.GenerateStationByString(item.stringForItem());

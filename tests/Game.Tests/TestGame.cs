@@ -36,6 +36,8 @@ public static class TestGame
 		Type type = tests.GetType(caller.FullName);
 		try
 		{
+			// The random numbers start from one seed, so a test sees the same game each time.
+			tests.GetType("TestGame").GetMethod("Seed").Invoke(null, null);
 			type.GetMethod(method).Invoke(Activator.CreateInstance(type), null);
 		}
 		catch (TargetInvocationException e)
@@ -43,6 +45,11 @@ public static class TestGame
 			ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 		}
 		return true;
+	}
+
+	public static void Seed()
+	{
+		UnityEngine.Random.InitState(1);
 	}
 
 	// Loads the game, its stand-ins, the player and the tests anew; xunit's own assemblies stay shared.
