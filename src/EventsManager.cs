@@ -1532,7 +1532,7 @@ public class EventsManager : FNode
 			nebula.eventSaveName = "hideanom";
 			
 			nebula.option1 = "Pass Through";
-			nebula.option1 = "Leave it";
+			nebula.option2 = "Leave it";
 			nebula.afterText1 = "Amazing! We no longer show up on sensors! Enemies might find our engine signatures but during combat they will be unable to target us (Press anywhere to continue.)";
 			nebula.afterText2 = "It's for the best. Winners don't do strange mists. (Press anywhere to continue.)";
 			oldEvent.setUnknownEvent(nebula);

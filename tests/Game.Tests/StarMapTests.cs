@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// A new game with the tutorial skipped, in space, and a fleet set up to fly and fight: the starting navigation,
-/// tactical and scanner stations installed from the cargo as the fleet manager installs them, one crewman at each.
+/// tactical and scanner stations taken from the cargo and put on the hull's floor (as the fleet manager's install
+/// does), a third crewman, one crewman at each station, and power as the energy meters' "+" give it.
 /// </summary>
 internal static class InSpace
 {
@@ -18,16 +19,10 @@ internal static class InSpace
 		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
 		Program.BuildScene();
 		TestGame.Play(ToMenu);
-		// The tactical field's art and size are missing: as a 16-pixel placeholder it cannot keep two ships apart,
-		// so it gets a size before the first encounter builds it.
-		FAtlasElement field = Futile.atlasManager.GetElementWithName("tacticalfield");
-		field.sourceSize = new Vector2(40, 20);
-		field.sourceRect = new Rect(0, 0, 40, 20);
 		// New Game, Yes to "Skip tutorial?", then Escape closes the quest log the start opens.
 		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 200", "key Escape", "wait 5");
 	}
 
-	/// <summary>The stations go on the hull's floor, a third hand is hired, and each station is manned.</summary>
 	public static void Crew(int enginePower, bool gun)
 	{
 		Ship ship = ShipManager.getShipByIndex(0);
