@@ -833,7 +833,8 @@ public class CRactor : CRInfoObject
 
 	/// <summary>
 	/// Counts every condition down at 0.1 per scaled second; poison deals its amount each time its
-	/// tick timer runs out. Conditions whose time is up are removed.
+	/// tick timer runs out, so a duration of n tick periods deals n ticks, the last on the frame the
+	/// condition ends. Conditions whose time is up are removed.
 	/// </summary>
 	public void updateConditions()
 	{
@@ -845,7 +846,9 @@ public class CRactor : CRInfoObject
 			if (c.isPoison)
 			{
 				c.conditionCooldown -= step;
-				if (c.conditionCooldown <= 0f)
+				// A tick due within half a step falls on this frame: float rounding of the step
+				// must not push it a frame late, past the end of the condition.
+				if (c.conditionCooldown < step / 2f)
 				{
 					c.conditionCooldown = c.conditionCooldownOG;
 					gotHitNoArmorOrKnockBack(c.amount);

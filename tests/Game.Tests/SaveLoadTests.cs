@@ -47,6 +47,10 @@ public class SaveLoadTests
 	[Fact]
 	public void SavedGameLoadsFromTheMainMenuWithTheSameFleetCrewCargoAndMoney()
 	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
 		StartInSpace();
 		StatsAndModiferManager.addDy(23);
 		string saved = Game();
@@ -64,6 +68,10 @@ public class SaveLoadTests
 	[Fact]
 	public void SavingOverAnotherOccupiedSlotAsksFirstAndF8SavesToTheLastSlot()
 	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
 		StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		// Slot 2 is empty: saved without a question.
@@ -84,6 +92,10 @@ public class SaveLoadTests
 	[Fact]
 	public void DeleteAsksThenBlanksTheSlotAndItsFile()
 	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
 		StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		StartAgainAtLoadScreen(File.ReadAllText(Save1));
