@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,32 +9,6 @@ using Xunit;
 /// </summary>
 public class AtlasSizesTests
 {
-	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
-
-	// A new game with the tutorial skipped, in space; Escape closes the quest log it opens.
-	static void StartInSpace()
-	{
-		TestGame.Start();
-		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
-		Program.BuildScene();
-		TestGame.Play(ToMenu);
-		TestGame.Play("mouse 512 400", "click", "wait 10");
-		TestGame.Play(Over("yesBTN"), "click", "wait 120", "key Escape", "wait 20");
-	}
-
-	static string Over(FNode node, float dx = 0f, float dy = 0f)
-	{
-		Vector2 p = node.LocalToScreen(new Vector2(dx, dy));
-		return "mouse " + Mathf.Floor(p.x + 0.5f) + " " + Mathf.Floor(p.y + 0.5f);
-	}
-
-	// Over the index-th visible node the player's `find` reports.
-	static string Over(string find, int index = 0)
-	{
-		string[] words = Program.FindText(find).Split('\n')[index].Trim().Split(' ');
-		return "mouse " + words[words.Length - 2] + " " + words[words.Length - 1];
-	}
-
 	static T Find<T>(FNode node = null) where T : FNode
 	{
 		node = node ?? Futile.stage;
@@ -67,19 +40,19 @@ public class AtlasSizesTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		Ship ship = ShipManager.getShipByIndex(0);
 		TestGame.Play("key F", "wait 60");
 		ShipTechnical tech = Find<ShipTechnical>();
 		// The drop's lower left corner picks the tile: a point inside the tile's lower left quarter.
 		CRobject wall = tech.obstacles.Where(t => t.y > tech.background.Max(b => b.y)).OrderBy(t => t.x).ElementAt(4);
-		Drag(Over("inv_nav1"), Over(wall, 1f, 1f));
+		Drag(TestGame.Over("inv_nav1"), TestGame.Over(wall, 1f, 1f));
 		Assert.Empty(ship.getAllStations());
 		Assert.Contains(UIManager.GetInstance().getallInveotryItems(), i => i is CRINVnavigation_human_one);
 		// The bottom floor row, fourth tile from the left wall.
 		float bottom = tech.background.Min(t => t.y);
 		CRobject floor = tech.background.Where(t => t.y == bottom).OrderBy(t => t.x).ElementAt(3);
-		Drag(Over("inv_nav1"), Over(floor, 1f, 1f));
+		Drag(TestGame.Over("inv_nav1"), TestGame.Over(floor, 1f, 1f));
 		Assert.Contains("\"Installed Navigation\"", TestGame.Screen());
 		Stations nav = Assert.Single(ship.getAllStations());
 		// It stands on the hull's floor, where the crew walk.
@@ -95,12 +68,12 @@ public class AtlasSizesTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		Ship ship = ShipManager.getShipByIndex(0);
 		int pool = ship.currentEnergy;
 		// The systems meter is the middle of the three.
-		string plus = Over("powerplusUP", 1);
-		string minus = Over("powernegUP", 1);
+		string plus = TestGame.Over("powerplusUP", 1);
+		string minus = TestGame.Over("powernegUP", 1);
 		Assert.True(int.Parse(minus.Split(' ')[1]) - 16 >= 0);
 		TestGame.Play(plus, "click", "click", "wait 2", minus, "click", "wait 2");
 		Assert.Equal(1, ship.systemEnergy);
@@ -117,11 +90,11 @@ public class AtlasSizesTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		string[,] buttons = { { "cargobtnUP", "Inventory (I)" }, { "mapbtnUP", "Map (M)" }, { "fleetUP", "Fleet Manager (F)" }, { "crewBTNUP", "Crew Files (C)" }, { "logBTNUP", "Log (L)" }, { "saveBTNUP", "Save/load (esc)" } };
 		for (int i = 0; i < buttons.GetLength(0); i++)
 		{
-			TestGame.Play(Over(buttons[i, 0]), "wait 40");
+			TestGame.Play(TestGame.Over(buttons[i, 0]), "wait 40");
 			Assert.Contains("\"" + buttons[i, 1] + "\"", TestGame.Screen());
 		}
 	}
@@ -133,14 +106,14 @@ public class AtlasSizesTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		TestGame.Play("key M", "wait 200");
 		CRStarSystem tradeCo = UIManager.GetInstance().getAllStars().First(s => s.name == "Trade Co");
 		Assert.NotNull(tradeCo.container);
 		// The clock, under the map's window.
-		TestGame.Play(Over("starmap_clock"), "click", "wait 10");
+		TestGame.Play(TestGame.Over("starmap_clock"), "click", "wait 10");
 		Assert.False(UIManager.GetInstance().GetStarmap().courseSet());
-		TestGame.Play(Over(tradeCo), "click", "wait 10");
+		TestGame.Play(TestGame.Over(tradeCo), "click", "wait 10");
 		Assert.True(UIManager.GetInstance().GetStarmap().courseSet());
 		Assert.Equal("Trade Co", StarmapManager.currentDestination);
 		Assert.Contains("\"Trade Co headquarters. \"", TestGame.Screen());
@@ -158,10 +131,10 @@ public class AtlasSizesTests
 		float front = level.area.map.OtherToLocal(ship.map, Vector2.zero).x;
 		TMXTile inside = ship.background.tiles[ship.background.tiles.Count / 2];
 		Crewmen far = PlanetTests.StandOnPlanet(level, 0, front + ship.map.mapWidth + 100f);
-		TestGame.Play("wait 1", Over(far), "click", "wait 1", Over(inside), "rclick", "wait 2");
+		TestGame.Play("wait 1", TestGame.Over(far), "click", "wait 1", TestGame.Over(inside), "rclick", "wait 2");
 		Assert.Same(level.area.map, far.container);
 		Crewmen near = PlanetTests.StandOnPlanet(level, 1, front + 40f);
-		TestGame.Play("wait 1", Over(near), "click", "wait 1", Over(inside), "rclick", "wait 2");
+		TestGame.Play("wait 1", TestGame.Over(near), "click", "wait 1", TestGame.Over(inside), "rclick", "wait 2");
 		Assert.Same(ship.map, near.container);
 	}
 }

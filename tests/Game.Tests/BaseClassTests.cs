@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -8,17 +7,6 @@ using Xunit;
 /// </summary>
 public class BaseClassTests
 {
-	// A new game with the tutorial skipped, in space; Escape closes the quest log it opens.
-	static void StartInSpace()
-	{
-		TestGame.Start();
-		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
-		Program.BuildScene();
-		TestGame.Play("wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40");
-		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 120", "key Escape", "wait 20");
-		Assert.Contains("scene: SpaceManager", TestGame.Screen());
-	}
-
 	[Fact]
 	public void LootOfOneKindStacksUpToItsMaxStackThenStartsANewStack()
 	{
@@ -26,7 +14,8 @@ public class BaseClassTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 		foreach (CRInventoryItem item in UIManager.GetInstance().getallInveotryItems().ToList())
 		{
 			IUI.removeItemFromTheInventory(item);
@@ -58,7 +47,8 @@ public class BaseClassTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
 		float health = crewman.getHealth();
 		crewman.AddCondition(new StatusCondition { name = "poison", isPoison = true, amount = 1f, cooldown = 24f, conditionCooldown = 6f, conditionCooldownOG = 6f });

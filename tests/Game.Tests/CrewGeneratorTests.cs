@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -19,11 +18,7 @@ public class CrewGeneratorTests
 		{
 			return;
 		}
-		TestGame.Start();
-		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
-		Program.BuildScene();
-		TestGame.Play("wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40");
-		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 120", "key Escape", "wait 20");
+		TestGame.StartInSpace();
 		Crewmen[] made = { CrewGenerator.generateRandomHuman(), CrewGenerator.generateRandomAnoa(), CrewGenerator.generateRandomKaidun(), CrewGenerator.generateRandomKursha(), CrewGenerator.generateRandomSuna(), CrewGenerator.GenerateRandomDroneCopter() };
 		foreach (Crewmen c in made)
 		{

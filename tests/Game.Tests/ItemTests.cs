@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -9,20 +8,6 @@ using Xunit;
 /// </summary>
 public class ItemTests
 {
-	/// <summary>
-	/// From the start: New Game, "Skip tutorial?" Yes, to the game in space; Escape closes the quest
-	/// log it opens.
-	/// </summary>
-	static void StartInSpace()
-	{
-		TestGame.FreshRoot();
-		File.AppendAllText("Assets/Resources/PlayerPrefs/settings.txt", " t=1");
-		Program.BuildScene();
-		TestGame.Play("wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60",
-			"key Return", "wait 40", "mouse 512 400", "click", "wait 60", "mouse 472 400", "click", "wait 120", "key Escape", "wait 20");
-		Assert.Contains("scene: SpaceManager", TestGame.Screen());
-	}
-
 	static CRInventoryItem Item(string key, int stack)
 	{
 		CRInventoryItem item = MasterItemGenerator.GenerateInventoryItemByString(key);
@@ -37,7 +22,8 @@ public class ItemTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
 		CrewFile file = new CrewFile();
 		file.displayy(crewman);
@@ -72,7 +58,8 @@ public class ItemTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 		// The skip-tutorial start fills the one cargo pod; two stations make room.
 		List<CRInventoryItem> cargo = UIManager.GetInstance().getallInveotryItems();
 		IUI.removeItemFromTheInventory(cargo[2]);

@@ -6,15 +6,13 @@ using Xunit;
 /// </summary>
 public class NewGameSkipTutorialTests
 {
-	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
-
 	static void StartWithSkippableTutorial()
 	{
 		TestGame.Start();
 		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
 		// The scene is loaded again, as Application.LoadLevel does, so SceneManager reads the settings.
 		Program.BuildScene();
-		TestGame.Play(ToMenu);
+		TestGame.Play(TestGame.ToMenu);
 		TestGame.Play("mouse 512 400", "click", "wait 10");
 		Assert.Contains("Skip tutorial?", TestGame.Screen());
 	}

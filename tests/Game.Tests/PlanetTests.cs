@@ -24,11 +24,11 @@ public class PlanetTests
 		TestGame.FreshRoot();
 		File.WriteAllText("Assets/Resources/SaveData/save1.xml", Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<"));
 		Program.BuildScene();
-		TestGame.Play("wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40");
+		TestGame.Play(TestGame.ToMenu);
 		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
-		TestGame.Play("key P", "wait 90", "mouse 484 380", "click", "wait 20");
+		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20");
 		Assert.Contains("\"LAND\"", TestGame.Screen());
-		TestGame.Play("mouse 484 500", "click", "wait 700");
+		TestGame.Play("mouse 872 224", "click", "wait 700");
 		Assert.Contains("scene: PlanetManager", TestGame.Screen());
 		Assert.True(PlanetManager.getInstance().landed);
 		return PlanetManager.getLevel();

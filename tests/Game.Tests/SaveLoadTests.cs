@@ -9,28 +9,16 @@ public class SaveLoadTests
 {
 	const string Save1 = "Assets/Resources/SaveData/save1.xml";
 
-	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
-
 	// Escape, then "Save Game" in the in-game menu. The point is one no other label's click box covers: with
 	// the 8x8 placeholder font the labels sit 16 pixels apart and their 30-unit boxes overlap.
 	static readonly string[] SaveGameMenu = { "key Escape", "wait 30", "mouse 512 376", "click", "wait 30" };
-
-	// A new game with the tutorial skipped, in space; the first Escape closes the quest log it opens.
-	static void StartInSpace()
-	{
-		TestGame.Start();
-		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
-		Program.BuildScene();
-		TestGame.Play(ToMenu);
-		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 120", "key Escape", "wait 20");
-	}
 
 	// The program started again with the given save in slot 1, at the main menu's "-LOAD SAVE DATA-".
 	static void StartAgainAtLoadScreen(string save1)
 	{
 		TestGame.Start();
 		File.WriteAllText(Save1, save1);
-		TestGame.Play(ToMenu);
+		TestGame.Play(TestGame.ToMenu);
 		Assert.Contains("\"Load Game\"", TestGame.Screen());
 		TestGame.Play("mouse 512 384", "click", "wait 60");
 		Assert.Contains("-LOAD SAVE DATA-", TestGame.Screen());
@@ -51,7 +39,7 @@ public class SaveLoadTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		StatsAndModiferManager.addDy(23);
 		string saved = Game();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
@@ -72,7 +60,7 @@ public class SaveLoadTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		// Slot 2 is empty: saved without a question.
 		TestGame.Play(SaveGameMenu);
@@ -96,7 +84,7 @@ public class SaveLoadTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		StartAgainAtLoadScreen(File.ReadAllText(Save1));
 		TestGame.Play("mouse 512 554", "click", "wait 5", "mouse 152 176", "click", "wait 60");

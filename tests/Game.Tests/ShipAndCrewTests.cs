@@ -9,32 +9,6 @@ using Xunit;
 /// </summary>
 public class ShipAndCrewTests
 {
-	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
-
-	// A new game with the tutorial skipped, in space; Escape closes the quest log it opens.
-	static void StartInSpace()
-	{
-		TestGame.Start();
-		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
-		Program.BuildScene();
-		TestGame.Play(ToMenu);
-		TestGame.Play("mouse 512 400", "click", "wait 10");
-		TestGame.Play(Over("yesBTN"), "click", "wait 120", "key Escape", "wait 20");
-	}
-
-	static string Over(FNode node, float dx = 0f, float dy = 0f)
-	{
-		Vector2 p = node.LocalToScreen(new Vector2(dx, dy));
-		return "mouse " + System.Math.Round(p.x) + " " + System.Math.Round(p.y);
-	}
-
-	// Over the first visible sprite or label the player's `find` reports.
-	static string Over(string find)
-	{
-		string[] words = Program.FindText(find).Split('\n')[0].Trim().Split(' ');
-		return "mouse " + words[words.Length - 2] + " " + words[words.Length - 1];
-	}
-
 	static void Drag(string from, string to)
 	{
 		TestGame.Play(from, "hold Mouse0", "wait 3", to, "wait 2", "release Mouse0", "wait 5");
@@ -103,14 +77,14 @@ public class ShipAndCrewTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		Ship ship = ShipManager.getShipByIndex(0);
 		Stations nav = Install(ship, Cargo<CRINVnavigation_human_one>(), 2);
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
 		TestGame.Play("key Space", "wait 2");
 		Assert.Contains("\"PAUSED\"", TestGame.Screen());
 		// Tab picks everyone, then the first crewman.
-		TestGame.Play("key Tab", "key Tab", Over(nav), "rclick", "key Space", "wait 240");
+		TestGame.Play("key Tab", "key Tab", TestGame.Over(nav), "rclick", "key Space", "wait 240");
 		Assert.DoesNotContain("\"PAUSED\"", TestGame.Screen());
 		// Unpowered: he walks there and is sent away.
 		Assert.False(nav.isPowered() || nav.inUse || crewman.inUse);
@@ -122,7 +96,7 @@ public class ShipAndCrewTests
 		Assert.Equal(4, ship.systemEnergy);
 		Assert.Equal(8, ship.currentEnergy);
 		Assert.True(nav.isPowered() && crewman.isSelected);
-		TestGame.Play(Over(nav), "rclick", "wait 240");
+		TestGame.Play(TestGame.Over(nav), "rclick", "wait 240");
 		Assert.True(nav.inUse && crewman.inUse);
 		Assert.Equal(nav.id, crewman.itemToUse);
 		Assert.Equal(crewman.id, nav.user);
@@ -135,30 +109,30 @@ public class ShipAndCrewTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		Ship ship = ShipManager.getShipByIndex(0);
 		Crewmen first = CrewmenManager.getCrewmanByIndex(0);
 		Crewmen second = CrewmenManager.getCrewmanByIndex(1);
-		TestGame.Play("key Space", "wait 2", Over(first), "click");
+		TestGame.Play("key Space", "wait 2", TestGame.Over(first), "click");
 		// The one under the pointer (the other may stand on the same spot).
 		Crewmen picked = Assert.Single(CrewmenManager.getSelectedCrewmen());
 		Assert.InRange(picked.x, first.x - 8f, first.x + 8f);
 		// A box over the whole hull, from outside its walls.
-		Drag(Over(ship.map, -16f, ship.map.mapHeight + 16f), Over(ship.map, ship.map.mapWidth + 16f, -16f));
+		Drag(TestGame.Over(ship.map, -16f, ship.map.mapHeight + 16f), TestGame.Over(ship.map, ship.map.mapWidth + 16f, -16f));
 		Assert.True(first.isSelected && second.isSelected);
 		// Tab: everyone, then one at a time.
 		TestGame.Play("key Tab", "key Tab");
 		Assert.True(first.isSelected && !second.isSelected);
 		TestGame.Play("key Tab");
 		Assert.True(!first.isSelected && second.isSelected);
-		TestGame.Play("hold V", Over(first), "click");
+		TestGame.Play("hold V", TestGame.Over(first), "click");
 		Assert.Equal(0.2f, first.alpha);
 		Assert.False(first.isSelected);
 		TestGame.Play("release V");
 		Assert.Equal(1f, first.alpha);
 		// The top wall, above the middle of the hull: he goes to the floor below it.
 		float floor = second.y;
-		TestGame.Play(Over(ship.map, ship.map.mapWidth / 2f, ship.map.mapHeight - 8f), "rclick", "key Space", "wait 300");
+		TestGame.Play(TestGame.Over(ship.map, ship.map.mapWidth / 2f, ship.map.mapHeight - 8f), "rclick", "key Space", "wait 300");
 		Assert.Equal(floor, second.y, 0);
 		Assert.InRange(second.x, ship.map.mapWidth / 2f - 16f, ship.map.mapWidth / 2f + 16f);
 	}
@@ -170,22 +144,22 @@ public class ShipAndCrewTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		CRInventoryItem nav = Cargo<CRINVnavigation_human_one>();
 		CRInventoryItem scanner = Cargo<CRINVscanner_human_one>();
 		TestGame.Play("key I", "wait 90");
 		IUIcaptains away = Find<IUIcaptains>();
 		Vector2 slot = Field<Vector2[]>(away, "slots")[0];
-		Drag(Over(nav), Over(away, slot.x, slot.y));
+		Drag(TestGame.Over(nav), TestGame.Over(away, slot.x, slot.y));
 		Assert.Contains(nav, away.getItems());
 		Assert.DoesNotContain(nav, UIManager.GetInstance().getallInveotryItems());
-		TestGame.Play(Over(scanner), "rclick", "wait 40");
+		TestGame.Play(TestGame.Over(scanner), "rclick", "wait 40");
 		Assert.Contains("\"Scanner\"", TestGame.Screen());
 		// The jettison button shows once an item is held.
-		TestGame.Play(Over(scanner), "hold Mouse0", "wait 3");
-		TestGame.Play(Over("jettison"), "wait 2", "release Mouse0", "wait 30");
+		TestGame.Play(TestGame.Over(scanner), "hold Mouse0", "wait 3");
+		TestGame.Play(TestGame.Over("jettison"), "wait 2", "release Mouse0", "wait 30");
 		Assert.Contains("\"Jettision Scanner?\"", TestGame.Screen());
-		TestGame.Play(Over("yesBTN"), "click", "wait 30");
+		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 30");
 		Assert.Contains("\"Jettisoned Scanner\"", TestGame.Screen());
 		Assert.DoesNotContain(scanner, UIManager.GetInstance().getallInveotryItems());
 	}
@@ -197,7 +171,7 @@ public class ShipAndCrewTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		EmptyCargo();
 		UIManager.GetInstance().addItemToInventory(MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_bounty_helmet"));
 		UIManager.GetInstance().addItemToInventory(MasterItemGenerator.GenerateInventoryItemByString("inventory_gun_needlepistol"));
@@ -207,33 +181,33 @@ public class ShipAndCrewTests
 		CUI files = Find<CUI>();
 		CrewFile file = Find<CrewFile>(files);
 		// The file's lower right corner: with the placeholder art its box is mostly covered by the page arrow.
-		string onFile = Over(file, file.width / 2f - 1f, -file.height / 2f + 1f);
+		string onFile = TestGame.Over(file, file.width / 2f - 1f, -file.height / 2f + 1f);
 		// The cargo strip is rebuilt after each drop.
-		Drag(Over(Find<CUIinv>(files).items.First(i => i.getIsArmor())), onFile);
+		Drag(TestGame.Over(Find<CUIinv>(files).items.First(i => i.getIsArmor())), onFile);
 		Assert.Equal("Experimental Human Helmet", crewman.headpeice.name);
-		Drag(Over(Find<CUIinv>(files).items.First(i => i is INVgun_needlepistol)), onFile);
+		Drag(TestGame.Over(Find<CUIinv>(files).items.First(i => i is INVgun_needlepistol)), onFile);
 		Assert.IsType<NeedlePistol>(crewman.getGun());
-		Drag(Over(Find<CUIinv>(files).items.First(i => i.isUpgrade)), Over(Find<CUIupgrades>(files)));
+		Drag(TestGame.Over(Find<CUIinv>(files).items.First(i => i.isUpgrade)), TestGame.Over(Find<CUIupgrades>(files)));
 		Assert.Contains("\"You can only use an \"", TestGame.Screen());
-		TestGame.Play(Over("yesBTN"), "click", "wait 10");
+		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 10");
 		Assert.Single(crewman.GetAllUpgrades());
 		Assert.Equal(20f, crewman.extraHP);
 		// Rename: the first name, Return, the last name, Return; Escape leaves the name as it is. The file is
 		// rebuilt after the augment.
-		TestGame.Play(Over(Field<FLabel>(Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click");
+		TestGame.Play(TestGame.Over(Field<FLabel>(Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click");
 		TestGame.Play(Enumerable.Repeat("key Backspace", crewman.firstName.Length).ToArray());
 		TestGame.Play("type Ada", "key Return");
 		TestGame.Play(Enumerable.Repeat("key Backspace", crewman.lastName.Length).ToArray());
 		TestGame.Play("type Lovelace", "key Return", "wait 2");
 		Assert.Equal("Ada Lovelace", crewman.firstName + " " + crewman.lastName);
-		TestGame.Play(Over(Field<FLabel>(Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click", "type Zed", "key Escape", "wait 2");
+		TestGame.Play(TestGame.Over(Field<FLabel>(Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click", "type Zed", "key Escape", "wait 2");
 		Assert.Equal("Ada Lovelace", crewman.firstName + " " + crewman.lastName);
 		// Escape also closed the crew files. Back in, the next crewman's file, then "Set Captain": he becomes
 		// crewman 0.
 		Crewmen other = CrewmenManager.getCrewmanByIndex(1);
 		TestGame.Play("wait 60", "key C", "wait 90");
-		TestGame.Play(Over("SPACErightFileBTN"), "click", "wait 10");
-		TestGame.Play(Over("setascaptain"), "click", "wait 10");
+		TestGame.Play(TestGame.Over("SPACErightFileBTN"), "click", "wait 10");
+		TestGame.Play(TestGame.Over("setascaptain"), "click", "wait 10");
 		Assert.Same(other, CrewmenManager.getCrewmanByIndex(0));
 	}
 
@@ -244,7 +218,7 @@ public class ShipAndCrewTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		Ship ship = ShipManager.getShipByIndex(0);
 		Install(ship, Cargo<CRINVnavigation_human_one>(), 2);
 		EmptyCargo();
@@ -255,23 +229,23 @@ public class ShipAndCrewTests
 		ShipManager.addAShipToFleet(second);
 		TestGame.Play("key F", "wait 60");
 		ShipMenu menu = Find<ShipMenu>();
-		Drag(Over(Find<StationEntry>(menu)), Over(Find<CUIinv>(menu)));
+		Drag(TestGame.Over(Find<StationEntry>(menu)), TestGame.Over(Find<CUIinv>(menu)));
 		Assert.Empty(ship.getAllStations());
 		Assert.Contains(UIManager.GetInstance().getallInveotryItems(), i => i is CRINVnavigation_human_one);
 		Assert.Contains("\"Removed Navigation\"", TestGame.Screen());
 		// Into the first gun slot, above the ship name's click box, which covers the slots' lower half here.
-		Drag(Over(Find<CUIinv>(menu).items.First(i => i.isEquipment())), Over(Field<System.Collections.Generic.List<CRobject>>(menu, "gunSpots")[0], 0f, 6f));
+		Drag(TestGame.Over(Find<CUIinv>(menu).items.First(i => i.isEquipment())), TestGame.Over(Field<System.Collections.Generic.List<CRobject>>(menu, "gunSpots")[0], 0f, 6f));
 		Assert.IsType<GUNprojectileClassOne>(ship.getGuns()[0]);
 		FLabel name = Children(menu).OfType<FLabel>().First(l => l.text == ship.shipName);
 		// Right of the back button, which the placeholder layout puts over the start of the name.
-		TestGame.Play(Over(name, 40f, 0f), "click");
+		TestGame.Play(TestGame.Over(name, 40f, 0f), "click");
 		TestGame.Play(Enumerable.Repeat("key Backspace", ship.shipName.Length).ToArray());
 		TestGame.Play("type Dauntless", "key Return", "wait 2");
 		Assert.Equal("Dauntless", ship.shipName);
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(1);
 		ShipScreenEntry[] entries = menu.ships;
 		// Onto the second ship's card, below the ship name's click box.
-		Drag(Over(Children(entries[0]).OfType<ShipCrewEntry>().First(e => e.crewman == crewman)), Over(entries[1], 0f, 6f));
+		Drag(TestGame.Over(Children(entries[0]).OfType<ShipCrewEntry>().First(e => e.crewman == crewman)), TestGame.Over(entries[1], 0f, 6f));
 		Assert.Equal(1, crewman.getCurrentShipIndex());
 	}
 
@@ -282,16 +256,16 @@ public class ShipAndCrewTests
 		{
 			return;
 		}
-		StartInSpace();
+		TestGame.StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		string save = File.ReadAllText("Assets/Resources/SaveData/save1.xml");
 		save = save.Replace("<tutorialComplete>true<", "<tutorialComplete>false<").Replace("<tutorialLevel>15<", "<tutorialLevel>8<");
 		TestGame.Start();
 		File.WriteAllText("Assets/Resources/SaveData/save1.xml", save);
-		TestGame.Play(ToMenu);
-		TestGame.Play(Over("Load Game"), "click", "wait 60", "mouse 512 554", "click", "wait 10", "mouse 152 234", "click", "wait 200");
+		TestGame.Play(TestGame.ToMenu);
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 60", "mouse 512 554", "click", "wait 10", "mouse 152 234", "click", "wait 200");
 		Assert.Equal(8, TutorialManager.TutorialLevel());
-		TestGame.Play(Over("cargobtnUP"), "click", "wait 60");
+		TestGame.Play(TestGame.Over("cargobtnUP"), "click", "wait 60");
 		Assert.Contains("\"available to the captain\"", TestGame.Screen());
 		Assert.False(UIManager.GetInstance().inInventory);
 	}

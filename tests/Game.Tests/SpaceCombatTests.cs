@@ -41,7 +41,7 @@ public class SpaceCombatTests
 		ShipGun gun = ShipManager.getShipByIndex(0).getGuns()[0];
 		TestGame.Play("key Alpha1", "wait 1");
 		Assert.True(gun.autoFire);
-		TestGame.Play(InSpace.Over(CombatManager.GetEnemyByIndex(0)), "click", "wait 2");
+		TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "wait 2");
 		Assert.Equal(0, CombatManager.GetPlayerByIndex(0).selectedTargetIndex);
 		Assert.True(enemy.beingScanned);
 		Until(EnemyShipManager.HasVictory, 3000);
@@ -53,7 +53,7 @@ public class SpaceCombatTests
 		// The ship flies where the right click points until it passes over the piece.
 		for (int i = 0; i < 100 && !piece.salvaged; i++)
 		{
-			TestGame.Play(InSpace.Over(piece), "rclick", "wait 20");
+			TestGame.Play(TestGame.Over(piece), "rclick", "wait 20");
 		}
 		TestGame.Play("wait 2");
 		Assert.True(piece.salvaged);

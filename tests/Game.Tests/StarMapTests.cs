@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,16 +10,11 @@ using Xunit;
 /// </summary>
 internal static class InSpace
 {
-	static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
-
 	public static void Start()
 	{
-		TestGame.Start();
-		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
-		Program.BuildScene();
-		TestGame.Play(ToMenu);
-		// New Game, Yes to "Skip tutorial?", then Escape closes the quest log the start opens.
-		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 200", "key Escape", "wait 5");
+		TestGame.StartInSpace();
+		// These tests set the fleet up 205 frames into the game.
+		TestGame.Play("wait 65");
 	}
 
 	public static void Crew(int enginePower, bool gun)
@@ -69,12 +63,6 @@ internal static class InSpace
 		Assert.True(ship.getAllStations().All(s => s.inUse));
 	}
 
-	public static string Over(FNode node)
-	{
-		Vector2 p = node.LocalToScreen(Vector2.zero);
-		return "mouse " + Mathf.Floor(p.x + 0.5f) + " " + Mathf.Floor(p.y + 0.5f);
-	}
-
 	/// <summary>Over the first visible node the player's `find` reports, moved right by dx pixels.</summary>
 	public static string Over(string find, int dx = 0)
 	{
@@ -118,7 +106,7 @@ public class StarMapTests
 		Assert.DoesNotContain("Anoa", shown);
 		// Five units out, so no encounter is rolled on the way.
 		UIManager.GetInstance().GetStarmap().setStarmapPos(new Vector2(36, 27));
-		TestGame.Play(InSpace.Over(Star("Trade Co")), "click", "wait 10");
+		TestGame.Play(TestGame.Over(Star("Trade Co")), "click", "wait 10");
 		Assert.True(STUI.isTraveling());
 		Assert.Contains("\"Spd: 1.2\"", TestGame.Screen());
 		Assert.Contains("\"06\"", TestGame.Screen());
@@ -132,7 +120,7 @@ public class StarMapTests
 		Assert.Contains("Select a landing site, and then press 'land'", TestGame.Screen());
 		TestGame.Play(InSpace.Over("dropzone"), "click", "wait 5");
 		Assert.True(SSUI.hasLevelSelected);
-		TestGame.Play(InSpace.Over("planetary_landBTNUP"), "click", "wait 120");
+		TestGame.Play(InSpace.Over("planetary_landBTNUP"), "click", "wait 700");
 		Assert.Contains("scene: PlanetManager", TestGame.Screen());
 		Assert.Equal("homebase", PlanetManager.getLevel().area.saveString);
 	}
@@ -147,7 +135,7 @@ public class StarMapTests
 		InSpace.Start();
 		InSpace.Crew(0, false);
 		TestGame.Play("key M", "wait 170");
-		TestGame.Play(InSpace.Over(Star("Trade Co")), "click", "wait 60");
+		TestGame.Play(TestGame.Over(Star("Trade Co")), "click", "wait 60");
 		Assert.Contains("ENGINES NOT POWERED AND/OR NAVIGATION INACTIVE", TestGame.Screen());
 		Assert.Contains("\"Spd: 0\"", TestGame.Screen());
 		Assert.Equal(Vector2.zero, Position());
@@ -199,7 +187,7 @@ public class StarMapTests
 		marker.SetPosition(new Vector2(36, 27));
 		EventsManager.addSurroundingEvent(marker);
 		UIManager.GetInstance().GetStarmap().setStarmapPos(new Vector2(30, 22.5f));
-		TestGame.Play(InSpace.Over(Star("Trade Co")), "click", "wait 240");
+		TestGame.Play(TestGame.Over(Star("Trade Co")), "click", "wait 240");
 		Assert.True(PUevent.IsActive());
 		Assert.Contains("\"> Salvage\"", TestGame.Screen());
 		Assert.Contains("\"> ignore\"", TestGame.Screen());

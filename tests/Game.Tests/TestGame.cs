@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
+using UnityEngine;
 using Xunit;
 
 // The game keeps its state in statics, so tests run one at a time.
@@ -120,5 +121,36 @@ public static class TestGame
 	public static string Screen()
 	{
 		return Program.ScreenText();
+	}
+
+	/// <summary>From the start, through the splashes and the title, to the main menu.</summary>
+	public static readonly string[] ToMenu = { "wait 30", "key Space", "wait 30", "key Space", "wait 30", "key Space", "wait 2", "key Space", "wait 60", "key Return", "wait 40" };
+
+	/// <summary>
+	/// A new game with the tutorial skipped (t=1 in settings.txt), in space: New Game, Yes to "Skip tutorial?"
+	/// (the yesBTN sprite), then Escape closes the quest log the start opens.
+	/// </summary>
+	public static void StartInSpace()
+	{
+		Start();
+		File.WriteAllText("Assets/Resources/PlayerPrefs/settings.txt", "w=1024 h=768 s=10 m=10 f=0 l=0 i=0 e=1 p=1 t=1");
+		// The scene is loaded again, as Application.LoadLevel does, so SceneManager reads the settings.
+		Program.BuildScene();
+		Play(ToMenu);
+		Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 120", "key Escape", "wait 20");
+	}
+
+	/// <summary>A `mouse X Y` line over the node's point (dx, dy), to the nearest pixel.</summary>
+	public static string Over(FNode node, float dx = 0f, float dy = 0f)
+	{
+		Vector2 p = node.LocalToScreen(new Vector2(dx, dy));
+		return "mouse " + Mathf.Floor(p.x + 0.5f) + " " + Mathf.Floor(p.y + 0.5f);
+	}
+
+	/// <summary>A `mouse X Y` line over the index-th visible node the player's `find` reports.</summary>
+	public static string Over(string find, int index = 0)
+	{
+		string[] words = Program.FindText(find).Split('\n')[index].Trim().Split(' ');
+		return "mouse " + words[words.Length - 2] + " " + words[words.Length - 1];
 	}
 }
