@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// New Game without t=1: the intro scenes, then the tutorial on the home planet (sakari_home) with its
-/// objective window.
+/// objective window, in space, and from Trenzalore on to Trade Co, where it completes.
 /// </summary>
 public class TutorialTests
 {
@@ -182,10 +183,6 @@ public class TutorialTests
 		}
 		Assert.True(human.isSelected);
 		Stations sleep = ShipManager.getShipByIndex(0).getAllStations().Find(s => s.isSleep);
-		// The tube is on the lower deck. A crewman on the upper one would need the elevator, which a 16-point
-		// placeholder crewman never touches (its box stops just below the elevator's point), so the human
-		// starts the lesson on the lower deck.
-		human.setTotallyAtPosition(new Vector2(sleep.x - 48, 48));
 		TestGame.Play("wait 10", MouseAt(sleep, 0, 0), "rclick", "mouse 512 384");
 		for (int i = 0; i < 40 && !human.inUse; i++)
 		{
@@ -201,5 +198,173 @@ public class TutorialTests
 		TestGame.Play("wait 300");
 		Assert.Equal(2, TutorialManager.TutorialLevel());
 		Assert.Contains("Have your crewmen use one of the critical ship stations.", Objective());
+	}
+
+	// The first choice ("> ...") of the open event, dialogue or hail.
+	static void ChooseFirst()
+	{
+		TestGame.Play("wait 100");
+		ClickChoice(Program.FindText("> ").Trim().Split('\n')[0].Split('"')[1]);
+		TestGame.Play("wait 20");
+	}
+
+	static void WaitUntil(Func<bool> done, int frames = 6000)
+	{
+		for (int i = 0; i < frames && !done(); i += 20)
+		{
+			TestGame.Play("wait 20");
+		}
+		Assert.True(done());
+	}
+
+	static T FindNode<T>(FContainer parent) where T : FNode
+	{
+		for (int i = 0; i < parent.GetChildCount(); i++)
+		{
+			FNode child = parent.GetChildAt(i);
+			T found = child as T ?? (child is FContainer c ? FindNode<T>(c) : null);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	static void Drag(string from, string to)
+	{
+		TestGame.Play(from, "hold Mouse0", "wait 5", to, "wait 5", to, "wait 5", "release Mouse0", "wait 2", "mouse 512 384", "wait 30");
+	}
+
+	[Fact]
+	public void AfterTrenzaloreTheLessonsRunToTradeCoAndCompleteTheTutorial()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// Starts from the save the game itself wrote (SaveDataManager.saveGameDataToNewFile, as the save screen
+		// does) right after the take-off from Trenzalore, at tutorial level 9: the lessons before it take the
+		// other tests' paths and would make this one slow.
+		string dir = AppContext.BaseDirectory;
+		while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "Game.csproj")))
+		{
+			dir = System.IO.Path.GetDirectoryName(dir);
+		}
+		TestGame.FreshRoot();
+		System.IO.File.Copy(System.IO.Path.Combine(dir, "tests", "Game.Tests", "TutorialLevel9Save.xml"), "Assets/Resources/SaveData/save1.xml");
+		Program.BuildScene();
+		TestGame.Play(TestGame.ToMenu);
+		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+
+		// Install the stations and guns from the fleet manager. The gun slots (the menu's points (36, 1.5), (56, 1.5)
+		// with 16-point placeholders) show only while a gun is held, and the ship name label's click box, from the
+		// placeholder menu size, covers their middle: the guns are dropped near the top of their slots.
+		WaitUntil(PUevent.IsActive);
+		Assert.Contains("> Understood. Install inventory stations", TestGame.Screen());
+		ChooseFirst();
+		TestGame.Play(TestGame.Over(UIManager.GetInstance().GetMain().getButtons().shipmButton), "click", "wait 200");
+		Assert.True(ShipMenu.active());
+		CUIinv cargo = FindNode<CUIinv>(ShipMenu.getShipMenu());
+		Drag(TestGame.Over(cargo.items.Find(i => i.isEquipment())), TestGame.Over(ShipMenu.getShipMenu(), 36, 8.5f));
+		Drag(TestGame.Over(cargo.items.Find(i => i.isEquipment() && i.numberInStack > 0)), TestGame.Over(ShipMenu.getShipMenu(), 56, 8.5f));
+		Ship ship = ShipManager.getShipByIndex(0);
+		Assert.Equal(2, Array.FindAll(ship.getGuns(), g => g != null).Length);
+		for (int column = 9; ship.getAllStations().Count < 5 && column < 13; column++)
+		{
+			ShipTechnical tech = FindNode<ShipTechnical>(ShipMenu.getShipMenu());
+			float floor = tech.background.Min(t => t.y);
+			CRobject tile = tech.background.Where(t => t.y == floor).OrderBy(t => t.x).ElementAt(column);
+			CRInventoryItem item = cargo.items.Find(i => i.isaStation() && i.isVisible);
+			Drag(TestGame.Over(item), TestGame.Over(tile, 1, 8));
+		}
+		Assert.Equal(5, ship.getAllStations().Count);
+		TestGame.Play("key Escape");
+		WaitUntil(PUevent.IsActive);
+		ChooseFirst();
+		WaitUntil(() => Objective().Contains("Add and remove power at the top left"));
+		TestGame.Play(TestGame.Over("powerplusUP", 1), "click", "wait 2", "mouse 512 384");
+		WaitUntil(() => CommunicationsScreen.active());
+		ChooseFirst();
+		ChooseFirst();
+		TestGame.Play("wait 100");
+		Assert.Contains("You can set your course from the starmap.", Objective());
+
+		// Course to Trade Co: engines powered and the navigation station manned.
+		TestGame.Play("key M", "wait 120");
+		TestGame.Play(TestGame.Over(UIManager.GetInstance().getAllStars().Find(s => s.name == "Trade Co")), "click", "wait 60", "key M", "wait 60");
+		TestGame.Play(TestGame.Over("powerplusUP", 0), "click", "wait 20", "click", "wait 2", "mouse 512 384");
+		Crewmen ada = CrewmenManager.getCrewmanByIndex(0);
+		TestGame.Play(TestGame.Over(ada), "click", "wait 5", TestGame.Over(ship.getAllStations().Find(s => s.isNavigation)), "rclick", "mouse 512 384");
+		WaitUntil(() => STUI.isTraveling());
+		WaitUntil(() => Objective().Contains("Manage crew from the crew menu."));
+		TestGame.Play(TestGame.Over(UIManager.GetInstance().GetMain().getButtons().crewButton), "click", "wait 2", "mouse 512 384");
+		WaitUntil(() => TutorialManager.TutorialLevel() == 13 && CombatManager.inCombat);
+		TestGame.Play("key Escape", "wait 60");
+
+		// Two pirate fighters, in tactical pause: target one, man tactical, power the guns, unpause, guns on.
+		WaitUntil(() => Objective().Contains("Paused! Click an enemy below to fire on."));
+		TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "wait 2", "mouse 512 384");
+		WaitUntil(() => Objective().Contains("Tactical pause allows you to issue orders during high stress."), 200);
+		TestGame.Play(TestGame.Over(ada), "click", "wait 5", TestGame.Over(ship.getAllStations().Find(s => s.isTactical)), "rclick", "mouse 512 384", "wait 5");
+		TestGame.Play(TestGame.Over("powerplusUP", 2), "click", "wait 20", "click", "wait 20", "click", "wait 2", "mouse 512 384");
+		TestGame.Play(TestGame.Over("pauseBTNUP"), "click", "wait 2", "mouse 512 384");
+		WaitUntil(() => ada.inUse);
+		// The keys, as the gun slots' auto buttons sit under the placeholder flee button.
+		TestGame.Play("key Alpha1", "wait 10", "key Alpha2", "wait 10");
+		for (int i = 0; i < 300 && TutorialManager.TutorialLevel() < 14; i++)
+		{
+			TestGame.Play("wait 20");
+			if (Objective().Contains("Click an enemy"))
+			{
+				int e = EnemyShipManager.getEnemyByIndex(0).dead ? 1 : 0;
+				TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(e)), "click", "wait 2", "mouse 512 384");
+			}
+		}
+		Assert.Equal(14, TutorialManager.TutorialLevel());
+
+		// Leave the wreckage, fly on, and at Trade Co land at the headquarters.
+		TestGame.Play("key X", "wait 200", TestGame.Over(ada), "click", "wait 5", TestGame.Over(ship.getAllStations().Find(s => s.isNavigation)), "rclick", "mouse 512 384");
+		WaitUntil(() => StarmapManager.atPlanet && StarmapManager.currentPlanet == "Trade Co", 20000);
+		WaitUntil(() => Objective().Contains("transfer it to your 'away mission cargo' so you can sell it at this planet."), 600);
+		TestGame.Play(TestGame.Over("solarsystemBTNUP"), "click", "wait 200");
+		TestGame.Play(TestGame.Over("dropzone"), "click", "wait 30");
+		TestGame.Play(TestGame.Over("planetary_landBTNUP"), "click");
+		WaitUntil(() => SceneManager.currentScene is PlanetManager);
+		TestGame.Play("wait 200");
+		Assert.Equal(15, TutorialManager.TutorialLevel());
+		Assert.Contains("You can disembark crewmen", TestGame.Screen());
+		ChooseFirst();
+
+		// The trader at the far end: the view scrolls there. Then back aboard, and off.
+		PlanetLevel level = PlanetManager.getLevel();
+		ada = CrewmenManager.getCrewmanByIndex(0);
+		TestGame.Play(TestGame.Over(ada), "click", "wait 5", "hold D", "wait 60", "release D");
+		NPC trader = level.GetNPCById("hqbuysell");
+		// A right click outside the ship disembarks and walks; one on the trader then trades.
+		TestGame.Play(TestGame.Over(level.area.map, trader.x - 48, trader.y), "rclick", "mouse 512 384", "wait 400");
+		TestGame.Play(TestGame.Over(trader), "rclick", "mouse 512 384");
+		WaitUntil(PUtrade.active);
+		Assert.True(TutorialManager.usedTrade);
+		Ship hull = PlanetManager.getship();
+		TMXTile deck = hull.background.tiles.OrderBy(t => t.y).ThenBy(t => t.x).First();
+		TestGame.Play("key Escape", "wait 30", "hold A", "wait 60", "release A");
+		TestGame.Play(TestGame.Over(hull.map, 20, 40), "rclick", "mouse 512 384", "wait 400");
+		TestGame.Play(TestGame.Over(deck), "rclick", "mouse 512 384");
+		WaitUntil(() => ada.container == hull.map);
+		TestGame.Play("wait 60", "key O");
+		WaitUntil(() => SceneManager.currentScene is SpaceManager);
+		TestGame.Play("wait 100");
+		Assert.True(TutorialManager.TutorialComplete());
+		Assert.DoesNotContain("t=1", System.IO.File.ReadAllText("Assets/Resources/PlayerPrefs/settings.txt"));
+
+		// The next start of the space scene, after landing again and taking off, unlocks skipping the tutorial.
+		TestGame.Play(TestGame.Over("solarsystemBTNUP"), "click", "wait 200");
+		TestGame.Play(TestGame.Over("dropzone"), "click", "wait 30");
+		TestGame.Play(TestGame.Over("planetary_landBTNUP"), "click");
+		WaitUntil(() => SceneManager.currentScene is PlanetManager && PlanetManager.getInstance().landed);
+		TestGame.Play("wait 60", "key O");
+		WaitUntil(() => SceneManager.currentScene is SpaceManager);
+		Assert.Contains("t=1", System.IO.File.ReadAllText("Assets/Resources/PlayerPrefs/settings.txt"));
 	}
 }
