@@ -9,30 +9,6 @@ using Xunit;
 /// </summary>
 public class AtlasSizesTests
 {
-	static T Find<T>(FNode node = null) where T : FNode
-	{
-		node = node ?? Futile.stage;
-		if (node is T found && node.isVisible)
-		{
-			return found;
-		}
-		FContainer container = node as FContainer;
-		for (int i = 0; container != null && i < container.GetChildCount(); i++)
-		{
-			T inner = Find<T>(container.GetChildAt(i));
-			if (inner != null)
-			{
-				return inner;
-			}
-		}
-		return null;
-	}
-
-	static void Drag(string from, string to)
-	{
-		TestGame.Play(from, "hold Mouse0", "wait 3", to, "wait 3", "release Mouse0", "wait 5");
-	}
-
 	[Fact]
 	public void FleetManagerInstallsAStationDroppedOnTheFloorAndRefusesOneDroppedOnAWall()
 	{
@@ -43,16 +19,16 @@ public class AtlasSizesTests
 		TestGame.StartInSpace();
 		Ship ship = ShipManager.getShipByIndex(0);
 		TestGame.Play("key F", "wait 60");
-		ShipTechnical tech = Find<ShipTechnical>();
+		ShipTechnical tech = TestGame.Find<ShipTechnical>();
 		// The drop's lower left corner picks the tile: a point inside the tile's lower left quarter.
 		CRobject wall = tech.obstacles.Where(t => t.y > tech.background.Max(b => b.y)).OrderBy(t => t.x).ElementAt(4);
-		Drag(TestGame.Over("inv_nav1"), TestGame.Over(wall, 1f, 1f));
+		TestGame.Drag(TestGame.Over("inv_nav1"), TestGame.Over(wall, 1f, 1f));
 		Assert.Empty(ship.getAllStations());
 		Assert.Contains(UIManager.GetInstance().getallInveotryItems(), i => i is CRINVnavigation_human_one);
 		// The bottom floor row, fourth tile from the left wall.
 		float bottom = tech.background.Min(t => t.y);
 		CRobject floor = tech.background.Where(t => t.y == bottom).OrderBy(t => t.x).ElementAt(3);
-		Drag(TestGame.Over("inv_nav1"), TestGame.Over(floor, 1f, 1f));
+		TestGame.Drag(TestGame.Over("inv_nav1"), TestGame.Over(floor, 1f, 1f));
 		Assert.Contains("\"Installed Navigation\"", TestGame.Screen());
 		Stations nav = Assert.Single(ship.getAllStations());
 		// It stands on the hull's floor, where the crew walk.

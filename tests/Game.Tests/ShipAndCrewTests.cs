@@ -9,30 +9,6 @@ using Xunit;
 /// </summary>
 public class ShipAndCrewTests
 {
-	static void Drag(string from, string to)
-	{
-		TestGame.Play(from, "hold Mouse0", "wait 3", to, "wait 2", "release Mouse0", "wait 5");
-	}
-
-	static T Find<T>(FNode node = null) where T : FNode
-	{
-		node = node ?? Futile.stage;
-		if (node is T found && node.isVisible)
-		{
-			return found;
-		}
-		FContainer container = node as FContainer;
-		for (int i = 0; container != null && i < container.GetChildCount(); i++)
-		{
-			T inner = Find<T>(container.GetChildAt(i));
-			if (inner != null)
-			{
-				return inner;
-			}
-		}
-		return null;
-	}
-
 	static T Field<T>(object owner, string name)
 	{
 		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -118,7 +94,7 @@ public class ShipAndCrewTests
 		Crewmen picked = Assert.Single(CrewmenManager.getSelectedCrewmen());
 		Assert.InRange(picked.x, first.x - 8f, first.x + 8f);
 		// A box over the whole hull, from outside its walls.
-		Drag(TestGame.Over(ship.map, -16f, ship.map.mapHeight + 16f), TestGame.Over(ship.map, ship.map.mapWidth + 16f, -16f));
+		TestGame.Drag(TestGame.Over(ship.map, -16f, ship.map.mapHeight + 16f), TestGame.Over(ship.map, ship.map.mapWidth + 16f, -16f));
 		Assert.True(first.isSelected && second.isSelected);
 		// Tab: everyone, then one at a time.
 		TestGame.Play("key Tab", "key Tab");
@@ -148,9 +124,9 @@ public class ShipAndCrewTests
 		CRInventoryItem nav = Cargo<CRINVnavigation_human_one>();
 		CRInventoryItem scanner = Cargo<CRINVscanner_human_one>();
 		TestGame.Play("key I", "wait 90");
-		IUIcaptains away = Find<IUIcaptains>();
+		IUIcaptains away = TestGame.Find<IUIcaptains>();
 		Vector2 slot = Field<Vector2[]>(away, "slots")[0];
-		Drag(TestGame.Over(nav), TestGame.Over(away, slot.x, slot.y));
+		TestGame.Drag(TestGame.Over(nav), TestGame.Over(away, slot.x, slot.y));
 		Assert.Contains(nav, away.getItems());
 		Assert.DoesNotContain(nav, UIManager.GetInstance().getallInveotryItems());
 		TestGame.Play(TestGame.Over(scanner), "rclick", "wait 40");
@@ -178,29 +154,29 @@ public class ShipAndCrewTests
 		UIManager.GetInstance().addItemToInventory(MasterItemGenerator.GenerateInventoryItemByString("inventory_hp20"));
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
 		TestGame.Play("key C", "wait 90");
-		CUI files = Find<CUI>();
-		CrewFile file = Find<CrewFile>(files);
+		CUI files = TestGame.Find<CUI>();
+		CrewFile file = TestGame.Find<CrewFile>(files);
 		// The file's lower right corner: with the placeholder art its box is mostly covered by the page arrow.
 		string onFile = TestGame.Over(file, file.width / 2f - 1f, -file.height / 2f + 1f);
 		// The cargo strip is rebuilt after each drop.
-		Drag(TestGame.Over(Find<CUIinv>(files).items.First(i => i.getIsArmor())), onFile);
+		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(files).items.First(i => i.getIsArmor())), onFile);
 		Assert.Equal("Experimental Human Helmet", crewman.headpeice.name);
-		Drag(TestGame.Over(Find<CUIinv>(files).items.First(i => i is INVgun_needlepistol)), onFile);
+		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(files).items.First(i => i is INVgun_needlepistol)), onFile);
 		Assert.IsType<NeedlePistol>(crewman.getGun());
-		Drag(TestGame.Over(Find<CUIinv>(files).items.First(i => i.isUpgrade)), TestGame.Over(Find<CUIupgrades>(files)));
+		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(files).items.First(i => i.isUpgrade)), TestGame.Over(TestGame.Find<CUIupgrades>(files)));
 		Assert.Contains("\"You can only use an \"", TestGame.Screen());
 		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 10");
 		Assert.Single(crewman.GetAllUpgrades());
 		Assert.Equal(20f, crewman.extraHP);
 		// Rename: the first name, Return, the last name, Return; Escape leaves the name as it is. The file is
 		// rebuilt after the augment.
-		TestGame.Play(TestGame.Over(Field<FLabel>(Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click");
+		TestGame.Play(TestGame.Over(Field<FLabel>(TestGame.Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click");
 		TestGame.Play(Enumerable.Repeat("key Backspace", crewman.firstName.Length).ToArray());
 		TestGame.Play("type Ada", "key Return");
 		TestGame.Play(Enumerable.Repeat("key Backspace", crewman.lastName.Length).ToArray());
 		TestGame.Play("type Lovelace", "key Return", "wait 2");
 		Assert.Equal("Ada Lovelace", crewman.firstName + " " + crewman.lastName);
-		TestGame.Play(TestGame.Over(Field<FLabel>(Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click", "type Zed", "key Escape", "wait 2");
+		TestGame.Play(TestGame.Over(Field<FLabel>(TestGame.Find<CrewFile>(files), "NameLabel"), 4f, 0f), "click", "type Zed", "key Escape", "wait 2");
 		Assert.Equal("Ada Lovelace", crewman.firstName + " " + crewman.lastName);
 		// Escape also closed the crew files. Back in, the next crewman's file, then "Set Captain": he becomes
 		// crewman 0.
@@ -228,13 +204,13 @@ public class ShipAndCrewTests
 		SceneManager.currentScene.AddChild(second);
 		ShipManager.addAShipToFleet(second);
 		TestGame.Play("key F", "wait 60");
-		ShipMenu menu = Find<ShipMenu>();
-		Drag(TestGame.Over(Find<StationEntry>(menu)), TestGame.Over(Find<CUIinv>(menu)));
+		ShipMenu menu = TestGame.Find<ShipMenu>();
+		TestGame.Drag(TestGame.Over(TestGame.Find<StationEntry>(menu)), TestGame.Over(TestGame.Find<CUIinv>(menu)));
 		Assert.Empty(ship.getAllStations());
 		Assert.Contains(UIManager.GetInstance().getallInveotryItems(), i => i is CRINVnavigation_human_one);
 		Assert.Contains("\"Removed Navigation\"", TestGame.Screen());
 		// Into the first gun slot, above the ship name's click box, which covers the slots' lower half here.
-		Drag(TestGame.Over(Find<CUIinv>(menu).items.First(i => i.isEquipment())), TestGame.Over(Field<System.Collections.Generic.List<CRobject>>(menu, "gunSpots")[0], 0f, 6f));
+		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(menu).items.First(i => i.isEquipment())), TestGame.Over(Field<System.Collections.Generic.List<CRobject>>(menu, "gunSpots")[0], 0f, 6f));
 		Assert.IsType<GUNprojectileClassOne>(ship.getGuns()[0]);
 		FLabel name = Children(menu).OfType<FLabel>().First(l => l.text == ship.shipName);
 		// Right of the back button, which the placeholder layout puts over the start of the name.
@@ -245,7 +221,7 @@ public class ShipAndCrewTests
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(1);
 		ShipScreenEntry[] entries = menu.ships;
 		// Onto the second ship's card, below the ship name's click box.
-		Drag(TestGame.Over(Children(entries[0]).OfType<ShipCrewEntry>().First(e => e.crewman == crewman)), TestGame.Over(entries[1], 0f, 6f));
+		TestGame.Drag(TestGame.Over(Children(entries[0]).OfType<ShipCrewEntry>().First(e => e.crewman == crewman)), TestGame.Over(entries[1], 0f, 6f));
 		Assert.Equal(1, crewman.getCurrentShipIndex());
 	}
 

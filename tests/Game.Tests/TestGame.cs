@@ -108,6 +108,32 @@ public static class TestGame
 		Play(script);
 	}
 
+	/// <summary>The first visible node of that type on the stage (or below the given node), depth first.</summary>
+	public static T Find<T>(FNode node = null) where T : FNode
+	{
+		node = node ?? Futile.stage;
+		if (node is T found && node.isVisible)
+		{
+			return found;
+		}
+		FContainer container = node as FContainer;
+		for (int i = 0; container != null && i < container.GetChildCount(); i++)
+		{
+			T inner = Find<T>(container.GetChildAt(i));
+			if (inner != null)
+			{
+				return inner;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>Drags with the left mouse button from one `mouse X Y` line to another.</summary>
+	public static void Drag(string from, string to)
+	{
+		Play(from, "hold Mouse0", "wait 3", to, "wait 3", "release Mouse0", "wait 5");
+	}
+
 	/// <summary>Runs input-script commands, one a line, as the start command reads them.</summary>
 	public static void Play(params string[] script)
 	{
