@@ -22,6 +22,9 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		TextReader script = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		// Frames are a fixed 1/60 s and the random numbers start from one seed, so a script plays the same
+		// game each time it runs.
+		UnityEngine.Random.InitState(1);
 		BuildScene();
 		string line;
 		while ((line = script.ReadLine()) != null && !Application.quitRequested)
