@@ -107,25 +107,23 @@ public class IUI : FContainer {
 		backbutton.x = width/2+backbutton.width/2;
 
 		AddChild(backbutton);
-		// One pod is always added; with save data, one more is added per saved ship and per bought
-		// ship not named "delete", at least one.
+		// One pod is always added, and one more per ship of the game (saved or bought, not named "delete"),
+		// at least one.
 		cargoHold.addACargoPod();
 		
-		if(SaveDataManager.hasSaveData()){
-			int pods  =SaveDataManager.getSavedShips().Count;
-			if(ShipManager.boughtShips !=null){
-				foreach(Ship s in ShipManager.boughtShips){
-					if(s.shipSaveName != "delete"){
-						pods++;	
-					}
+		int pods  =SaveDataManager.getSavedShips().Count;
+		if(ShipManager.boughtShips !=null){
+			foreach(Ship s in ShipManager.boughtShips){
+				if(s.shipSaveName != "delete"){
+					pods++;	
 				}
 			}
-			if(pods <= 0){
-				pods = 1;
-			}
-			for(int i = 0; i < pods;i++){
-				cargoHold.addACargoPod();				
-			}
+		}
+		if(pods <= 0){
+			pods = 1;
+		}
+		for(int i = 0; i < pods;i++){
+			cargoHold.addACargoPod();				
 		}
 		
 		// The money label is redrawn only when the value changes, in update.

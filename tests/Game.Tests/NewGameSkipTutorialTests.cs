@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -34,6 +36,11 @@ public class NewGameSkipTutorialTests
 		Assert.Equal(2, CrewmenManager.getAllCrewmen().Count);
 		Assert.True(TutorialManager.TutorialComplete());
 		Assert.Equal(1, StatsAndModiferManager.GetQuestItems()[21]);
+		// On a fresh install (no save in any slot) the hold still has room for all eight starting items; the two
+		// projectile guns stack.
+		Assert.Equal(new[] { "CRINVfood_human_one 1", "CRINVnavigation_human_one 1", "CRINVprojectile_human_one 2", "CRINVscanner_human_one 1",
+			"CRINVsleep_human_one 1", "CRINVtactical_human_one 1", "INVgun_needlepistol 1" },
+			IUI.getallitems().Select(item => item.GetType().Name + " " + item.numberInStack).OrderBy(name => name, StringComparer.Ordinal));
 	}
 
 	[Fact]
