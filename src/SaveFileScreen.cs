@@ -811,10 +811,17 @@ FLabel spaceShip3 = new FLabel("emulogic", "Blank");
 			SaveDataManager.clearSaveData(selectedSave);
 		}
 		CRSoundManager.playSoundEffect("select_option_b");
+		FContainer parent = container;
 		removeSaveScreen();
-		// The screen is rebuilt from scratch so slot labels reflect the cleared data.
+		// The screen is rebuilt from scratch so slot labels reflect the cleared data, where the old one
+		// was: in game over the running game, else as the scene.
 		SaveFileScreen saveScreen = new SaveFileScreen(inGame);
-		SceneManager.switchToNewScene(saveScreen);
+		if(inGame){
+			parent.AddChild(saveScreen);
+			saveScreen.sortZ = sortZ;
+		}else{
+			SceneManager.switchToNewScene(saveScreen);
+		}
 	}else
 		{
 			YesNoPrompt.update();

@@ -495,11 +495,13 @@ public class SaveScreen : FContainer
                 SaveDataManager.clearSaveData(selectedSave);
             }
             CRSoundManager.playSoundEffect("select_option_b");
+            // The rebuilt screen goes where this one was (in space the game, on a planet the HUD).
+            FContainer parent = container;
             removeSaveScreen();
             // removeSaveScreen unpauses, so pause has to be set again for the rebuilt screen.
             PauseManager.pause = true;
             SaveScreen s = new SaveScreen(gameInstance);
-            gameInstance.AddChild(s);
+            parent.AddChild(s);
             // A high sortZ keeps the rebuilt screen above the game's other children.
             s.sortZ = 1000;
         }

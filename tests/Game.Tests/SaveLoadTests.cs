@@ -11,7 +11,7 @@ public class SaveLoadTests
 
 	// Escape, then "Save Game" in the in-game menu. The point is one no other label's click box covers: with
 	// the 8x8 placeholder font the labels sit 16 pixels apart and their 30-unit boxes overlap.
-	static readonly string[] SaveGameMenu = { "key Escape", "wait 30", "mouse 512 376", "click", "wait 30" };
+	static readonly string[] SaveGameMenu = { "key Escape", "wait 60", "mouse 512 376", "click", "wait 30" };
 
 	// The program started again with the given save in slot 1, at the main menu's "-LOAD SAVE DATA-".
 	static void StartAgainAtLoadScreen(string save1)
@@ -92,5 +92,51 @@ public class SaveLoadTests
 		TestGame.Play("mouse 488 400", "click", "wait 60");
 		Assert.Equal(3, TestGame.Screen().Split("\"Blank\"").Length - 1);
 		Assert.Equal("<blank />", File.ReadAllText(Save1).Trim());
+	}
+
+	// In a save screen: slot 1, "delete", Yes to "Delete this file?", then the rebuilt screen's "Return" and Escape.
+	static void DeleteSlot1ThenReturnAndEscape()
+	{
+		TestGame.Play("mouse 512 554", "click", "wait 5", "mouse 152 176", "click", "wait 60");
+		Assert.Contains("Delete this file?", TestGame.Screen());
+		TestGame.Play("mouse 488 400", "click", "wait 60");
+		Assert.Equal(3, TestGame.Screen().Split("\"Blank\"").Length - 1);
+		Assert.Equal("<blank />", File.ReadAllText(Save1).Trim());
+		TestGame.Play("mouse 460 408", "click", "wait 30", "key Escape", "wait 60");
+	}
+
+	[Fact]
+	public void DeletingFromTheInGameLoadScreenKeepsTheGameAndItsMenu()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.StartInSpace();
+		TestGame.Play(SaveGameMenu);
+		TestGame.Play("mouse 512 554", "click", "mouse 152 234", "click", "wait 10");
+		Assert.StartsWith("<savedata>", File.ReadAllText(Save1));
+		// Escape, then "Load Game" (the point its click box alone covers).
+		TestGame.Play("key Escape", "wait 60", "mouse 512 368", "click", "wait 60");
+		Assert.Contains("-LOAD SAVE DATA-", TestGame.Screen());
+		DeleteSlot1ThenReturnAndEscape();
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
+		Assert.Contains("\"Save Game\"", TestGame.Screen());
+	}
+
+	[Fact]
+	public void DeletingFromTheSaveScreenOnAPlanetKeepsTheGameAndItsMenu()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// The landing loads the game from slot 1.
+		PlanetTests.LandAt("Trade Co", 1000);
+		TestGame.Play(SaveGameMenu);
+		Assert.Contains("-SAVE GAME-", TestGame.Screen());
+		DeleteSlot1ThenReturnAndEscape();
+		Assert.Contains("scene: PlanetManager", TestGame.Screen());
+		Assert.Contains("\"Save Game\"", TestGame.Screen());
 	}
 }
