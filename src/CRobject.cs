@@ -26,8 +26,7 @@ public class CRobject : FContainer
 	public float movedY;
 
 	/// <summary>
-	/// Offset from the position to the visual centre, used by GetAdjustedPosition and
-	/// ADJboundingBox.
+	/// Offset from the position, used by GetAdjustedPosition and ADJboundingBox.
 	/// </summary>
 	public float adjX;
 
@@ -238,11 +237,12 @@ public class CRobject : FContainer
 	}
 
 	/// <summary>
-	/// boundingBox moved by adjX and adjY.
+	/// The box up and to the right of the position moved by adjX and adjY: a ship stands by its
+	/// bottom-left corner, where its interior map begins.
 	/// </summary>
 	public Rect ADJboundingBox()
 	{
-		return new Rect(x + adjX - width / 2f, y + adjY - height / 2f, width, height);
+		return new Rect(x + adjX, y + adjY, width, height);
 	}
 
 	/// <summary>

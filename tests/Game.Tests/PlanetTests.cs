@@ -115,6 +115,23 @@ public class PlanetTests
 	}
 
 	[Fact]
+	public void AHealthPackPickedUpInGatherModeReachesTheAwayCargo()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		LandAtHomebase();
+		// Rose (brown hair) is selected, the view scrolls right to the pack, a right click takes her off the ship
+		// and the next one onto the pack; with H she carries it back to the ship.
+		TestGame.Play(TestGame.Over("fbrown"), "click", "wait 5", "hold D", "wait 30", "release D", "wait 5");
+		TestGame.Play(TestGame.Over("drop_healthpack"), "rclick", "wait 2", "mouse 512 400", "wait 30");
+		TestGame.Play(TestGame.Over("drop_healthpack"), "rclick", "wait 2", "mouse 512 400", "wait 200", "key H", "wait 400");
+		Assert.Contains("added an item", TestGame.Screen());
+		Assert.Contains(PUIcargo.getAllItems(), i => i.saveName == "healthpack20");
+	}
+
+	[Fact]
 	public void ShotsFromACrewmanOnTheFloorHurtTheEnemy()
 	{
 		if (TestGame.Isolate())
