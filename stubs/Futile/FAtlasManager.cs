@@ -4,8 +4,9 @@
 // TexturePacker writes them: {"frames": {"name.png": {"sourceSize": {"w": 400, "h": 250}}}}) is there, gives its
 // elements their sizes; the elements are blank. An element that no loaded atlas holds is a blank 16x16 px
 // placeholder made on request (the size of a map tile, so tile maps keep their 16 px grid; kept, so the same name
-// gives the same element), and a font is a placeholder with 8x8 px glyphs and an 8 px advance. Pixel sizes become
-// points through Futile.resourceScale.
+// gives the same element). A font's glyph size comes from its data file (Assets/Resources/<config path>.txt, in the
+// text form of BMFont's: "common lineHeight=32" and "char xadvance=32", one advance for every character) where it is
+// there, else its glyphs are 8x8 px with an 8 px advance. Pixel sizes become points through Futile.resourceScale.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -55,7 +56,8 @@ public class FAtlas
 /// <summary>A font whose glyph file is missing: every character is the same size.</summary>
 public class FFont
 {
-	public const float GlyphPixelSize = 8f;
+	public float glyphPixelWidth = 8f;
+	public float glyphPixelHeight = 8f;
 
 	public string name;
 	public string elementName;
@@ -73,8 +75,8 @@ public class FFont
 	}
 
 	// In points.
-	public float advance { get { return GlyphPixelSize / Futile.resourceScale; } }
-	public float lineHeight { get { return GlyphPixelSize / Futile.resourceScale; } }
+	public float advance { get { return glyphPixelWidth / Futile.resourceScale; } }
+	public float lineHeight { get { return glyphPixelHeight / Futile.resourceScale; } }
 }
 
 public class FAtlasManager
@@ -173,10 +175,26 @@ public class FAtlasManager
 
 	public void LoadFont(string name, string elementName, string configPath, float offsetX, float offsetY)
 	{
-		_fonts[name] = new FFont(name, elementName, configPath, offsetX, offsetY);
+		FFont font = new FFont(name, elementName, configPath, offsetX, offsetY);
+		LoadFontData(font, configPath);
+		_fonts[name] = font;
 	}
 
-	/// <summary>A loaded font, else a placeholder of the same glyph size.</summary>
+	// The data file's lineHeight gives the glyphs' height and its xadvance their advance.
+	private static void LoadFontData(FFont font, string configPath)
+	{
+		string file = Path.Combine("Assets", "Resources", configPath + ".txt");
+		if (!File.Exists(file)) return;
+		foreach (string token in File.ReadAllText(file).Split(new char[] { ' ', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] pair = token.Split('=');
+			if (pair.Length != 2) continue;
+			if (pair[0] == "lineHeight") font.glyphPixelHeight = float.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture);
+			else if (pair[0] == "xadvance") font.glyphPixelWidth = float.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture);
+		}
+	}
+
+	/// <summary>A loaded font, else a placeholder with 8x8 px glyphs.</summary>
 	internal FFont GetFontWithName(string name)
 	{
 		FFont font;

@@ -25,8 +25,9 @@ public class CrewGeneratorTests
 			CrewmenManager.addCrewmanToGame(c);
 		}
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
-		// Escape, "Load Game", slot 1, "load" (the points ItemTests uses).
-		TestGame.Play("key Escape", "wait 30", "mouse 512 362", "click", "wait 30", "mouse 512 554", "click", "wait 10", "mouse 152 234", "click", "wait 120");
+		// Escape, "Load Game", slot 1, "load".
+		TestGame.Play("key Escape", "wait 30");
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30", "mouse 512 554", "click", "wait 10", "mouse 152 234", "click", "wait 120");
 		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 		string[] loaded = CrewmenManager.getAllCrewmen().Select(Look).ToArray();
 		foreach (Crewmen c in made)

@@ -73,11 +73,11 @@ public class ItemTests
 		crewman.swapHelmet(MasterItemGenerator.generateArmorByString("armor_tau_helmet", 0));
 		crewman.swapGun(MasterItemGenerator.generatePlayerGunByInt("gun_oldlasgun"));
 
-		// Escape, "Save Game", slot 1, "save"; then Escape, "Load Game", slot 1, "load". The menu's
-		// labels sit 16 pixels apart with the placeholder font, so each is clicked where no other
-		// label's box reaches.
-		TestGame.Play("key Escape", "wait 30", "mouse 512 376", "click", "wait 30", "mouse 512 554", "click", "mouse 152 234", "click", "wait 10");
-		TestGame.Play("key Escape", "wait 30", "mouse 512 362", "click", "wait 30");
+		// Escape, "Save Game", slot 1, "save"; then Escape, "Load Game", slot 1, "load".
+		TestGame.Play("key Escape", "wait 30");
+		TestGame.Play(TestGame.Over("Save Game"), "click", "wait 30", "mouse 512 554", "click", "mouse 152 234", "click", "wait 10");
+		TestGame.Play("key Escape", "wait 30");
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30");
 		TestGame.Play("mouse 512 554", "click", "wait 10", "mouse 152 234", "click", "wait 120");
 
 		Dictionary<string, CRInventoryItem> loaded = UIManager.GetInstance().getallInveotryItems().ToDictionary(i => i.saveName);

@@ -20,8 +20,10 @@ public class OptionsTests
 		TestGame.Start(ToOptions);
 		Assert.Contains("MUSIC VOLUME", TestGame.Screen());
 		Assert.Contains("Settings will not be saved until you exit Options menu.", TestGame.Screen());
-		// Music step 3, then the Fast Scroll Speed toggle, then Return.
-		TestGame.Play("mouse 312 596", "click", "mouse 738 160", "click", "mouse 480 388", "click", "wait 30");
+		// Music step 3, then the Fast Scroll Speed toggle (the second of the four), then Return.
+		TestGame.Play("mouse 312 596", "click");
+		TestGame.Play(TestGame.Over("auto", 1), "click");
+		TestGame.Play(TestGame.Over("Return"), "click", "wait 30");
 		Assert.Contains("m=3 ", File.ReadAllText(Settings));
 		Assert.Contains("p=0 ", File.ReadAllText(Settings));
 		// Back on the title with its menu open.
@@ -37,7 +39,8 @@ public class OptionsTests
 		}
 		TestGame.Start(ToOptions);
 		// 1280x800 from the row into the slot, where 1024x768 sits.
-		TestGame.Play("mouse 312 434", "hold Mouse0", "mouse 512 490", "release Mouse0", "wait 2", "mouse 608 404", "click", "wait 120");
+		TestGame.Play(TestGame.Over("1280x800"), "hold Mouse0", TestGame.Over("resolutionSpot"), "release Mouse0", "wait 2");
+		TestGame.Play(TestGame.Over("Return"), "click", "wait 120");
 		Assert.Equal(1280, UnityEngine.Screen.width);
 		Assert.StartsWith("w=1280 h=800 ", File.ReadAllText(Settings));
 		Assert.Contains("scene: TitleScreen", TestGame.Screen());
@@ -55,5 +58,21 @@ public class OptionsTests
 		TestGame.Play("key Escape", "wait 30");
 		Assert.Equal(before.Trim(), File.ReadAllText(Settings).Trim());
 		Assert.Contains("\"options\"", TestGame.Screen());
+	}
+
+	[Fact]
+	public void InGameMenuReturnClosesItAndItsOptionsOpenTheOptions()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.StartInSpace();
+		TestGame.Play("key Escape", "wait 30");
+		TestGame.Play(TestGame.Over("Return"), "click", "wait 10");
+		Assert.DoesNotContain("\"Quit\"", TestGame.Screen());
+		TestGame.Play("key Escape", "wait 30");
+		TestGame.Play(TestGame.Over("options"), "click", "wait 10");
+		Assert.Contains("MUSIC VOLUME", TestGame.Screen());
 	}
 }

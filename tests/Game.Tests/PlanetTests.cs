@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +48,12 @@ public class PlanetTests
 		TestGame.Play("mouse " + Mathf.Floor(p.x) + " " + Mathf.Floor(p.y), "click", "wait 5");
 	}
 
+	// The index-th visible row of the trade list, top first.
+	static BuySellobject Row(FContainer window, int index)
+	{
+		return Enumerable.Range(0, window.GetChildCount()).Select(window.GetChildAt).OfType<BuySellobject>().Where(r => r.isVisible).OrderByDescending(r => r.y).ElementAt(index);
+	}
+
 	/// <summary>Takes a crewman out of the ship and stands it on the planet at x.</summary>
 	public static Crewmen StandOnPlanet(PlanetLevel level, int index, float x)
 	{
@@ -70,22 +77,22 @@ public class PlanetTests
 		PUtrade.display(level.area.map, trader.GetPosition(), trader.getStock(), trader, 0f);
 		CRobject window = PUtrade.getInstance();
 		TestGame.Play("wait 5");
-		// Rows are 8 apart from y 9 down: hp + 20 ($5000) first, armor plates ($300) fourth; the
-		// buy button sits at (-39, 5).
-		ClickAt(window, 30, -15);
-		ClickAt(window, -39, 5);
+		// The rows, top first: the shotgun ($3000) third, armor plates ($300) fourth; each is clicked at
+		// the left end of its row, then the buy button.
+		ClickAt(Row(window, 3), 2, 0);
+		TestGame.Play(TestGame.Over("buyBTN"), "click", "wait 5");
 		Assert.Equal(700, StatsAndModiferManager.getDY());
 		Assert.Equal("armorplates", Assert.Single(PUIcargo.getAllItems()).saveName);
-		// The click after a buy only clears the hold on the selection; then hp + 20, too dear.
-		ClickAt(window, 30, 9);
-		ClickAt(window, 30, 9);
-		ClickAt(window, -39, 5);
+		// The click after a buy only clears the hold on the selection; then the shotgun, too dear.
+		ClickAt(Row(window, 2), 2, 0);
+		ClickAt(Row(window, 2), 2, 0);
+		TestGame.Play(TestGame.Over("buyBTN"), "click", "wait 5");
 		Assert.Equal(700, StatsAndModiferManager.getDY());
 		Assert.Single(PUIcargo.getAllItems());
 		// The Inventory tab lists the mission cargo; the plates go back for their sale price.
-		ClickAt(window, 141, 0);
-		ClickAt(window, 30, 9);
-		ClickAt(window, -39, 5);
+		TestGame.Play(TestGame.Over("Inventory"), "click", "wait 5");
+		ClickAt(Row(window, 0), 2, 0);
+		TestGame.Play(TestGame.Over("sellBTN"), "click", "wait 5");
 		Assert.True(StatsAndModiferManager.getDY() > 700);
 		Assert.Empty(PUIcargo.getAllItems());
 	}

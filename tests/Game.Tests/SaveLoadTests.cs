@@ -9,9 +9,12 @@ public class SaveLoadTests
 {
 	const string Save1 = "Assets/Resources/SaveData/save1.xml";
 
-	// Escape, then "Save Game" in the in-game menu. The point is one no other label's click box covers: with
-	// the 8x8 placeholder font the labels sit 16 pixels apart and their 30-unit boxes overlap.
-	static readonly string[] SaveGameMenu = { "key Escape", "wait 30", "mouse 512 376", "click", "wait 30" };
+	// Escape, then "Save Game" in the in-game menu.
+	static void SaveGameMenu()
+	{
+		TestGame.Play("key Escape", "wait 30");
+		TestGame.Play(TestGame.Over("Save Game"), "click", "wait 30");
+	}
 
 	// The program started again with the given save in slot 1, at the main menu's "-LOAD SAVE DATA-".
 	static void StartAgainAtLoadScreen(string save1)
@@ -63,10 +66,10 @@ public class SaveLoadTests
 		TestGame.StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		// Slot 2 is empty: saved without a question.
-		TestGame.Play(SaveGameMenu);
+		SaveGameMenu();
 		TestGame.Play("mouse 712 430", "click", "mouse 152 234", "click", "wait 10");
 		Assert.StartsWith("<savedata>", File.ReadAllText("Assets/Resources/SaveData/save2.xml"));
-		TestGame.Play(SaveGameMenu);
+		SaveGameMenu();
 		TestGame.Play("mouse 512 554", "click", "mouse 152 234", "click", "wait 60");
 		Assert.Contains("overwrite your save file!", TestGame.Screen());
 		File.WriteAllText(Save1, "<blank />");

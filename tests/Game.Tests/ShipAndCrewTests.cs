@@ -209,19 +209,19 @@ public class ShipAndCrewTests
 		Assert.Empty(ship.getAllStations());
 		Assert.Contains(UIManager.GetInstance().getallInveotryItems(), i => i is CRINVnavigation_human_one);
 		Assert.Contains("\"Removed Navigation\"", TestGame.Screen());
-		// Into the first gun slot, above the ship name's click box, which covers the slots' lower half here.
-		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(menu).items.First(i => i.isEquipment())), TestGame.Over(Field<System.Collections.Generic.List<CRobject>>(menu, "gunSpots")[0], 0f, 6f));
+		// Onto the first gun slot's centre.
+		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(menu).items.First(i => i.isEquipment())), TestGame.Over(Field<System.Collections.Generic.List<CRobject>>(menu, "gunSpots")[0]));
 		Assert.IsType<GUNprojectileClassOne>(ship.getGuns()[0]);
 		FLabel name = Children(menu).OfType<FLabel>().First(l => l.text == ship.shipName);
-		// Right of the back button, which the placeholder layout puts over the start of the name.
+		// On the name, clear of the ship arrow at its start.
 		TestGame.Play(TestGame.Over(name, 40f, 0f), "click");
 		TestGame.Play(Enumerable.Repeat("key Backspace", ship.shipName.Length).ToArray());
 		TestGame.Play("type Dauntless", "key Return", "wait 2");
 		Assert.Equal("Dauntless", ship.shipName);
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(1);
 		ShipScreenEntry[] entries = menu.ships;
-		// Onto the second ship's card, below the ship name's click box.
-		TestGame.Drag(TestGame.Over(Children(entries[0]).OfType<ShipCrewEntry>().First(e => e.crewman == crewman)), TestGame.Over(entries[1], 0f, 6f));
+		// Onto the second ship's card.
+		TestGame.Drag(TestGame.Over(Children(entries[0]).OfType<ShipCrewEntry>().First(e => e.crewman == crewman)), TestGame.Over(entries[1]));
 		Assert.Equal(1, crewman.getCurrentShipIndex());
 	}
 

@@ -126,6 +126,26 @@ public class StarMapTests
 	}
 
 	[Fact]
+	public void FlyingInHumanSpaceMeetsAHumanPatrol()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		InSpace.Start();
+		InSpace.Crew(4, false);
+		TestGame.Play("key M", "wait 170");
+		// From the start towards Sakari, in the human territory; the first ships met are a human patrol.
+		TestGame.Play(TestGame.Over(Star("Sakari")), "click");
+		for (int i = 0; i < 600 && !CombatManager.inCombat; i++)
+		{
+			TestGame.Play("wait 10");
+		}
+		Assert.True(CombatManager.inCombat);
+		Assert.StartsWith("enemy_human", EnemyShipManager.getEnemyByIndex(0).GetType().Name, System.StringComparison.OrdinalIgnoreCase);
+	}
+
+	[Fact]
 	public void WithoutEnginePowerTheCourseIsSetButTheFleetStaysAndTheMapWarns()
 	{
 		if (TestGame.Isolate())
