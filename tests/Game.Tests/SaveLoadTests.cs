@@ -9,9 +9,12 @@ public class SaveLoadTests
 {
 	const string Save1 = "Assets/Resources/SaveData/save1.xml";
 
-	// Escape, then "Save Game" in the in-game menu. The point is one no other label's click box covers: with
-	// the 8x8 placeholder font the labels sit 16 pixels apart and their 30-unit boxes overlap.
-	static readonly string[] SaveGameMenu = { "key Escape", "wait 60", "mouse 512 376", "click", "wait 30" };
+	// Escape, then "Save Game" in the in-game menu.
+	static void SaveGameMenu()
+	{
+		TestGame.Play("key Escape", "wait 60");
+		TestGame.Play(TestGame.Over("Save Game"), "click", "wait 30");
+	}
 
 	// The program started again with the given save in slot 1, at the main menu's "-LOAD SAVE DATA-".
 	static void StartAgainAtLoadScreen(string save1)
@@ -63,10 +66,10 @@ public class SaveLoadTests
 		TestGame.StartInSpace();
 		SaveDataManager.saveGameDataToNewFile(1, UIManager.GetInstance());
 		// Slot 2 is empty: saved without a question.
-		TestGame.Play(SaveGameMenu);
+		SaveGameMenu();
 		TestGame.Play("mouse 712 430", "click", "mouse 152 234", "click", "wait 10");
 		Assert.StartsWith("<savedata>", File.ReadAllText("Assets/Resources/SaveData/save2.xml"));
-		TestGame.Play(SaveGameMenu);
+		SaveGameMenu();
 		TestGame.Play("mouse 512 554", "click", "mouse 152 234", "click", "wait 60");
 		Assert.Contains("overwrite your save file!", TestGame.Screen());
 		File.WriteAllText(Save1, "<blank />");
@@ -102,7 +105,7 @@ public class SaveLoadTests
 		TestGame.Play("mouse 488 400", "click", "wait 60");
 		Assert.Equal(3, TestGame.Screen().Split("\"Blank\"").Length - 1);
 		Assert.Equal("<blank />", File.ReadAllText(Save1).Trim());
-		TestGame.Play("mouse 460 408", "click", "wait 30", "key Escape", "wait 60");
+		TestGame.Play(TestGame.Over("Return"), "click", "wait 30", "key Escape", "wait 60");
 	}
 
 	[Fact]
@@ -113,11 +116,11 @@ public class SaveLoadTests
 			return;
 		}
 		TestGame.StartInSpace();
-		TestGame.Play(SaveGameMenu);
+		SaveGameMenu();
 		TestGame.Play("mouse 512 554", "click", "mouse 152 234", "click", "wait 10");
 		Assert.StartsWith("<savedata>", File.ReadAllText(Save1));
-		// Escape, then "Load Game" (the point its click box alone covers).
-		TestGame.Play("key Escape", "wait 60", "mouse 512 368", "click", "wait 60");
+		TestGame.Play("key Escape", "wait 60");
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 60");
 		Assert.Contains("-LOAD SAVE DATA-", TestGame.Screen());
 		DeleteSlot1ThenReturnAndEscape();
 		Assert.Contains("scene: SpaceManager", TestGame.Screen());
@@ -133,7 +136,7 @@ public class SaveLoadTests
 		}
 		// The landing loads the game from slot 1.
 		PlanetTests.LandAt("Trade Co", 1000);
-		TestGame.Play(SaveGameMenu);
+		SaveGameMenu();
 		Assert.Contains("-SAVE GAME-", TestGame.Screen());
 		DeleteSlot1ThenReturnAndEscape();
 		Assert.Contains("scene: PlanetManager", TestGame.Screen());
