@@ -433,7 +433,7 @@ public class PlanetLevel:FContainer{
                 currSpecialTile.Use();
             }
 
-            else if(currSpecialTile.touchToActivate == false && player.isSelected && Input.GetMouseButtonUp(1)) {
+            else if(currSpecialTile.touchToActivate == false && player.isSelected && MouseManager.useRight()) {
                 if(currSpecialTile.container != null) {
                     if(currSpecialTile.boundingBox().Contains(currSpecialTile.container.GetLocalMousePosition())) {
 
