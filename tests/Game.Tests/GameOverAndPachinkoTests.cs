@@ -35,7 +35,7 @@ public class GameOverAndPachinkoTests
 	}
 
 	[Fact]
-	public void PachinkoTakesHundredABallPaysTheBumpersAndRefusesWithoutMoney()
+	public void RightClickOnTheMachineOpensPachinkoAndBallsPayTheBumpersTheyHit()
 	{
 		if (TestGame.Isolate())
 		{
@@ -43,43 +43,32 @@ public class GameOverAndPachinkoTests
 		}
 		PlanetLevel level = PlanetTests.LandAt("Lucky Station", 250);
 		Assert.Equal("station_casino", level.area.saveString);
-		specialTile machine = level.area.getSpecialTiles().Find(t => t.callsPanchinko);
-		Crewmen iris = PlanetTests.StandOnPlanet(level, 0, machine.x);
-		iris.itemToUse = machine.id;
-		TestGame.Play("wait 30");
-		Assert.True(Pachinko.Active());
-		// The ball button (pressed, not released) sits left of centre above the return button.
-		TestGame.Play("mouse 494 410", "click", "wait 2");
-		Assert.Equal(150, StatsAndModiferManager.getDY());
-		// With placeholder art the glass is 16 px wide and every peg overlaps the ball; the plain pegs
-		// (no score) are moved aside, and the 120 bumper is put in the middle, under the falling ball.
-		FContainer board = (FContainer)Find(level.area.map.container, n => n is Pachinko);
-		CRactor ball = null;
-		Pachinko_Peg bumper = null;
-		for (int i = 0; i < board.GetChildCount(); i++)
+		// Right clicks on the machine take the crew out of the ship, walk them to it (it lies under the
+		// fog until they come near), and, standing there, open the board.
+		TestGame.Play("key Tab", "wait 5");
+		for (int i = 0; i < 3; i++)
 		{
-			FNode n = board.GetChildAt(i);
-			if (n.GetType() == typeof(CRactor) && n.sortZ == 5)
-			{
-				ball = (CRactor)n;
-			}
-			else if (n is Pachinko_Peg && ((Pachinko_Peg)n).score == 0)
-			{
-				n.x += 1000;
-			}
-			else if (n is Pachinko_Peg && ((Pachinko_Peg)n).score == 120)
-			{
-				bumper = (Pachinko_Peg)n;
-			}
+			TestGame.Play(TestGame.Over("pachinko"), "rclick", "mouse 512 384", "wait 400");
 		}
-		Assert.NotNull(ball);
-		bumper.x = 0;
-		bumper.y = 0;
-		TestGame.Play("wait 3");
-		Assert.Equal(270, StatsAndModiferManager.getDY());
-		StatsAndModiferManager.removeDY(200);
-		TestGame.Play("mouse 494 410", "click", "wait 2");
-		Assert.Equal(70, StatsAndModiferManager.getDY());
+		Assert.True(Pachinko.Active());
+		Assert.Contains("\"$: 250dy\"", TestGame.Screen());
+		// Each ball costs 100 at once; once it has run down the board and out of the drain, the bumpers
+		// it hit have paid their score, until the money is under 100 and the next one is refused.
+		string ball = TestGame.Over("pachinko_ballBTNUP");
+		int money = 250;
+		int paid = 0;
+		for (int i = 0; i < 10 && money >= 100; i++)
+		{
+			TestGame.Play(ball, "click", "wait 2");
+			Assert.Equal(money - 100, StatsAndModiferManager.getDY());
+			TestGame.Play("wait 600");
+			Assert.DoesNotContain("\"pachinko_ball\"", Program.FindText("pachinko_ball"));
+			paid += StatsAndModiferManager.getDY() - (money - 100);
+			money = StatsAndModiferManager.getDY();
+		}
+		Assert.True(paid > 0);
+		TestGame.Play(ball, "click", "wait 2");
+		Assert.Equal(money, StatsAndModiferManager.getDY());
 		Assert.Contains("Insufficient funds", TestGame.Screen());
 	}
 
