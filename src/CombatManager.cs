@@ -490,7 +490,8 @@ public class CombatManager
 	/// <summary>
 	/// A ship jumping in after the fight is won replaces the wrecks, so it becomes enemy 0 (the
 	/// tutorial points at enemy 0); during a fight it joins the others. Either way it flies in
-	/// from the right edge.
+	/// from the right edge, wholly on the field, and the fight waits in tactical pause until the
+	/// player acts (the tutorial lifts it when the new ship's scan begins).
 	/// </summary>
 	private static void warpInEnemy()
 	{
@@ -529,9 +530,10 @@ public class CombatManager
 		}
 		TacticalObject newIcon = GetEnemyByIndex(EnemyShipManager.getAllShips().IndexOf(ship));
 		newIcon.goal = newIcon.GetPosition();
-		newIcon.x = field.width / 2f;
+		newIcon.x = field.width / 2f - newIcon.width / 2f;
 		newIcon.hasDestination = true;
 		newIcon.rotating = true;
+		PauseManager.tacticalPause = true;
 	}
 
 	// ---- per frame ----

@@ -236,6 +236,69 @@ public class TutorialTests
 		TestGame.Play(from, "hold Mouse0", "wait 5", to, "wait 5", to, "wait 5", "release Mouse0", "wait 2", "mouse 512 384", "wait 30");
 	}
 
+	// A save the game itself wrote (SaveDataManager.saveGameDataToNewFile, as the save screen does) in slot 1,
+	// loaded from the main menu: Load Game, the slot (its captain's label), load.
+	static void LoadSave(string file)
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "Game.csproj")))
+		{
+			dir = System.IO.Path.GetDirectoryName(dir);
+		}
+		TestGame.FreshRoot();
+		System.IO.File.Copy(System.IO.Path.Combine(dir, "tests", "Game.Tests", file), "Assets/Resources/SaveData/save1.xml");
+		Program.BuildScene();
+		TestGame.Play(TestGame.ToMenu);
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30");
+		TestGame.Play(TestGame.Over("Captain"), "click", "wait 10");
+		TestGame.Play(TestGame.Over("load"), "click", "wait 300");
+	}
+
+	// Selects the crewman and sends it to the station with a right click.
+	static void Man(Crewmen crewman, Stations station)
+	{
+		TestGame.Play(TestGame.Over(crewman), "click", "wait 5");
+		Assert.True(crewman.isSelected);
+		TestGame.Play(TestGame.Over(station), "rclick", "mouse 512 384");
+		WaitUntil(() => crewman.inUse && crewman.itemToUse == station.id, 600);
+	}
+
+	[Fact]
+	public void AfterTheProbeFightThePirateIsScannedWithTheGunsLeftOnAndTheLessonsGoOn()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// From the save made at the star map lesson: the course to Trenzalore, then the probe fight's lessons.
+		LoadSave("TutorialLevel3Save.xml");
+		Assert.Contains("set course to 'Trenzalore'", Objective());
+		TestGame.Play("key M", "wait 300");
+		TestGame.Play(TestGame.Over(UIManager.GetInstance().getAllStars().Find(s => s.name == "Trenzalore")), "click", "wait 60");
+		WaitUntil(() => Objective().Contains("Find and assign a crewmen to the navigation station."));
+		List<Stations> stations = ShipManager.getShipByIndex(0).getAllStations();
+		Man(CrewmenManager.getCrewmanByIndex(CrewmenManager.getAllCrewmen().Count - 1), stations.Find(s => s.isNavigation));
+		WaitUntil(() => Objective().Contains("You can move around the combat screen below by right clicking."));
+		// A click on the field clears the crew selection, so the right click moves the ship.
+		TestGame.Play(TestGame.Over(CombatManager.GetPlayerByIndex(0), 10, 6), "click", "wait 5", "rclick", "mouse 512 384", "wait 60");
+		WaitUntil(() => Objective().Contains("Find and Assign a crewmen to the scanner station, then click the hostile icon"));
+		Man(CrewmenManager.getCrewmanByIndex(4), stations.Find(s => s.isScanner));
+		TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "mouse 512 384");
+		WaitUntil(() => Objective().Contains("Find and Assign a crewmen to a tactical station, Then Swap guns below to 'on' to fire."));
+		Man(CrewmenManager.getCrewmanByIndex(2), stations.Find(s => s.isTactical));
+		TestGame.Play("key Alpha1", "wait 10", "key Alpha2");
+
+		// The pirate's hail, then its lesson, read before the click while the guns stay on.
+		WaitUntil(() => Program.FindText("> Not a chance.").Length > 0);
+		ClickChoice("> Not a chance.");
+		WaitUntil(() => Objective().Contains("Click the green enemy below to target it. Scanner is active, so you get a detailed scan right away."));
+		TestGame.Play("wait 600", TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "mouse 512 384");
+		// The scan done, the guns lesson ("Your ship has a tactical station, ...") sees the guns on and hands over
+		// to the next one at once.
+		WaitUntil(() => Objective().Contains("Your ship has a navigation station, so be sure to dodge bullets by right clicking the minimap below"), 600);
+		Assert.True(EnemyShipManager.getEnemyByIndex(0).isScanned);
+	}
+
 	[Fact]
 	public void AfterTrenzaloreTheLessonsRunToTradeCoAndCompleteTheTutorial()
 	{
@@ -243,19 +306,9 @@ public class TutorialTests
 		{
 			return;
 		}
-		// Starts from the save the game itself wrote (SaveDataManager.saveGameDataToNewFile, as the save screen
-		// does) right after the take-off from Trenzalore, at tutorial level 9: the lessons before it take the
-		// other tests' paths and would make this one slow.
-		string dir = AppContext.BaseDirectory;
-		while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "Game.csproj")))
-		{
-			dir = System.IO.Path.GetDirectoryName(dir);
-		}
-		TestGame.FreshRoot();
-		System.IO.File.Copy(System.IO.Path.Combine(dir, "tests", "Game.Tests", "TutorialLevel9Save.xml"), "Assets/Resources/SaveData/save1.xml");
-		Program.BuildScene();
-		TestGame.Play(TestGame.ToMenu);
-		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		// Starts from the save the game itself wrote right after the take-off from Trenzalore, at tutorial level
+		// 9: the lessons before it take the other tests' paths and would make this one slow.
+		LoadSave("TutorialLevel9Save.xml");
 
 		// Install the stations and guns from the fleet manager. The gun slots (the menu's points (36, 1.5), (56, 1.5)
 		// with 16-point placeholders) show only while a gun is held, and the ship name label's click box, from the
