@@ -157,14 +157,12 @@ public class STUIstarmap : CRobject {
     }
 
     /// <summary>
-    /// Setting 99 guarantees updateMusic sees a territory change and picks music on load. This only
-    /// happens when a save exists.
+    /// Setting 99 guarantees updateMusic sees a territory change and picks music on load. The ship
+    /// is placed from the current save (the temp save too), whether or not a save slot holds data.
     /// </summary>
     public void initialMapPos() {
-		if (SaveDataManager.hasSaveData ()) {
-			shipmarker.currentTerritory = 99;
-			setupInitialMapPos ();
-		}
+		shipmarker.currentTerritory = 99;
+		setupInitialMapPos ();
     }
 
     public void updateMusic() {

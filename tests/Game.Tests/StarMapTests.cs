@@ -123,6 +123,14 @@ public class StarMapTests
 		TestGame.Play(InSpace.Over("planetary_landBTNUP"), "click", "wait 700");
 		Assert.Contains("scene: PlanetManager", TestGame.Screen());
 		Assert.Equal("homebase", PlanetManager.getLevel().area.saveString);
+		// After the take-off the fleet is still at Trade Co, though no save slot holds data: P lists the drop zone.
+		TestGame.Play("wait 60", "key O");
+		for (int i = 0; i < 100 && !(SceneManager.currentScene is SpaceManager); i++)
+		{
+			TestGame.Play("wait 20");
+		}
+		TestGame.Play("wait 200", "key P", "wait 120");
+		Assert.Contains("dropzone", Program.FindText("dropzone"));
 	}
 
 	[Fact]
