@@ -143,10 +143,15 @@ public class StarMapTests
 		InSpace.Start();
 		InSpace.Crew(4, false);
 		TestGame.Play("key M", "wait 170");
-		// From the start towards Sakari, in the human territory; the first ships met are a human patrol.
-		TestGame.Play(TestGame.Over(Star("Sakari")), "click");
-		for (int i = 0; i < 600 && !CombatManager.inCombat; i++)
+		// From the start to and fro between Sakari and Trenzalore, in the human territory; the first ships met
+		// are a human patrol.
+		string[] course = { "Sakari", "Trenzalore" };
+		for (int i = 0, leg = 0; i < 1200 && !CombatManager.inCombat; i++)
 		{
+			if (!STUI.isTraveling())
+			{
+				TestGame.Play(TestGame.Over(Star(course[leg++ % 2])), "click");
+			}
 			TestGame.Play("wait 10");
 		}
 		Assert.True(CombatManager.inCombat);
