@@ -1,7 +1,9 @@
+using System.IO;
 using Xunit;
 
 /// <summary>
-/// Every player hull ShipGenerator makes has an interior map with rooms, and its save name makes it again.
+/// Every player hull ShipGenerator makes has an interior map with rooms, and its save name makes it again;
+/// a landed hull other than the starting corvette takes its crew back aboard.
 /// </summary>
 public class ShipHullTests
 {
@@ -13,6 +15,12 @@ public class ShipHullTests
 		"kaidun_cruiser", "suna_cruiser", "human_fighter1", "kursha_fighter", "anoa_fighter", "kaidun_fighter", "suna_fighter",
 		"human_freighter", "spaceshuttle", "ship_bountyhunter",
 	};
+
+	// A save in the game's format at Station Paren: one crewman and the shipyard's Corvette II.
+	const string Save = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
+		+ "<crewman><id>c1</id><race>human</race><FirstName>Iris</FirstName><LastName>Cole</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>184</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Station Paren</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap>"
+		+ "<ships><ship><shipType>human_corvette_two</shipType><name>Corvette II</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships></savedata>";
 
 	[Fact]
 	public void EachHullBuildsItsInteriorWithRoomsAndItsSaveNameMakesTheSameHull()
@@ -33,5 +41,40 @@ public class ShipHullTests
 			Assert.Equal(key, ship.shipSaveName);
 			Assert.IsType(ship.GetType(), ShipGenerator.generateShipByString(ship.shipSaveName));
 		}
+	}
+
+	[Fact]
+	public void ACrewmanWhoWalkedOutOfTheLandedCorvetteTwoBoardsAgainAndItTakesOff()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.FreshRoot();
+		File.WriteAllText("Assets/Resources/SaveData/save1.xml", Save);
+		Program.BuildScene();
+		TestGame.Play(TestGame.ToMenu);
+		// Load Game, slot 1, load; P, the docks and LAND.
+		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		TestGame.Play("key P", "wait 90");
+		TestGame.Play(TestGame.Over("dropzone"), "click", "wait 20");
+		TestGame.Play(TestGame.Over("planetary_landBTNUP"), "click", "wait 700");
+		Assert.True(PlanetManager.getInstance().landed);
+		Ship ship = PlanetManager.getship();
+		Crewmen iris = CrewmenManager.getCrewmanByIndex(0);
+		Assert.Same(ship.map, iris.container);
+		// Tab selects her; a right click on the docks takes her out, one in the hull takes her back.
+		TestGame.Play("key Tab", "wait 20", "mouse 800 192", "rclick", "wait 300");
+		Assert.Same(PlanetManager.getLevel().area.map, iris.container);
+		TMXTile inside = ship.background.tiles[ship.background.tiles.Count / 2];
+		TestGame.Play(TestGame.Over(inside), "rclick", "wait 300");
+		Assert.Same(ship.map, iris.container);
+		TestGame.Play("key O", "wait 60");
+		Assert.DoesNotContain("want to take off?", TestGame.Screen());
+		for (int i = 0; i < 100 && !(SceneManager.currentScene is SpaceManager); i++)
+		{
+			TestGame.Play("wait 20");
+		}
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 	}
 }
