@@ -158,4 +158,20 @@ public class PlanetTests
 		TestGame.Play("wait 12");
 		Assert.True(bot.health < before);
 	}
+
+	[Fact]
+	public void TheHudTakeOffButtonLiesOnTheScreenAndAClickLiftsTheFleetBackToSpace()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		LandAtHomebase();
+		// The button is clicked where find shows it, which must be on the 1024x768 screen.
+		string[] at = TestGame.Over("launchBTNUP").Split(' ');
+		Assert.InRange(int.Parse(at[1]), 0, 1023);
+		Assert.InRange(int.Parse(at[2]), 0, 767);
+		TestGame.Play(TestGame.Over("launchBTNUP"), "click", "wait 1200");
+		Assert.Contains("scene: SpaceManager", TestGame.Screen());
+	}
 }
