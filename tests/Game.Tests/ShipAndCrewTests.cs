@@ -36,6 +36,29 @@ public class ShipAndCrewTests
 		return station;
 	}
 
+	// A save in the game's format: four crewmen on the starting corvette, a second corvette and a shield augment in
+	// the cargo, at Trade Co.
+	const string FleetSave = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
+		+ "<crewman><id>c1</id><race>human</race><FirstName>Ada</FirstName><LastName>Vance</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>184</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "<crewman><id>c2</id><race>human</race><FirstName>Milo</FirstName><LastName>Reyes</LastName><skin>tan</skin><gender>male</gender><hair>brown</hair><health>30</health><healthOG>30</healthOG><x>200</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "<crewman><id>c3</id><race>human</race><FirstName>Jack</FirstName><LastName>Adler</LastName><skin>tan</skin><gender>male</gender><hair>brown</hair><health>30</health><healthOG>30</healthOG><x>216</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "<crewman><id>c4</id><race>human</race><FirstName>Dana</FirstName><LastName>Stone</LastName><skin>tan</skin><gender>female</gender><hair>fbrown</hair><health>30</health><healthOG>30</healthOG><x>232</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Trade Co</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap><ships>"
+		+ "<ship><shipType>human_corvette_one</shipType><name>Human Corvette</name><id>s1</id><shields>10</shields><armor>40</armor></ship>"
+		+ "<ship><shipType>human_corvette_one</shipType><name>Second Corvette</name><id>s2</id><shields>10</shields><armor>40</armor></ship>"
+		+ "</ships><inventoryItems><items><name>inventory_shield</name><stack>1</stack></items></inventoryItems></savedata>";
+
+	// From the main menu: Load Game, slot 1, load.
+	static void LoadFleetSave()
+	{
+		TestGame.FreshRoot();
+		File.WriteAllText("Assets/Resources/SaveData/save1.xml", FleetSave);
+		Program.BuildScene();
+		TestGame.Play(TestGame.ToMenu);
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		Assert.Equal(4, CrewmenManager.getAllCrewmen().Count);
+	}
+
 	// A new game's single cargo pod holds four items (one more pod per ship comes only with a saved game in a slot),
 	// so the items a test needs take the place of the starting stations.
 	static void EmptyCargo()
@@ -244,5 +267,45 @@ public class ShipAndCrewTests
 		TestGame.Play(TestGame.Over("cargobtnUP"), "click", "wait 60");
 		Assert.Contains("\"available to the captain\"", TestGame.Screen());
 		Assert.False(UIManager.GetInstance().inInventory);
+	}
+
+	[Fact]
+	public void FleetManagerShowsTheFourthCrewmanOnScreenAndHeIsDraggedToTheSecondShip()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		LoadFleetSave();
+		TestGame.Play("key F", "wait 60");
+		ShipScreenEntry[] cards = TestGame.Find<ShipMenu>().ships;
+		Crewmen dana = CrewmenManager.getCrewmanByIndex(3);
+		ShipCrewEntry row = Children(cards[0]).OfType<ShipCrewEntry>().First(e => e.crewman == dana);
+		Vector2 p = row.LocalToScreen(Vector2.zero);
+		Assert.True(p.x > 0 && p.x < 1024 && p.y > 0 && p.y < 768, "Dana's row at " + p);
+		// Onto the second ship's card.
+		TestGame.Drag(TestGame.Over(row), TestGame.Over(cards[1]));
+		Assert.Equal(1, dana.getCurrentShipIndex());
+		Assert.Contains(Children(cards[1]).OfType<ShipCrewEntry>(), e => e.crewman == dana);
+	}
+
+	[Fact]
+	public void NoOnTheAugmentPromptKeepsTheAugmentInTheCargo()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		LoadFleetSave();
+		Crewmen ada = CrewmenManager.getCrewmanByIndex(0);
+		TestGame.Play("key C", "wait 90");
+		CUI files = TestGame.Find<CUI>();
+		CRInventoryItem augment = TestGame.Find<CUIinv>(files).items.First(i => i.isUpgrade);
+		TestGame.Drag(TestGame.Over(augment), TestGame.Over(TestGame.Find<CUIupgrades>(files)));
+		Assert.Contains("\"You can only use an \"", TestGame.Screen());
+		TestGame.Play(TestGame.Over("noBTN"), "click", "wait 30");
+		Assert.Empty(ada.GetAllUpgrades());
+		Assert.Contains(augment, UIManager.GetInstance().getallInveotryItems());
+		Assert.True(UIManager.GetInstance().inCrewScreen);
 	}
 }
