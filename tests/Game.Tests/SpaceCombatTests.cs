@@ -148,4 +148,26 @@ public class SpaceCombatTests
 		Assert.False(CommunicationsScreen.active());
 		Assert.Contains("\"-No response to our hails\"", TestGame.Screen());
 	}
+
+	[Fact]
+	public void BothGunsAutoFireTogglesClickedWhereFindShowsThemTurnThemOnAndTheFightGoesOn()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		InSpace.Start();
+		InSpace.Crew(5, true);
+		// A second 20mm gun in the next weapon slot, as the fleet manager fits it, powered by two presses on the
+		// weapons meter's "+" (the last of the three).
+		Ship ship = ShipManager.getShipByIndex(0);
+		ship.addGunToShip(MasterItemGenerator.generateShipGunByString("projectile_one"), 1);
+		TestGame.Play(TestGame.Over("powerplusUP", 2), "click", "click", "wait 2");
+		Assert.Equal(4, ship.weaponEnergy);
+		Meet(true, "enemy_pirate_fighter");
+		// find lists the six toggles from the top slot down; the encounter's Talk and Flee sit above the panel.
+		TestGame.Play(TestGame.Over("auto", 0), "click", "wait 2", TestGame.Over("auto", 1), "click", "wait 60");
+		Assert.True(ship.getGuns()[0].autoFire && ship.getGuns()[1].autoFire);
+		Assert.True(CombatManager.inCombat && !CombatManager.pleaseFlee);
+	}
 }
