@@ -27,8 +27,7 @@ public class NewGameSkipTutorialTests
 			return;
 		}
 		StartWithSkippableTutorial();
-		// The yesBTN sprite.
-		TestGame.Play("mouse 488 400", "click", "wait 120");
+		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 120");
 		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 		Assert.Contains("Bootup initiated", TestGame.Screen());
 		Assert.Equal(100, StatsAndModiferManager.getDY());
@@ -54,7 +53,8 @@ public class NewGameSkipTutorialTests
 		TestGame.Play("key Escape", "wait 5");
 		Assert.DoesNotContain("Skip tutorial?", TestGame.Screen());
 		Assert.Contains("scene: TitleScreen", TestGame.Screen());
-		TestGame.Play("mouse 512 400", "click", "wait 10", "mouse 540 400", "click", "wait 30");
+		TestGame.Play("mouse 512 400", "click", "wait 10");
+		TestGame.Play(TestGame.Over("noBTN"), "click", "wait 30");
 		Assert.Contains("scene: Intro_Stars", TestGame.Screen());
 	}
 }

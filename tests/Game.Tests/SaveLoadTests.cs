@@ -73,7 +73,7 @@ public class SaveLoadTests
 		TestGame.Play("mouse 512 554", "click", "mouse 152 234", "click", "wait 60");
 		Assert.Contains("overwrite your save file!", TestGame.Screen());
 		File.WriteAllText(Save1, "<blank />");
-		TestGame.Play("mouse 488 400", "click", "wait 10");
+		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 10");
 		Assert.StartsWith("<savedata>", File.ReadAllText(Save1));
 		File.WriteAllText(Save1, "<blank />");
 		TestGame.Play("key F8", "wait 2");
@@ -92,7 +92,7 @@ public class SaveLoadTests
 		StartAgainAtLoadScreen(File.ReadAllText(Save1));
 		TestGame.Play("mouse 512 554", "click", "wait 5", "mouse 152 176", "click", "wait 60");
 		Assert.Contains("Delete this file?", TestGame.Screen());
-		TestGame.Play("mouse 488 400", "click", "wait 60");
+		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 60");
 		Assert.Equal(3, TestGame.Screen().Split("\"Blank\"").Length - 1);
 		Assert.Equal("<blank />", File.ReadAllText(Save1).Trim());
 	}
@@ -102,7 +102,7 @@ public class SaveLoadTests
 	{
 		TestGame.Play("mouse 512 554", "click", "wait 5", "mouse 152 176", "click", "wait 60");
 		Assert.Contains("Delete this file?", TestGame.Screen());
-		TestGame.Play("mouse 488 400", "click", "wait 60");
+		TestGame.Play(TestGame.Over("yesBTN"), "click", "wait 60");
 		Assert.Equal(3, TestGame.Screen().Split("\"Blank\"").Length - 1);
 		Assert.Equal("<blank />", File.ReadAllText(Save1).Trim());
 		TestGame.Play(TestGame.Over("Return"), "click", "wait 30", "key Escape", "wait 60");

@@ -163,7 +163,8 @@ public static class TestGame
 		// The scene is loaded again, as Application.LoadLevel does, so SceneManager reads the settings.
 		Program.BuildScene();
 		Play(ToMenu);
-		Play("mouse 512 400", "click", "wait 10", "mouse 488 400", "click", "wait 120", "key Escape", "wait 20");
+		Play("mouse 512 400", "click", "wait 10");
+		Play(Over("yesBTN"), "click", "wait 120", "key Escape", "wait 20");
 	}
 
 	/// <summary>A `mouse X Y` line over the node's point (dx, dy), to the nearest pixel.</summary>
