@@ -158,10 +158,13 @@ public class SpaceCombatTests
 		}
 		InSpace.Start();
 		InSpace.Crew(5, true);
-		// A second 20mm gun in the next weapon slot, as the fleet manager fits it, powered by two presses on the
-		// weapons meter's "+" (the last of the three).
+		// A second 20mm gun dragged from the fleet manager's cargo onto the second weapon slot (the slots show while
+		// a gun is held), then powered by two presses on the weapons meter's "+" (the last of the three).
 		Ship ship = ShipManager.getShipByIndex(0);
-		ship.addGunToShip(MasterItemGenerator.generateShipGunByString("projectile_one"), 1);
+		TestGame.Play("key F", "wait 60");
+		TestGame.Play(TestGame.Over("20mmgat"), "hold Mouse0", "wait 3", "mouse 400 300", "wait 3");
+		TestGame.Play(TestGame.Over("32x32hollowyellow", 1), "wait 3", "release Mouse0", "wait 5", "key F", "wait 60");
+		Assert.NotNull(ship.getGuns()[1]);
 		TestGame.Play(TestGame.Over("powerplusUP", 2), "click", "click", "wait 2");
 		Assert.Equal(4, ship.weaponEnergy);
 		Meet(true, "enemy_pirate_fighter");
