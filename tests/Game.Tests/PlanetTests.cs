@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -22,11 +21,7 @@ public class PlanetTests
 	/// </summary>
 	public static PlanetLevel LandAt(string system, int money)
 	{
-		TestGame.FreshRoot();
-		File.WriteAllText("Assets/Resources/SaveData/save1.xml", Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<"));
-		Program.BuildScene();
-		TestGame.Play(TestGame.ToMenu);
-		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		TestGame.LoadFromMenu(Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<"));
 		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20");
 		Assert.Contains("\"LAND\"", TestGame.Screen());
 		TestGame.Play("mouse 872 224", "click", "wait 700");

@@ -51,11 +51,7 @@ public class ShipAndCrewTests
 	// From the main menu: Load Game, slot 1, load.
 	static void LoadFleetSave()
 	{
-		TestGame.FreshRoot();
-		File.WriteAllText("Assets/Resources/SaveData/save1.xml", FleetSave);
-		Program.BuildScene();
-		TestGame.Play(TestGame.ToMenu);
-		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		TestGame.LoadFromMenu(FleetSave);
 		Assert.Equal(4, CrewmenManager.getAllCrewmen().Count);
 	}
 

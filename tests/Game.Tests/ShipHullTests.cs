@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 /// <summary>
@@ -50,12 +49,8 @@ public class ShipHullTests
 		{
 			return;
 		}
-		TestGame.FreshRoot();
-		File.WriteAllText("Assets/Resources/SaveData/save1.xml", Save);
-		Program.BuildScene();
-		TestGame.Play(TestGame.ToMenu);
-		// Load Game, slot 1, load; P, the docks and LAND.
-		TestGame.Play("mouse 512 381", "click", "wait 30", "mouse 512 560", "click", "wait 10", "mouse 152 234", "click", "wait 300");
+		TestGame.LoadFromMenu(Save);
+		// P, the docks and LAND.
 		TestGame.Play("key P", "wait 90");
 		TestGame.Play(TestGame.Over("dropzone"), "click", "wait 20");
 		TestGame.Play(TestGame.Over("planetary_landBTNUP"), "click", "wait 700");

@@ -100,6 +100,21 @@ public static class TestGame
 		}
 	}
 
+	/// <summary>
+	/// From a fresh folder whose save slot 1 holds the save (the game's format), the game's start to the main menu,
+	/// then Load Game, slot 1 (its captain's label) and load.
+	/// </summary>
+	public static void LoadFromMenu(string save)
+	{
+		FreshRoot();
+		File.WriteAllText("Assets/Resources/SaveData/save1.xml", save);
+		Program.BuildScene();
+		Play(ToMenu);
+		Play(Over("Load Game"), "click", "wait 30");
+		Play(Over("Captain"), "click", "wait 10");
+		Play(Over("load"), "click", "wait 300");
+	}
+
 	/// <summary>From a fresh folder, the game's start: the scene is built and the commands run.</summary>
 	public static void Start(params string[] script)
 	{

@@ -245,13 +245,7 @@ public class TutorialTests
 		{
 			dir = System.IO.Path.GetDirectoryName(dir);
 		}
-		TestGame.FreshRoot();
-		System.IO.File.Copy(System.IO.Path.Combine(dir, "tests", "Game.Tests", file), "Assets/Resources/SaveData/save1.xml");
-		Program.BuildScene();
-		TestGame.Play(TestGame.ToMenu);
-		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30");
-		TestGame.Play(TestGame.Over("Captain"), "click", "wait 10");
-		TestGame.Play(TestGame.Over("load"), "click", "wait 300");
+		TestGame.LoadFromMenu(System.IO.File.ReadAllText(System.IO.Path.Combine(dir, "tests", "Game.Tests", file)));
 	}
 
 	// Selects the crewman and sends it to the station with a right click.
