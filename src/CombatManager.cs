@@ -235,24 +235,10 @@ public class CombatManager
 	/// </summary>
 	public static void checkOutOfBoundsAndAdjust(CRobject ob)
 	{
-		float maxX = getAndAddField().width / 2f - 2f;
-		float maxY = field.height / 2f - 2f;
-		if (ob.x > maxX)
-		{
-			ob.x = maxX;
-		}
-		else if (ob.x < -maxX)
-		{
-			ob.x = -maxX;
-		}
-		if (ob.y > maxY)
-		{
-			ob.y = maxY;
-		}
-		else if (ob.y < -maxY)
-		{
-			ob.y = -maxY;
-		}
+		getAndAddField();
+		Vector2 p = ob.GetPosition();
+		checkOutOfBoundsAndAdjustPoint(ref p);
+		ob.SetPosition(p);
 	}
 
 	/// <summary>
