@@ -18,15 +18,6 @@ public class SpaceCombatTests
 		Assert.True(CombatManager.inCombat);
 	}
 
-	static void Until(System.Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames / 10 && !done(); i++)
-		{
-			TestGame.Play("wait 10");
-		}
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void GunOnAndTargetClickedTheEnemyFallsAndItsDebrisLootReachesTheCargo()
 	{
@@ -44,10 +35,10 @@ public class SpaceCombatTests
 		TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "wait 2");
 		Assert.Equal(0, CombatManager.GetPlayerByIndex(0).selectedTargetIndex);
 		Assert.True(enemy.beingScanned);
-		Until(EnemyShipManager.HasVictory, 3000);
+		TestGame.WaitUntil(EnemyShipManager.HasVictory, 3000);
 		Assert.True(enemy.dead && enemy.armor == 0);
 		// Loot is a roll per piece of debris; a piece no shot has blown apart surely carries repair plates.
-		Until(() => CombatManager.GetActiveBullets().Count == 0, 600);
+		TestGame.WaitUntil(() => CombatManager.GetActiveBullets().Count == 0, 600);
 		CRDebris piece = enemy.debris.First(d => !d.salvaged);
 		piece.setDebrisItem("armorplates", "repair plates");
 		// The ship flies where the right click points until it passes over the piece.
@@ -75,7 +66,7 @@ public class SpaceCombatTests
 		Meet(true, "enemy_pirate_fighter");
 		TestGame.Play("key X", "wait 5");
 		Assert.True(CombatManager.pleaseFlee && CombatManager.GetPlayerByIndex(0).isFleeing);
-		Until(() => !CombatManager.inCombat, 3000);
+		TestGame.WaitUntil(() => !CombatManager.inCombat, 3000);
 		Assert.False(ShipManager.getShipByIndex(0).dead);
 		Assert.False(EventsManager.hasEvent());
 	}
@@ -111,7 +102,7 @@ public class SpaceCombatTests
 		ship.armor = 1;
 		ship.shields = 0;
 		Meet(true, "enemy_pirate_fighter", "enemy_pirate_fighter", "enemy_pirate_corvette");
-		Until(() => TestGame.Screen().Contains("fleet have been destroyed"), 5000);
+		TestGame.WaitUntil(() => TestGame.Screen().Contains("fleet have been destroyed"), 5000);
 		Assert.Equal(0, ship.armor);
 		TestGame.Play("mouse 512 384", "click", "wait 60");
 		Assert.Contains("scene: GameOverScreen", TestGame.Screen());

@@ -149,6 +149,16 @@ public static class TestGame
 		Play(from, "hold Mouse0", "wait 3", to, "wait 3", "release Mouse0", "wait 5");
 	}
 
+	/// <summary>Runs frames, 20 at a time, until the condition holds or about that many frames have run; it must hold.</summary>
+	public static void WaitUntil(Func<bool> done, int frames = 6000)
+	{
+		for (int i = 0; i < frames && !done(); i += 20)
+		{
+			Play("wait 20");
+		}
+		Assert.True(done());
+	}
+
 	/// <summary>Runs input-script commands, one a line, as the start command reads them.</summary>
 	public static void Play(params string[] script)
 	{

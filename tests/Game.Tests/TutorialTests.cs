@@ -19,12 +19,6 @@ public class TutorialTests
 		return TestGame.Screen().Replace("\\n", string.Empty);
 	}
 
-	static string MouseAt(FNode node, float dx, float dy)
-	{
-		Vector2 p = node.LocalToScreen(new Vector2(dx, dy));
-		return "mouse " + Math.Round(p.x).ToString(CultureInfo.InvariantCulture) + " " + Math.Round(p.y).ToString(CultureInfo.InvariantCulture);
-	}
-
 	// A dialogue choice label starts at its position; the click goes a little inside it.
 	static void ClickChoice(string text)
 	{
@@ -82,16 +76,16 @@ public class TutorialTests
 		Assert.True(human.isSelected);
 		Assert.Contains("Move the human away from the TV with a right click", Objective());
 
-		TestGame.Play(MouseAt(TutorialManager.GetArrows()[0], 0, 0), "rclick", "mouse 512 384", "wait 250");
+		TestGame.Play(TestGame.Over(TutorialManager.GetArrows()[0], 0, 0), "rclick", "mouse 512 384", "wait 250");
 		Assert.Contains("Explore the house, and then go find the human's roommate.", Objective());
 
 		PlanetLevel level = PlanetManager.getLevel();
-		TestGame.Play(MouseAt(level.area.map, 400, human.y), "rclick", "mouse 512 384", "wait 400");
+		TestGame.Play(TestGame.Over(level.area.map, 400, human.y), "rclick", "mouse 512 384", "wait 400");
 		Assert.Contains("You'll need to find some work. Maybe some of the locals have chores that need to be done?", Objective());
 
 		NPC captain = level.GetNPCById("introcapt");
 		NPC roommate = level.area.npcs.Find(n => n != captain);
-		TestGame.Play(MouseAt(roommate, 0, 0), "rclick", "mouse 512 384", "wait 200");
+		TestGame.Play(TestGame.Over(roommate, 0, 0), "rclick", "mouse 512 384", "wait 200");
 		ClickChoice("> I will go and ask.");
 		TestGame.Play("wait 100");
 		Assert.Equal(2, StatsAndModiferManager.getPlanetZoneLevel("Sakari"));
@@ -109,7 +103,7 @@ public class TutorialTests
 		Assert.Equal(2, CrewmenManager.getSelectedCrewmen().Count);
 		Assert.DoesNotContain("dragging a box", Objective());
 
-		TestGame.Play(MouseAt(captain, 0, 0), "rclick", "mouse 512 384", "wait 200");
+		TestGame.Play(TestGame.Over(captain, 0, 0), "rclick", "mouse 512 384", "wait 200");
 		ClickChoice("> I can work. Sign me up.");
 		TestGame.Play("wait 100");
 		ClickChoice("> On my way.");
@@ -128,7 +122,7 @@ public class TutorialTests
 				deck = tile;
 			}
 		}
-		TestGame.Play(MouseAt(deck, 0, 0), "rclick", "mouse 512 384", "wait 30", MouseAt(deck, 0, 0), "rclick", "mouse 512 384", "wait 30");
+		TestGame.Play(TestGame.Over(deck, 0, 0), "rclick", "mouse 512 384", "wait 30", TestGame.Over(deck, 0, 0), "rclick", "mouse 512 384", "wait 30");
 		Assert.Equal(ship.map, human.container);
 		Assert.Equal(ship.map, copter.container);
 		Assert.True(WaitForSpace());
@@ -183,7 +177,7 @@ public class TutorialTests
 		}
 		Assert.True(human.isSelected);
 		Stations sleep = ShipManager.getShipByIndex(0).getAllStations().Find(s => s.isSleep);
-		TestGame.Play("wait 10", MouseAt(sleep, 0, 0), "rclick", "mouse 512 384");
+		TestGame.Play("wait 10", TestGame.Over(sleep, 0, 0), "rclick", "mouse 512 384");
 		for (int i = 0; i < 40 && !human.inUse; i++)
 		{
 			TestGame.Play("wait 20");
@@ -206,29 +200,6 @@ public class TutorialTests
 		TestGame.Play("wait 100");
 		ClickChoice(Program.FindText("> ").Trim().Split('\n')[0].Split('"')[1]);
 		TestGame.Play("wait 20");
-	}
-
-	static void WaitUntil(Func<bool> done, int frames = 6000)
-	{
-		for (int i = 0; i < frames && !done(); i += 20)
-		{
-			TestGame.Play("wait 20");
-		}
-		Assert.True(done());
-	}
-
-	static T FindNode<T>(FContainer parent) where T : FNode
-	{
-		for (int i = 0; i < parent.GetChildCount(); i++)
-		{
-			FNode child = parent.GetChildAt(i);
-			T found = child as T ?? (child is FContainer c ? FindNode<T>(c) : null);
-			if (found != null)
-			{
-				return found;
-			}
-		}
-		return null;
 	}
 
 	static void Drag(string from, string to)
@@ -254,7 +225,7 @@ public class TutorialTests
 		TestGame.Play(TestGame.Over(crewman), "click", "wait 5");
 		Assert.True(crewman.isSelected);
 		TestGame.Play(TestGame.Over(station), "rclick", "mouse 512 384");
-		WaitUntil(() => crewman.inUse && crewman.itemToUse == station.id, 600);
+		TestGame.WaitUntil(() => crewman.inUse && crewman.itemToUse == station.id, 600);
 	}
 
 	[Fact]
@@ -269,27 +240,27 @@ public class TutorialTests
 		Assert.Contains("set course to 'Trenzalore'", Objective());
 		TestGame.Play("key M", "wait 300");
 		TestGame.Play(TestGame.Over(UIManager.GetInstance().getAllStars().Find(s => s.name == "Trenzalore")), "click", "wait 60");
-		WaitUntil(() => Objective().Contains("Find and assign a crewmen to the navigation station."));
+		TestGame.WaitUntil(() => Objective().Contains("Find and assign a crewmen to the navigation station."));
 		List<Stations> stations = ShipManager.getShipByIndex(0).getAllStations();
 		Man(CrewmenManager.getCrewmanByIndex(CrewmenManager.getAllCrewmen().Count - 1), stations.Find(s => s.isNavigation));
-		WaitUntil(() => Objective().Contains("You can move around the combat screen below by right clicking."));
+		TestGame.WaitUntil(() => Objective().Contains("You can move around the combat screen below by right clicking."));
 		// A click on the field clears the crew selection, so the right click moves the ship.
 		TestGame.Play(TestGame.Over(CombatManager.GetPlayerByIndex(0), 10, 6), "click", "wait 5", "rclick", "mouse 512 384", "wait 60");
-		WaitUntil(() => Objective().Contains("Find and Assign a crewmen to the scanner station, then click the hostile icon"));
+		TestGame.WaitUntil(() => Objective().Contains("Find and Assign a crewmen to the scanner station, then click the hostile icon"));
 		Man(CrewmenManager.getCrewmanByIndex(4), stations.Find(s => s.isScanner));
 		TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "mouse 512 384");
-		WaitUntil(() => Objective().Contains("Find and Assign a crewmen to a tactical station, Then Swap guns below to 'on' to fire."));
+		TestGame.WaitUntil(() => Objective().Contains("Find and Assign a crewmen to a tactical station, Then Swap guns below to 'on' to fire."));
 		Man(CrewmenManager.getCrewmanByIndex(2), stations.Find(s => s.isTactical));
 		TestGame.Play("key Alpha1", "wait 10", "key Alpha2");
 
 		// The pirate's hail, then its lesson, read before the click while the guns stay on.
-		WaitUntil(() => Program.FindText("> Not a chance.").Length > 0);
+		TestGame.WaitUntil(() => Program.FindText("> Not a chance.").Length > 0);
 		ClickChoice("> Not a chance.");
-		WaitUntil(() => Objective().Contains("Click the green enemy below to target it. Scanner is active, so you get a detailed scan right away."));
+		TestGame.WaitUntil(() => Objective().Contains("Click the green enemy below to target it. Scanner is active, so you get a detailed scan right away."));
 		TestGame.Play("wait 600", TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "mouse 512 384");
 		// The scan done, the guns lesson ("Your ship has a tactical station, ...") sees the guns on and hands over
 		// to the next one at once.
-		WaitUntil(() => Objective().Contains("Your ship has a navigation station, so be sure to dodge bullets by right clicking the minimap below"), 600);
+		TestGame.WaitUntil(() => Objective().Contains("Your ship has a navigation station, so be sure to dodge bullets by right clicking the minimap below"), 600);
 		Assert.True(EnemyShipManager.getEnemyByIndex(0).isScanned);
 	}
 
@@ -307,19 +278,19 @@ public class TutorialTests
 		// Install the stations and guns from the fleet manager. The gun slots (the menu's points (36, 1.5), (56, 1.5)
 		// with 16-point placeholders) show only while a gun is held, and the ship name label's click box, from the
 		// placeholder menu size, covers their middle: the guns are dropped near the top of their slots.
-		WaitUntil(PUevent.IsActive);
+		TestGame.WaitUntil(PUevent.IsActive);
 		Assert.Contains("> Understood. Install inventory stations", TestGame.Screen());
 		ChooseFirst();
 		TestGame.Play(TestGame.Over(UIManager.GetInstance().GetMain().getButtons().shipmButton), "click", "wait 200");
 		Assert.True(ShipMenu.active());
-		CUIinv cargo = FindNode<CUIinv>(ShipMenu.getShipMenu());
+		CUIinv cargo = TestGame.Find<CUIinv>(ShipMenu.getShipMenu());
 		Drag(TestGame.Over(cargo.items.Find(i => i.isEquipment())), TestGame.Over(ShipMenu.getShipMenu(), 36, 8.5f));
 		Drag(TestGame.Over(cargo.items.Find(i => i.isEquipment() && i.numberInStack > 0)), TestGame.Over(ShipMenu.getShipMenu(), 56, 8.5f));
 		Ship ship = ShipManager.getShipByIndex(0);
 		Assert.Equal(2, Array.FindAll(ship.getGuns(), g => g != null).Length);
 		for (int column = 9; ship.getAllStations().Count < 5 && column < 13; column++)
 		{
-			ShipTechnical tech = FindNode<ShipTechnical>(ShipMenu.getShipMenu());
+			ShipTechnical tech = TestGame.Find<ShipTechnical>(ShipMenu.getShipMenu());
 			float floor = tech.background.Min(t => t.y);
 			CRobject tile = tech.background.Where(t => t.y == floor).OrderBy(t => t.x).ElementAt(column);
 			CRInventoryItem item = cargo.items.Find(i => i.isaStation() && i.isVisible);
@@ -327,11 +298,11 @@ public class TutorialTests
 		}
 		Assert.Equal(5, ship.getAllStations().Count);
 		TestGame.Play("key Escape");
-		WaitUntil(PUevent.IsActive);
+		TestGame.WaitUntil(PUevent.IsActive);
 		ChooseFirst();
-		WaitUntil(() => Objective().Contains("Add and remove power at the top left"));
+		TestGame.WaitUntil(() => Objective().Contains("Add and remove power at the top left"));
 		TestGame.Play(TestGame.Over("powerplusUP", 1), "click", "wait 2", "mouse 512 384");
-		WaitUntil(() => CommunicationsScreen.active());
+		TestGame.WaitUntil(() => CommunicationsScreen.active());
 		ChooseFirst();
 		ChooseFirst();
 		TestGame.Play("wait 100");
@@ -343,20 +314,20 @@ public class TutorialTests
 		TestGame.Play(TestGame.Over("powerplusUP", 0), "click", "wait 20", "click", "wait 2", "mouse 512 384");
 		Crewmen ada = CrewmenManager.getCrewmanByIndex(0);
 		TestGame.Play(TestGame.Over(ada), "click", "wait 5", TestGame.Over(ship.getAllStations().Find(s => s.isNavigation)), "rclick", "mouse 512 384");
-		WaitUntil(() => STUI.isTraveling());
-		WaitUntil(() => Objective().Contains("Manage crew from the crew menu."));
+		TestGame.WaitUntil(() => STUI.isTraveling());
+		TestGame.WaitUntil(() => Objective().Contains("Manage crew from the crew menu."));
 		TestGame.Play(TestGame.Over(UIManager.GetInstance().GetMain().getButtons().crewButton), "click", "wait 2", "mouse 512 384");
-		WaitUntil(() => TutorialManager.TutorialLevel() == 13 && CombatManager.inCombat);
+		TestGame.WaitUntil(() => TutorialManager.TutorialLevel() == 13 && CombatManager.inCombat);
 		TestGame.Play("key Escape", "wait 60");
 
 		// Two pirate fighters, in tactical pause: target one, man tactical, power the guns, unpause, guns on.
-		WaitUntil(() => Objective().Contains("Paused! Click an enemy below to fire on."));
+		TestGame.WaitUntil(() => Objective().Contains("Paused! Click an enemy below to fire on."));
 		TestGame.Play(TestGame.Over(CombatManager.GetEnemyByIndex(0)), "click", "wait 2", "mouse 512 384");
-		WaitUntil(() => Objective().Contains("Tactical pause allows you to issue orders during high stress."), 200);
+		TestGame.WaitUntil(() => Objective().Contains("Tactical pause allows you to issue orders during high stress."), 200);
 		TestGame.Play(TestGame.Over(ada), "click", "wait 5", TestGame.Over(ship.getAllStations().Find(s => s.isTactical)), "rclick", "mouse 512 384", "wait 5");
 		TestGame.Play(TestGame.Over("powerplusUP", 2), "click", "wait 20", "click", "wait 20", "click", "wait 2", "mouse 512 384");
 		TestGame.Play(TestGame.Over("pauseBTNUP"), "click", "wait 2", "mouse 512 384");
-		WaitUntil(() => ada.inUse);
+		TestGame.WaitUntil(() => ada.inUse);
 		// The keys, as the gun slots' auto buttons sit under the placeholder flee button.
 		TestGame.Play("key Alpha1", "wait 10", "key Alpha2", "wait 10");
 		for (int i = 0; i < 300 && TutorialManager.TutorialLevel() < 14; i++)
@@ -372,12 +343,12 @@ public class TutorialTests
 
 		// Leave the wreckage, fly on, and at Trade Co land at the headquarters.
 		TestGame.Play("key X", "wait 200", TestGame.Over(ada), "click", "wait 5", TestGame.Over(ship.getAllStations().Find(s => s.isNavigation)), "rclick", "mouse 512 384");
-		WaitUntil(() => StarmapManager.atPlanet && StarmapManager.currentPlanet == "Trade Co", 20000);
-		WaitUntil(() => Objective().Contains("transfer it to your 'away mission cargo' so you can sell it at this planet."), 600);
+		TestGame.WaitUntil(() => StarmapManager.atPlanet && StarmapManager.currentPlanet == "Trade Co", 20000);
+		TestGame.WaitUntil(() => Objective().Contains("transfer it to your 'away mission cargo' so you can sell it at this planet."), 600);
 		TestGame.Play(TestGame.Over("solarsystemBTNUP"), "click", "wait 200");
 		TestGame.Play(TestGame.Over("dropzone"), "click", "wait 30");
 		TestGame.Play(TestGame.Over("planetary_landBTNUP"), "click");
-		WaitUntil(() => SceneManager.currentScene is PlanetManager);
+		TestGame.WaitUntil(() => SceneManager.currentScene is PlanetManager);
 		TestGame.Play("wait 200");
 		Assert.Equal(15, TutorialManager.TutorialLevel());
 		Assert.Contains("You can disembark crewmen", TestGame.Screen());
@@ -391,16 +362,16 @@ public class TutorialTests
 		// A right click outside the ship disembarks and walks; one on the trader then trades.
 		TestGame.Play(TestGame.Over(level.area.map, trader.x - 48, trader.y), "rclick", "mouse 512 384", "wait 400");
 		TestGame.Play(TestGame.Over(trader), "rclick", "mouse 512 384");
-		WaitUntil(PUtrade.active);
+		TestGame.WaitUntil(PUtrade.active);
 		Assert.True(TutorialManager.usedTrade);
 		Ship hull = PlanetManager.getship();
 		TMXTile deck = hull.background.tiles.OrderBy(t => t.y).ThenBy(t => t.x).First();
 		TestGame.Play("key Escape", "wait 30", "hold A", "wait 60", "release A");
 		TestGame.Play(TestGame.Over(hull.map, 20, 40), "rclick", "mouse 512 384", "wait 400");
 		TestGame.Play(TestGame.Over(deck), "rclick", "mouse 512 384");
-		WaitUntil(() => ada.container == hull.map);
+		TestGame.WaitUntil(() => ada.container == hull.map);
 		TestGame.Play("wait 60", "key O");
-		WaitUntil(() => SceneManager.currentScene is SpaceManager);
+		TestGame.WaitUntil(() => SceneManager.currentScene is SpaceManager);
 		TestGame.Play("wait 100");
 		Assert.True(TutorialManager.TutorialComplete());
 		Assert.DoesNotContain("t=1", System.IO.File.ReadAllText("Assets/Resources/PlayerPrefs/settings.txt"));
@@ -409,9 +380,9 @@ public class TutorialTests
 		TestGame.Play(TestGame.Over("solarsystemBTNUP"), "click", "wait 200");
 		TestGame.Play(TestGame.Over("dropzone"), "click", "wait 30");
 		TestGame.Play(TestGame.Over("planetary_landBTNUP"), "click");
-		WaitUntil(() => SceneManager.currentScene is PlanetManager && PlanetManager.getInstance().landed);
+		TestGame.WaitUntil(() => SceneManager.currentScene is PlanetManager && PlanetManager.getInstance().landed);
 		TestGame.Play("wait 60", "key O");
-		WaitUntil(() => SceneManager.currentScene is SpaceManager);
+		TestGame.WaitUntil(() => SceneManager.currentScene is SpaceManager);
 		Assert.Contains("t=1", System.IO.File.ReadAllText("Assets/Resources/PlayerPrefs/settings.txt"));
 	}
 }
