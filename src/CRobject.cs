@@ -223,9 +223,12 @@ public class CRobject : FContainer
 		return new Vector2(x, y);
 	}
 
+	/// <summary>
+	/// Where the base sprite's centre stands from the position: adjX and adjY.
+	/// </summary>
 	public Vector2 GetAdjustedPosition()
 	{
-		return new Vector2(x + adjX, y + adjY);
+		return new Vector2(adjX, adjY);
 	}
 
 	/// <summary>
@@ -237,12 +240,12 @@ public class CRobject : FContainer
 	}
 
 	/// <summary>
-	/// The box up and to the right of the position moved by adjX and adjY: a ship stands by its
-	/// bottom-left corner, where its interior map begins.
+	/// The box the base sprite covers once moved by adjX and adjY: for a ship, its interior map,
+	/// which begins at the position.
 	/// </summary>
 	public Rect ADJboundingBox()
 	{
-		return new Rect(x + adjX, y + adjY, width, height);
+		return new Rect(x + adjX - width / 2f, y + adjY - height / 2f, width, height);
 	}
 
 	/// <summary>

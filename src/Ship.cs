@@ -1099,6 +1099,9 @@ public class Ship : CRobject
 		{
 			this.guns = new ShipGun[6];
 		}
+		// The hull image's centre stands on the interior map's centre.
+		this.adjX = this.map.mapWidth / 2f;
+		this.adjY = this.map.mapHeight / 2f;
 		this.manuallyMoveBaseSpriteInContainer(this.adjX, this.adjY);
 		// Saved values are clamped so armor and shields never start above their maximums.
 		if (this.armor > this.armorOrig)

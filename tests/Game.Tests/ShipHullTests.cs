@@ -1,8 +1,11 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Every player hull ShipGenerator makes has an interior map with rooms, and its save name makes it again;
-/// a landed hull other than the starting corvette takes its crew back aboard.
+/// a landed hull other than the starting corvette takes its crew back aboard; a cruiser's rooms lie inside its
+/// outline in the fleet manager.
 /// </summary>
 public class ShipHullTests
 {
@@ -71,5 +74,39 @@ public class ShipHullTests
 			TestGame.Play("wait 20");
 		}
 		Assert.Contains("scene: SpaceManager", TestGame.Screen());
+	}
+
+	// A save in the game's format at Trade Co: one crewman, a Human Cruiser and a navigation station in the cargo.
+	const string CruiserSave = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
+		+ "<crewman><id>c1</id><race>human</race><FirstName>Iris</FirstName><LastName>Cole</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>184</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+		+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Trade Co</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap>"
+		+ "<ships><ship><shipType>human_cruiser</shipType><name>Cruiser</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships>"
+		+ "<inventoryItems><items><name>inventory_station_navigation_huaman_one</name><stack>1</stack></items></inventoryItems></savedata>";
+
+	[Fact]
+	public void TheFleetManagerDrawsTheCruisersRoomsOnScreenInsideItsOutlineAndAStationDroppedNearItsRightEndInstalls()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.LoadFromMenu(CruiserSave);
+		TestGame.Play("key F", "wait 60");
+		ShipTechnical tech = TestGame.Find<ShipTechnical>();
+		// The outline is the hull image drawn at half scale around the view's centre.
+		Vector2 low = tech.center.LocalToScreen(new Vector2(-tech.center.width / 2, -tech.center.height / 2));
+		Vector2 high = tech.center.LocalToScreen(new Vector2(tech.center.width / 2, tech.center.height / 2));
+		Assert.True(low.x >= 0 && low.y >= 0 && high.x <= Screen.width && high.y <= Screen.height);
+		foreach (CRobject tile in tech.background.Concat(tech.obstacles))
+		{
+			Vector2 p = tile.LocalToScreen(Vector2.zero);
+			Assert.True(p.x >= low.x && p.x <= high.x && p.y >= low.y && p.y <= high.y, p.ToString());
+		}
+		// The bottom floor row, third tile from the right wall.
+		float bottom = tech.background.Min(t => t.y);
+		CRobject floor = tech.background.Where(t => t.y == bottom).OrderByDescending(t => t.x).ElementAt(2);
+		TestGame.Drag(TestGame.Over("inv_nav1"), TestGame.Over(floor, 1f, 1f));
+		Assert.Contains("\"Installed Navigation\"", TestGame.Screen());
+		Assert.Single(ShipManager.getShipByIndex(0).getAllStations());
 	}
 }
