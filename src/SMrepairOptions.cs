@@ -143,7 +143,7 @@ public class SMrepairOptions : CRobject
 			TextFX follower2 = new TextFX("-$" + num, dyLabel.GetPosition(), HexToColor(DBred()));
 			dymenu.AddChild(follower2);
 			SpecialFX.runTextEffect(follower2);
-			TextAlertManager.newShipScreenString("repaired" + num + " armor");
+			TextAlertManager.newShipScreenString("repaired " + (maxArmor - currentArmor) + " armor");
 			CRSoundManager.playSoundEffect("repair");
 		}
 		else

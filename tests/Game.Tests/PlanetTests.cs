@@ -16,12 +16,12 @@ public class PlanetTests
 		+ "<ships><ship><shipType>human_corvette_one</shipType><name>Human Corvette</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships></savedata>";
 
 	/// <summary>
-	/// Loads that save from the main menu (Load Game, slot 1, load), then P, the system's first drop zone
-	/// and LAND.
+	/// Loads that save (with that money and the corvette's armor) from the main menu (Load Game, slot 1, load),
+	/// then P, the system's first drop zone and LAND.
 	/// </summary>
-	public static PlanetLevel LandAt(string system, int money)
+	public static PlanetLevel LandAt(string system, int money, int armor = 40)
 	{
-		TestGame.LoadFromMenu(Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<"));
+		TestGame.LoadFromMenu(Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<").Replace("<armor>40<", "<armor>" + armor + "<"));
 		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20");
 		Assert.Contains("\"LAND\"", TestGame.Screen());
 		TestGame.Play("mouse 872 224", "click", "wait 700");
@@ -168,5 +168,29 @@ public class PlanetTests
 		Assert.InRange(int.Parse(at[2]), 0, 767);
 		TestGame.Play(TestGame.Over("launchBTNUP"), "click", "wait 1200");
 		Assert.Contains("scene: SpaceManager", TestGame.Screen());
+	}
+
+	[Fact]
+	public void TheShipyardRepairsTenArmorForEightyAndTheRestForFivePerPoint()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		PlanetLevel level = LandAt("Trade Co", 1000, 20);
+		// The crew walk out onto the docks, then to the shipyard; its repairs tab, the corvette's card.
+		TestGame.Play("key Tab", "wait 20", "mouse 800 192", "rclick", "wait 300");
+		TestGame.Play(TestGame.Over(level.area.npcs.Find(n => n.isShipyard)), "rclick", "wait 400");
+		TestGame.Play(TestGame.Over("repairs"), "click", "wait 120");
+		TestGame.Play(TestGame.Over("shipfile"), "click", "wait 20");
+		Ship ship = ShipManager.getShipByIndex(0);
+		TestGame.Play(TestGame.Over("repairscreenBTN"), "click", "wait 30");
+		Assert.Equal(30, ship.armor);
+		Assert.Equal(922, StatsAndModiferManager.getDY());
+		Assert.Contains("\"repair all armor - $50\"", TestGame.Screen());
+		TestGame.Play(TestGame.Over("repairscreenBTN", 1), "click", "wait 30");
+		Assert.Equal(40, ship.armor);
+		Assert.Equal(872, StatsAndModiferManager.getDY());
+		Assert.Contains("\"repaired 10 armor\"", TestGame.Screen());
 	}
 }
