@@ -26,7 +26,8 @@ public class CRobject : FContainer
 	public float movedY;
 
 	/// <summary>
-	/// Offset from the position, used by GetAdjustedPosition and ADJboundingBox.
+	/// Offset from the position to the visual centre, used by GetAdjustedPosition and
+	/// ADJboundingBox.
 	/// </summary>
 	public float adjX;
 
