@@ -76,12 +76,10 @@ public class ShipHullTests
 		Assert.Contains("scene: SpaceManager", TestGame.Screen());
 	}
 
-	// A save in the game's format at Trade Co: one crewman, a Human Cruiser and a navigation station in the cargo.
-	const string CruiserSave = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
-		+ "<crewman><id>c1</id><race>human</race><FirstName>Iris</FirstName><LastName>Cole</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>184</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
-		+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Trade Co</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap>"
-		+ "<ships><ship><shipType>human_cruiser</shipType><name>Cruiser</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships>"
-		+ "<inventoryItems><items><name>inventory_station_navigation_huaman_one</name><stack>1</stack></items></inventoryItems></savedata>";
+	// That save at Trade Co with a Human Cruiser for the corvette and a navigation station in the cargo.
+	static readonly string CruiserSave = Save.Replace("Station Paren", "Trade Co")
+		.Replace("<shipType>human_corvette_two</shipType><name>Corvette II</name>", "<shipType>human_cruiser</shipType><name>Cruiser</name>")
+		.Replace("</ships>", "</ships><inventoryItems><items><name>inventory_station_navigation_huaman_one</name><stack>1</stack></items></inventoryItems>");
 
 	[Fact]
 	public void TheFleetManagerDrawsTheCruisersRoomsOnScreenInsideItsOutlineAndAStationDroppedNearItsRightEndInstalls()
