@@ -13,7 +13,7 @@ public class ARMORbounty_chest : CrewArmor
         colorName = "bounty";
         statusImageString = "armor-torso-bounty-statusimage";
         inventoryItemToGenerate = "inventory_armor_bounty_chestpeice";
-        armorValue = 112;
+        armorValue = 12;
 		armorValueOrig = 12;
         isArmor = true;
         isTorso = true;
