@@ -129,9 +129,8 @@ public class AStar : FNode
 			{
 				for (int j = 0; j < currentPath.crewman.Count; j++)
 				{
-					// This always looks at index 0 rather than j, so only a crewman at the head of
-					// a search's list is found and removed.
-					Crewmen crewmen = currentPath.crewman[0];
+					// Each entry of the search's crewman list is checked in turn.
+					Crewmen crewmen = currentPath.crewman[j];
 					if (crewmen == c)
 					{
 						currentPath.crewman.Remove(crewmen);
@@ -1168,7 +1167,7 @@ public class AStar : FNode
 					crewman[i].addPathPoint(vector3);
 					// Drops the second-to-last point when it lies within 8 units of this point and
 					// nearly level with it, so the route does not end with a tiny back-step.
-					if (list.Count > 1 && Mathf.Abs(list[list.Count - 2].y - vector3.y) < 2f && Vector2.Distance(list[list.Count - 2], vector3) < 8f && crewman[i].getPath().Count >= list.Count - 1)
+					if (j == list.Count - 1 && list.Count > 1 && Mathf.Abs(list[list.Count - 2].y - vector3.y) < 2f && Vector2.Distance(list[list.Count - 2], vector3) < 8f && crewman[i].getPath().Count >= list.Count - 1)
 					{
 						crewman[i].getPath().RemoveAt(list.Count - 2);
 					}
