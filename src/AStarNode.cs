@@ -35,9 +35,13 @@ using UnityEngine;
 			 
 			public void reAssignNode(Vector2 nodePoint, Vector2 endmappos)
 			{
-				h =0;
+				h = (int)Mathf.Abs(nodePoint.x -endmappos.x) + (int)Mathf.Abs(nodePoint.y -endmappos.y);
 				f = 0;
-				g = 0;
+				// As in the constructor, only 0 or 1 is kept before addParent adds the parent's count.
+				if(distanceFromGround > 0){
+	               distanceFromGround = 1;
+				}
+				g = distanceFromGround * 10;
 				point = nodePoint;
 				point.x = Mathf.Floor(point.x);
 				point.y = Mathf.Floor(point.y); 
