@@ -894,7 +894,7 @@ public class Area : FContainer
 					//           "property2": "101=zone=2",   (SaveValue=Planet w/e=level to upgrade too)
 
 					string[] nfo = obj.property2.Split('=');
-                    if (StatsAndModiferManager.getPlanetZoneLevel(nfo[1]) < int.Parse(nfo[2]))
+                    if (!gotResources && StatsAndModiferManager.getPlanetZoneLevel(nfo[1]) < int.Parse(nfo[2]))
                     {
                         DROPdata thisDataThing = new DROPdata(obj.name);
                         thisDataThing.isPickup = false;
@@ -1166,6 +1166,8 @@ public class Area : FContainer
             {
                 PUtrade.hide();
                 PUDialogue.hide();
+                p.movementLocked = false;
+                npc.isTalking = false;
             }
 
             if (PUtrade.active())
@@ -1274,6 +1276,7 @@ public class Area : FContainer
 	{
 		alpha = 0;
         didHire = diddHire;
+        finishedObjective = finishedObjective || completedObjective;
         // A random map keeps its existing instance; otherwise the file stored by getDataForLater
         // is reloaded every time.
         if (map == null || !map.isRandom)
@@ -2125,6 +2128,10 @@ public class Area : FContainer
 			{
 				obstacles = thisLayer;
 			}
+			if(thisLayer.name == "background")
+			{
+				backgroundTiles = thisLayer;
+			}
 			if(thisLayer.name == "hidden")
 			{
 				hiddenWalls = thisLayer;
@@ -2379,7 +2386,6 @@ public class Area : FContainer
             if(obstacles.tempTiles[right[0], right[1]] != null)
             {
                 TMXTile potentialtile = obstacles.tempTiles[right[0], right[1]];
-                potentialtile.alpha = 0.1f;
                 
                 if (potentialtile.x > enemy.x && potentialtile.y > enemy.y - enemy.height)
                 {
