@@ -31,6 +31,7 @@ public class AtlasLoader : FNode
 	
 	IEnumerator LoadAtlases (string path, string atlas)
 	{
+		working = true;
 		// The version is fetched at most once: the editor and no-network cases skip it, and the
 		// flag is set before yielding so a later coroutine never requests it again.
 		if(!loadedVersion && Application.isEditor)
