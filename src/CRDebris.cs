@@ -140,9 +140,9 @@ public class CRDebris : CRinteractable
 			y += yy * SettingsManager.modspeed * Time.deltaTime;
 			rx -= xx * SettingsManager.modspeed * Time.deltaTime;
 			ry -= yy * SettingsManager.modspeed * Time.deltaTime;
-			// A flipped (negative) axis already counts as done, so only positive axes hold up
-			// finishedExplode.
-			if(rx <= 0 && ry <= 0)
+			// The remaining distance only shrinks toward zero, so each axis counts as done once
+			// less than one unit is left in either direction.
+			if(Mathf.Abs(rx) < 1f && Mathf.Abs(ry) < 1f)
 			{
 				finishedExplode = true;
 			}
