@@ -168,8 +168,8 @@ public class CRSoundManager : FNode
 		{
 			musicToPlay.Clear();
 		}
-		currentSongString = sound;
 		ALLstopMusic();
+		currentSongString = sound;
 		FSoundManager.PlayMusic(sound,SettingsManager.getMusicVolume());
 		if(randomizeIt)
 		{
@@ -192,11 +192,12 @@ public class CRSoundManager : FNode
 		clip = null;
 		afterString = string.Empty;
 		wait = 0;
+		FSoundManager.StopMusic();
 		if(musicToPlay != null)
 		{
-			FSoundManager.StopMusic();
 			musicToPlay.Clear();
 		}
+		swapping = false;
 		currentSongString = string.Empty;
 		isPlayingMusic = false;
 		fadeInMusic = false;
@@ -222,6 +223,11 @@ public class CRSoundManager : FNode
 		isPlayingMusic = false;
 		fadeInMusic = false;
 		fadeOutMusic = true;
+		swapping = false;
+		if(musicToPlay != null)
+		{
+			musicToPlay.Clear();
+		}
 	}
 	
 	public static bool IsSoundEffectPlaying(string str)
