@@ -128,6 +128,7 @@ public class CRStarSystem : CRinteractable
 		race = starportRace;
 		if(starportImage != string.Empty)
 		{
+			starport = true;
 			highlightSprite = new FSprite("sm_starport");
 			AddChild(highlightSprite);
 			highlightSprite.isVisible = false;
