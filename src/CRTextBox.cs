@@ -314,6 +314,7 @@ public class CRTextBox : FContainer
                 maxLenstr = strs[i]  +" ";
                 if (maxLenstr == string.Empty || maxLenstr == " ")
                 {
+                    split = AddEntryToTexts(split, text);
                     continue;
                 }
                 letters = maxLenstr.Length;
@@ -552,7 +553,7 @@ public class CRTextEntry : FNode
     public void AddMoreTexts(CRText[] newTexts)
     {
         // Once the entry already holds maxLines lines, only the newest maxLines are kept, and the
-        // read position moves back by the number of added lines but never below 0.
+        // read position moves back by the number of dropped lines but never below 0.
         if (texts.Length >= maxLines)
         {
 
@@ -565,7 +566,7 @@ public class CRTextEntry : FNode
 
             }
             texts = newText;
-            currentLIne -= newTexts.Length;
+            currentLIne -= num + 1;
             if (currentLIne < 0)
             {
                 currentLIne = 0;
