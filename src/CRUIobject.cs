@@ -153,11 +153,11 @@ public class CRUIobject : CRobject {
 		if(pleaseMinimize == true && isMinimized == false)
 		{
 			x= x + transferspeed;
-			if(x >= Futile.screen.halfWidth-width/2-expemptionAmount)
+			if(x >= Futile.screen.halfWidth+width/2-expemptionAmount)
 			{
 				pleaseMinimize = false;
 				isMinimized = true;
-				x = Futile.screen.halfWidth-width/2-expemptionAmount;
+				x = Futile.screen.halfWidth+width/2-expemptionAmount;
 			}
 		}
 	}
