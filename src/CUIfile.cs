@@ -173,7 +173,7 @@ public class CUIfile : CRobject {
 			else if(leftBTN.boundingBox().Contains(mse))
 			{
 				currentFileIndex--;
-				if(currentFileIndex < 0)
+				if(currentFileIndex < 0 || currentFileIndex >= CrewmenManager.getAllCrewmen().Count)
 				{
 					currentFileIndex = CrewmenManager.getAllCrewmen().Count-1;
 				}
