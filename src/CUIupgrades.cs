@@ -27,6 +27,7 @@ public class CUIupgrades : CRobject
 		{
 			foreach(CRInventoryItem cri in upgrades)
 			{
+				if(cri == null) continue;
 				cri.RemoveAllChildren();
 				cri.RemoveFromContainer();
 			}
@@ -83,7 +84,7 @@ public class CUIupgrades : CRobject
 	{
 		for(int i = 0; i < upgrades.Count; i++)
 		{
-			if(upgrades[i].boundingBox().Contains(upgrades[i].container.GetLocalMousePosition()))
+			if(upgrades[i] != null && upgrades[i].boundingBox().Contains(upgrades[i].container.GetLocalMousePosition()))
 			{
 				TextAlertManager.newTraitAlert("You can't remove upgrades");
 			}
