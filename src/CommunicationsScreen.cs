@@ -440,10 +440,15 @@ public class CommunicationsScreen : CRobject {
 		if (this.commData.name != string.Empty && this.commData.name != string.Empty) {
 			this.label = new FLabel("emulogic", this.commData.name);
 			this.label.scale = 0.5f;
-			// This reads portrait.x even when portrait is null; a CommData built by
-			// display(Crewmen, NPC, ...) has no portrait.
-			this.label.x = this.commData.portrait.x;
-			this.label.y = this.commData.portrait.y - this.commData.portrait.height / 2f - this.label.textRect.height / 2f - 2f;
+			// A CommData built by display(Crewmen, NPC, ...) has no portrait, so the label is then
+			// placed under the portrait spot.
+			if (this.commData.portrait != null) {
+				this.label.x = this.commData.portrait.x;
+				this.label.y = this.commData.portrait.y - this.commData.portrait.height / 2f - this.label.textRect.height / 2f - 2f;
+			} else {
+				this.label.x = this.commDataSpot.x;
+				this.label.y = this.commDataSpot.y - this.blackk.height / 2f - this.label.textRect.height / 2f - 2f;
+			}
 			AddChild(this.label);
 		}
 		if (this.commData.music != string.Empty) {
