@@ -27,6 +27,7 @@ public class CrewFile : CRobject
 
     private CrewArmor[] armor;
     private bool[] slots;
+    private List<CRobject> parasiteOverlays = new List<CRobject>();
 
     public bool grabbedAnItem = false;
 
@@ -1232,7 +1233,7 @@ public class CrewFile : CRobject
         return check;
     }
     /// <summary>
-    /// Image slots here are 0 for helmet, 1 for chest and 2 for legs. Hover text is written to
+    /// Image slots here are 0 for helmet, 1 for chest and 2 for legs. Hover text, armor and slot flags are written to
     /// swapped indexes (legs into 0, helmet into 2), which matches the layout used by
     /// equipItemToStatus() and CheckForHoverInfo().
     /// </summary>
@@ -1240,7 +1241,7 @@ public class CrewFile : CRobject
     {
         for (int x = 0; x < 3; x++)
         {
-            slots[x] = false;
+            slots[2 - x] = false;
             if (equipImages[x] != null)
             {
                 equipImages[x].RemoveAllChildren();
@@ -1262,8 +1263,8 @@ public class CrewFile : CRobject
                     if (crewman.leggings.isEquipped)
                     {
                         img = crewman.leggings.getStatusImageString();
-                        this.slots[x] = true;
-                        this.armor[x] = crewman.leggings;
+                        this.slots[0] = true;
+                        this.armor[0] = crewman.leggings;
                         this.equipImages[0].hoverInfo = crewman.leggings.name;
                     }
                 }
@@ -1290,8 +1291,8 @@ public class CrewFile : CRobject
                     if (crewman.headpeice.isEquipped)
                     {
                         img = crewman.headpeice.getStatusImageString();
-                        this.slots[x] = true;
-                        this.armor[x] = crewman.headpeice;
+                        this.slots[2] = true;
+                        this.armor[2] = crewman.headpeice;
 
                         if (equipImages[2] == null)
                         {
@@ -1315,13 +1316,18 @@ public class CrewFile : CRobject
 
 
 
-        // Parasite overlays are added on every call and never removed, so repeated displays stack
-        // copies of them.
+        // Parasite overlays from the previous call are removed before the current ones are added.
+        foreach (CRobject o in parasiteOverlays)
+        {
+            o.RemoveFromContainer();
+        }
+        parasiteOverlays.Clear();
         if (crewman.krill != null)
         {
             CRobject krill = new CRobject();
             krill.setSprite("srill-statusimage");
             krill.sortZ = 6;
+            parasiteOverlays.Add(krill);
             this.characterOutline.AddChild(krill);
         }
         if (crewman.brainSlug != null)
@@ -1329,6 +1335,7 @@ public class CrewFile : CRobject
             CRobject krill = new CRobject();
             krill.setSprite("brainslug-statusimage");
             krill.sortZ = 6;
+            parasiteOverlays.Add(krill);
             this.characterOutline.AddChild(krill);
         }
     }
@@ -1498,7 +1505,7 @@ public class CrewFile : CRobject
                 this.AddChild(equipImages[2]);
                 equipImages[2].sortZ = 2;
                 this.slots[2] = true;
-                this.armor[2] = crewman.leggings;
+                this.armor[2] = crewman.headpeice;
             }
             if (equipImages[2] != null)
             {
