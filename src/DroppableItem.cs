@@ -91,7 +91,7 @@ public class DroppableItem : CRactor
                 foo = 5;
             }
             this.explodeVector.x -= this.explodeVector.x / foo;
-            if (explodeVector.x <= 0)
+            if (explodeVector.x <= 0 || Mathf.Approximately(explodeVector.x, 0))
             {
                 this.finishedXExplode = true;
             }
@@ -103,7 +103,7 @@ public class DroppableItem : CRactor
             if (explodeVector.x < 0)
             {
                 explodeVector.x -= explodeVector.x / 10;
-                if (explodeVector.x >= 0)
+                if (explodeVector.x >= 0 || Mathf.Approximately(explodeVector.x, 0))
                 {
                     finishedXExplode = true;
                     this.xspeed = 0;
@@ -118,6 +118,7 @@ public class DroppableItem : CRactor
             if (onCeiling)
             {
                 explodeVector.y = 0;
+                this.finishedYExplode = true;
                 if (this.explodeVector.x != 0)
                 {
                     explodeVector.x = explodeVector.x / 2;

@@ -75,6 +75,11 @@ namespace UnityEngine
 			return value;
 		}
 
+		public static bool Approximately(float a, float b)
+		{
+			return Abs(a - b) < Max(1E-06f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
+		}
+
 		public static int Clamp(int value, int min, int max)
 		{
 			if (value < min)
