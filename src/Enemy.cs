@@ -553,7 +553,7 @@ public class Enemy : CRactor
                     {
                         miscCooldown -= 0.1f * SettingsManager.modspeed * Time.deltaTime;
                         desiredPosition.y += miscFloat;
-                        if (idleCooldown < 0)
+                        if (miscCooldown < 0)
                         {
                             miscCooldown = idleCooldown+UnityEngine.Random.Range(0, idleCooldown);
                             miscFloat = miscFloat * -1;
