@@ -177,8 +177,7 @@ public class EnemyShipManager: FNode {
     }
 
 	/// <summary>
-	/// Copies the template so each ship gets its own condition with a fresh timer; isSpeed and
-	/// isHidden are not copied, so those flags take the new object's defaults.
+	/// Copies the template so each ship gets its own condition with a fresh timer.
 	/// </summary>
 	public static void passConditionToShip(Ship ship, ShipConditions condition){
 		ShipConditions ss = new ShipConditions ();
@@ -193,6 +192,8 @@ public class EnemyShipManager: FNode {
 		ss.name = condition.name;
 		ss.isKillSwitch = condition.isKillSwitch;
 		ss.isSlow = condition.isSlow;
+		ss.isSpeed = condition.isSpeed;
+		ss.isHidden = condition.isHidden;
         ss.imageString = condition.imageString;
         // The condition is registered before positioning, so the count below already includes it:
         // with one existing condition the new icon sits two widths right of the ship's left edge

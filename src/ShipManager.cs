@@ -236,8 +236,8 @@ public class ShipManager : FNode
 
 	/// <summary>
 	/// The condition is copied field by field with complete reset to false, so each hit gets its
-	/// own timer and the gun's template is never consumed or shared. isFlip and isHidden are not
-	/// copied, so those two flags keep their ShipConditions defaults on the copy.
+	/// own timer and the gun's template is never consumed or shared. isFlip is not copied, so that
+	/// flag keeps its ShipConditions default on the copy.
 	/// </summary>
 	public void passConditionToShip(Ship ship, ShipConditions condition)
 	{
@@ -253,6 +253,7 @@ public class ShipManager : FNode
 		shipConditions.name = condition.name;
 		shipConditions.isKillSwitch = condition.isKillSwitch;
 		shipConditions.isSpeed = condition.isSpeed;
+		shipConditions.isHidden = condition.isHidden;
 		shipConditions.hoverInfo = condition.hoverInfo;
 		shipConditions.imageString = condition.imageString;
 		ship.addShipConditionToShip(shipConditions);
