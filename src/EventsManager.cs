@@ -1611,7 +1611,7 @@ public class EventsManager : FNode
 			oldEvent.setUnknownEvent(humanDerelict2);
 			addSurroundingEvent(oldEvent);
 		}
-		else if(eventt > 600 && eventt <= 630)
+		else if(eventt >= 600 && eventt <= 630)
 		{//newship0, 1, 2, 3
 			// Picks one of four fighters. Each has its own save name, "newship0" to "newship3", so
 			// each can be found once.
@@ -1749,7 +1749,7 @@ public class EventsManager : FNode
 			oldEvent.setUnknownEvent(clone);
 			addSurroundingEvent(oldEvent);
 		}
-		else if(eventt > 450 && eventt <= 480)
+		else if(eventt >= 450 && eventt <= 480)
 		{
 			//normal  (scramble starmap)
 			CRevent scrambleMap = new CRevent();
