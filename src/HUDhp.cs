@@ -282,6 +282,10 @@ public class HUDhp : MUIobject
 				{
 					this.currentIndex = 0;
 				}
+				else if (this.currentIndex < 0)
+				{
+					this.currentIndex = CrewmenManager.getAllCrewmen().Count - 1;
+				}
 				// With 3 crew this gives up after 7 attempts, so at most a little more than two
 				// passes are made before the index becomes 999.
 				if (attempts > CrewmenManager.getAllCrewmen().Count + 3)
@@ -498,7 +502,7 @@ public class HUDhp : MUIobject
 			{
 				CRSoundManager.playSoundEffect("powerup");
 			}
-			if (this.chargehealth >= this.healthPercent && this.chargeShield >= this.shieldPercent)
+			if ((this.chargehealth > this.healthPercent || this.healthPercent <= 0) && (this.chargeShield > this.shieldPercent || this.shieldPercent <= 0))
 			{
 				this.ranCharge = true;
 			}
