@@ -76,6 +76,10 @@ public class IGmainMenu : FContainer
 					SaveGame.y = -500000;
 				}
 			}
+			else
+			{
+				SaveGame.y -= 5000;
+			}
 			
 		}
 		else
