@@ -517,7 +517,7 @@ public class IUI : FContainer {
 					}else{
 						grabbedItem[0].RemoveAllChildren();
 						grabbedItem[0].RemoveFromContainer();
-						if(grabbedItem[0].cargoPodIndex <= 3){
+						if(grabbedItem[0].cargoPodIndex != 999 && grabbedItem[0].cargoPodIndex != 10){
 							cargoHold.removeItemFromCargo(grabbedItem[0]);
 						}else if(grabbedItem[0].cargoPodIndex == 999){
 							ship.removeGun(oldINVslot-1);
@@ -533,7 +533,7 @@ public class IUI : FContainer {
 					grabbedItem[0].RemoveAllChildren();
 					grabbedItem[0].RemoveFromContainer();
 					Debug.Log(grabbedItem[0].cargoPodIndex);
-					if(grabbedItem[0].cargoPodIndex <= 3){
+					if(grabbedItem[0].cargoPodIndex != 999 && grabbedItem[0].cargoPodIndex != 10){
 						cargoHold.removeItemFromCargo(grabbedItem[0]);
 					}else if(grabbedItem[0].cargoPodIndex == 999){
 						ship.removeGun(oldINVslot-1);
