@@ -179,8 +179,8 @@ public class IUICargoHold : INVUIelement {
 			return;
 		}
 		if(!pleaseStack){
-			// Uses the count of pods added rather than pods.Count, which RemoveAPod and removePod
-			// lower without lowering this count.
+			// Uses the count of pods added rather than pods.Count, which removePod
+			// lowers without lowering this count.
 			int cargoSpace =  cargoPods*4;
 			int currentSpace = 0;
 			int useThisPod = 99;
@@ -304,6 +304,7 @@ public class IUICargoHold : INVUIelement {
 			pod.RemoveAllChildren();
 			pod.RemoveFromContainer();
 			pods.RemoveAt(pods.Count-1);
+			cargoPods--;
 			pod = null;	
 		}
 	}
@@ -341,9 +342,9 @@ public class IUICargoHold : INVUIelement {
 			cargoPods++;
 		}else if(cargoPods ==4){
 			pods.Add(tempPod);
-			// The fifth pod sits below the second, which matches the left column, firstX.
-			tempPod.x = pods[1].x;
-			tempPod.y = (pods[1].y)-pods[1].height-2;
+			// The fifth pod sits in the third row, left column, firstX.
+			tempPod.x = (firstX);
+			tempPod.y = (firstY-4-tempPod.height*2);
 			AddChild(tempPod);
 			cargoPods++;
 		}else if(cargoPods ==5){
