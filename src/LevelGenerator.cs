@@ -54,9 +54,9 @@ public class LevelGenerator : FNode
 		mapp.mapHeight = height * 8 * 16;
 		mapp.mapWidth = width * 10 * 16;
 
-		// These replace the tile counts generateGraphics wrote.
-		mapp.rowLength = width * 16;//x or width
-		mapp.columnLength = height * 16;
+		// These restate the tile counts generateGraphics wrote.
+		mapp.rowLength = width * 10;//x or width
+		mapp.columnLength = height * 8;
 
 		return mapp;
 	}
