@@ -159,9 +159,11 @@ public class MUIminimap : MUIobject
             shipName.text = ShipManager.getCurrentlyVisibleShip().shipName;
         }
 
-        if (CombatManager.inCombat && !this.hasData)
+        if (CombatManager.inCombat && (!this.hasData || this.field.container != this))
         {
-            this.AddChild(CombatManager.getAndAddField());
+            this.field = CombatManager.getAndAddField();
+            this.AddChild(this.field);
+            this.hasData = true;
         }
         if (MUIminimap.blink)
         {
