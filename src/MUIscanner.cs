@@ -474,6 +474,8 @@ public class MUIscanner : MUIobject
         currentShield = 0;
         updateArmor(arm);
         updateShields(she);
+        currentArmor = 999999999;
+        currentShield = 999999999;
         chargeShield = 0;
         chargeArmor = 0;
         ranCharge = false;
