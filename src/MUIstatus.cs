@@ -328,7 +328,7 @@ public class MUIstatus : MUIobject
 
                 if (ranCharge == true)
                 {
-                    armorMeter.element = Futile.atlasManager.GetElementWithName("armor" + tens);
+                    armorMeter.element = Futile.atlasManager.GetElementWithName("armor" + Mathf.Min(tens, 20));
                 }
                 armorNumbers.text = ((int)Mathf.Floor(currentArmor)).ToString();
             }
