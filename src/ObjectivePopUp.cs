@@ -70,11 +70,11 @@ public class ObjectivePopUp : FContainer
 				typeWriterTheText();
 			}
 		}
-		if(TextAlertManager.hasPlatObjectiveString())
+		if(!isMaximized && TextAlertManager.hasPlatObjectiveString())
 		{
 			string str = TextAlertManager.takePlatObjectiveString();
-			// Objectives that arrive while the popup is shown are taken from the queue and
-			// dropped.
+			// Objectives that arrive while the popup is shown stay in the queue until it is
+			// hidden.
 			if(!isMaximized)
 			{
 				newMessage(str);
@@ -123,7 +123,7 @@ public class ObjectivePopUp : FContainer
 				}
 				
 				//reset all of the linebreak values and finish the loop
-				if((linecounts.Count + 1 <= maxLines) && (inProgressText.Length + lettersToOmit == finalString.Length))
+				if((linecounts.Count + 1 <= maxLines) && (visibleLetters == finalString.Length))
 				{
 					finishedAllStrings = true;
 					moveOn = true;
