@@ -124,7 +124,7 @@ public class ObjectiveWindow : CRobject
             }
             // Done once the shown letters plus the scrolled-off letters cover the whole wrapped
             // string.
-            if (inProgressText.Length + lettersToOmit == finalString.Length)
+            if (visibleLetters == finalString.Length)
             {
                 finishedAllStrings = true;
             }

@@ -111,7 +111,7 @@ public class TBtext: FNode
                 lettersToOmit += linecounts[0];
                 linecounts.RemoveAt(0);
             }
-            if (inProgressText.Length + lettersToOmit == finalString.Length)
+            if (visibleLetters == finalString.Length)
             {
                 finishedAllStrings = true;
             }
