@@ -15,6 +15,7 @@ public class PUDialogue : CRobject
 	public List<CRactor> actors; 
 
 	List<DialogueButton> choices;
+	List<int> choiceIndexes = new List<int>();
 	bool showingChoices;
 
 
@@ -170,6 +171,7 @@ public class PUDialogue : CRobject
 			button.RemoveFromContainer();
 		}
 		choices.Clear ();
+		choiceIndexes.Clear ();
 	}
 
 	private void showChoices()
@@ -222,6 +224,7 @@ public class PUDialogue : CRobject
 			newButton.y = spacing;
 			this.AddChild(newButton);
 			choices.Add (newButton);
+			choiceIndexes.Add (dialoguetree.responses[currentNode].choices.IndexOf(choice));
 			spacing -= (newButton.height + 2);
 		}
 		showingChoices = true;
@@ -246,23 +249,23 @@ public class PUDialogue : CRobject
 			choices[x].hovering(mouse);
 			if(clicked && choices[x].clicked(mouse))
 			{
-				// Choices are indexed by button position x, which matches the node's choice list
-				// only when no choice above it was filtered out in showChoices; the button stores
-				// its own list index separately.
-				if(dialoguetree.getANodeByIndex(currentNode).choices[x].givesNewPlanetLevel && dialoguetree.getANodeByIndex(currentNode).choices[x].planetToUpgrade != string.Empty && StatsAndModiferManager.getPlanetZoneLevel(dialoguetree.getANodeByIndex(currentNode).choices[x].planetToUpgrade) < dialoguetree.getANodeByIndex(currentNode).choices[x].amountToGive)
+				// Choices are looked up through choiceIndexes, which maps each button position x to
+				// its index in the node's choice list, since showChoices may filter some out.
+				DialogueChoice picked = dialoguetree.getANodeByIndex(currentNode).choices[choiceIndexes[x]];
+				if(picked.givesNewPlanetLevel && picked.planetToUpgrade != string.Empty && StatsAndModiferManager.getPlanetZoneLevel(picked.planetToUpgrade) < picked.amountToGive)
 				{
-					StatsAndModiferManager.adjustPlanetZoneLevel(dialoguetree.getANodeByIndex(currentNode).choices[x].planetToUpgrade, dialoguetree.getANodeByIndex(currentNode).choices[x].amountToGive);
+					StatsAndModiferManager.adjustPlanetZoneLevel(picked.planetToUpgrade, picked.amountToGive);
 					TextAlertManager.newHUDdetailstring("New drop point added");
 					CRSoundManager.playSoundEffect("gotcoin");
 				}
-				else if(dialoguetree.getANodeByIndex(currentNode).choices[x].requiresItem && dialoguetree.getANodeByIndex(currentNode).choices[x].requirement != string.Empty)
+				else if(picked.requiresItem && picked.requirement != string.Empty)
 				{
 
-					int amount = dialoguetree.getANodeByIndex(currentNode).choices[x].amount;
+					int amount = picked.amount;
 					CRInventoryItem ITEM = null;
 					foreach(CRInventoryItem item in PUIcargo.getAllItems())
 					{
-						if(item.saveName == dialoguetree.getANodeByIndex(currentNode).choices[x].requirement && item.numberInStack >= dialoguetree.getANodeByIndex(currentNode).choices[x].amount)
+						if(item.saveName == picked.requirement && item.numberInStack >= picked.amount)
 						{
 							ITEM = item;
 							break;
@@ -449,9 +452,8 @@ public class PUDialogue : CRobject
 				lettersToOmit += linecounts[0];
 				linecounts.RemoveAt(0);
 			}
-			// Finished once every letter of the wrapped string is either shown or scrolled off; an
-			// empty message finishes only when this is reached, since the loop adds nothing.
-			if(inProgressText.Length + lettersToOmit == finalString.Length)
+			// Finished once every letter of the wrapped string is either shown or scrolled off.
+			if(visibleLetters == finalString.Length)
 			{
 				finishedAllStrings = true;
 			}
