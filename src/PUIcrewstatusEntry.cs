@@ -128,9 +128,8 @@ public class PUIcrewstatusEntry : FContainer
 
 	public Rect boundingBox()
 	{
-		// Width is 5 units per character, centred on x; integer division drops half a character
-		// for odd lengths.
-		Rect result = new Rect(x - (float)(label.text.Length / 2 * 5), y - 5f, label.text.Length * 5, 8f);
+		// Width is 5 units per character, starting at x where the left-aligned label begins.
+		Rect result = new Rect(x, y - 5f, label.text.Length * 5, 8f);
 		return result;
 	}
 }
