@@ -192,8 +192,8 @@ public class PUIinventory : CRobject{
                 CrewmenManager.getCrewmanByIndex(currentVisibleIndex).addUpgrade(MasterItemGenerator.GenerateUpgradeByString(cargo.getGrabbedItem().stringForItem()));
                 cargo.getGrabbedItem().RemoveAllChildren();
                 cargo.getGrabbedItem().RemoveFromContainer();
-                cargo.clearGrabbedItem();
                 IUI.removeItemFromTheInventory(cargo.getGrabbedItem());
+                cargo.clearGrabbedItem();
                 upgrades.DisplayTraits(CrewmenManager.getCrewmanByIndex(currentVisibleIndex).GetAllUpgrades());
                 // yesnoprompt is cleared only after an answer. While neither Yes nor No is set,
                 // update keeps routing here each frame.
@@ -492,8 +492,7 @@ public class PUIinventory : CRobject{
                     {
                         if (upgrades.boundingBox().Contains(upgrades.container.GetLocalMousePosition()))
                         {
-                            // This repeats the enclosing test, so the else-if below is never
-                            // reached.
+                            // This repeats the enclosing test.
                             if (cargo.getGrabbedItem().isUpgrade && upgrades.boundingBox().Contains(upgrades.container.GetLocalMousePosition()))
                             {
                                 if (MasterItemGenerator.GenerateUpgradeByString(cargo.getGrabbedItem().stringForItem()).isShield && CrewmenManager.getCrewmanByIndex(currentVisibleIndex).shield != null)
@@ -514,11 +513,12 @@ public class PUIinventory : CRobject{
                                     cargo.mouseReleasedItemAndStillInInventory();
                                     return;
                                 }
-                            }
-                            else if (MasterItemGenerator.GenerateUpgradeByString(cargo.getGrabbedItem().stringForItem()).isKrill && CrewmenManager.getCrewmanByIndex(currentVisibleIndex).nosrill)
-                            {
-                                TextAlertManager.newTraitAlert("This crewman can't equip the srill");
-                                cargo.mouseReleasedItemAndStillInInventory();
+                                else if (MasterItemGenerator.GenerateUpgradeByString(cargo.getGrabbedItem().stringForItem()).isKrill && CrewmenManager.getCrewmanByIndex(currentVisibleIndex).nosrill)
+                                {
+                                    TextAlertManager.newTraitAlert("This crewman can't equip the srill");
+                                    cargo.mouseReleasedItemAndStillInInventory();
+                                    return;
+                                }
                             }
 
                             // At most 4 augments per crewman. The prompt returns early and leaves
