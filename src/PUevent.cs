@@ -677,7 +677,7 @@ public class PUevent : CRobject
 						{
 							if(s.race == "Human" || s.race == "human")
 							{
-								if(s.hairOrAccessory != null)
+								if(s.hairOrAccessory != null && !string.IsNullOrEmpty(s.hairColor))
 								{
 									s.RemoveChild(s.hairOrAccessory);
 									// Human hair colour keys get an "f" prefix. Anoa keys swap a
@@ -692,7 +692,7 @@ public class PUevent : CRobject
 							
 							}else
 							{
-								if(s.hairOrAccessory != null && s.hairColor[0] == 'm')
+								if(s.hairOrAccessory != null && !string.IsNullOrEmpty(s.hairColor) && s.hairColor[0] == 'm')
 								{
 									s.RemoveChild(s.hairOrAccessory);
 									string asdf = "f";
@@ -719,7 +719,7 @@ public class PUevent : CRobject
 						s.firstName += "son";
 						if(s.race == "Human" || s.race == "human" || s.race == "Anoa" || s.race == "anoa")
 						{
-							if(s.hairOrAccessory != null && s.hairColor[0] == 'f')
+							if(s.hairOrAccessory != null && !string.IsNullOrEmpty(s.hairColor) && s.hairColor[0] == 'f')
 							{
 								s.RemoveChild(s.hairOrAccessory);
 								// Going female to male, Human keys lose their first character and
