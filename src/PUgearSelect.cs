@@ -107,7 +107,7 @@ public class PUgearSelect : CRobject
 	}
 	
 	/// <summary>
-	/// The slot count is not reset here, so picks made before closing stay counted.
+	/// Slots used by picks made before closing are given back here.
 	/// </summary>
 	public void hide()
 	{
@@ -119,7 +119,9 @@ public class PUgearSelect : CRobject
 		}
 		if(selectedGuns != null)
 		{
+			slots += selectedGuns.Count;
 			selectedGuns.Clear();
+			updateSlots();
 		}
 		isVisible = false;
 		SSUI.pleaseLand = false;
