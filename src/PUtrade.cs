@@ -692,6 +692,9 @@ public class PUtrade : CRobject
 				// repeat purchase. itemToWorkWith must still be valid here.
 				stationsItems.RemoveAt (this.itemToWorkWith);
 				bso.RemoveFromContainer();
+				this.itemToWorkWith = 999;
+				this.buyOrSellBTN.isVisible = false;
+				dontDeclick = false;
 			}
 			
 			// Price is read after resetItem or resetShip, so it comes from the regenerated
