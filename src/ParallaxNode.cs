@@ -198,8 +198,8 @@ public class ParallaxNode : FContainer
 				current.x += this.xscroll * SettingsManager.modspeed * Time.deltaTime;
 				if (this.rainx)
 				{
-					// The horizontal bounds use height, not width.
-					if (current.x < -this.height / 2f || current.x > this.height / 2f + current.width)
+					// The horizontal bounds use width.
+					if (current.x < -this.width / 2f || current.x > this.width / 2f + current.width)
 					{
 						if (list == null)
 						{
