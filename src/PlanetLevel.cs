@@ -655,10 +655,11 @@ public class PlanetLevel:FContainer{
                                     }
                                 }
 
-                                // Counts on every frame of overlap, not once, unless another
-                                // branch removes or disables the tile.
+                                // Counts once per tile; the objective flag is cleared after
+                                // counting.
                                 if(currSpecialTile.isObjective) {
                                     this.objectiveCurrent++;
+                                    currSpecialTile.isObjective = false;
                                 }
 								
 								if(currSpecialTile.explodesCoins){
@@ -2404,6 +2405,8 @@ public class PlanetLevel:FContainer{
                     if(CommunicationsScreen.instance.y - CommunicationsScreen.instance.height < 0) {
                         CommunicationsScreen.instance.y = CommunicationsScreen.instance.height / 2;
                     }
+
+                    PlanetEnemyManager.GetAllEnemies()[0].user = "finale3";
                 }
             }
         }
