@@ -1601,6 +1601,13 @@ public class PlanetManager : FContainer
 						}
 						else
 						{
+							for(int i = 0; i < deserters.Count; i++)
+							{
+								deserters[i].setHealth(0);
+								deserters[i].isVisible = false;
+								deserters[i].itemToUse = "quit";
+							}
+							
 							deserterString = deserters.Count+" crewmen have left your fleet due to poor working conditions";
 						}
 						
