@@ -1105,13 +1105,13 @@ public class PlanetMap : FNode
 						{
 							positions[1] = 0;
 						}
-						// The clamps are joined by else-if, so when x overflows an overflowing y
-						// is not clamped.
+						// Each axis is clamped on its own, so both can be pulled back into
+						// bounds.
 						if(positions[0] >=obstacles.tempTiles.GetLength(0))
 						{
 							positions[0] = obstacles.tempTiles.GetLength(0) -1;
 						}
-						else if(positions[1] >=obstacles.tempTiles.GetLength(1))
+						if(positions[1] >=obstacles.tempTiles.GetLength(1))
 						{
 							positions[1] = obstacles.tempTiles.GetLength(1) -1;
 						}
@@ -1133,10 +1133,9 @@ public class PlanetMap : FNode
 						toMake.x = gridPoints.x;
 						toMake.y = gridPoints.y;
 
-						// These write the tile's position back into the object with x and y
-						// swapped.
-						obj.spot.y = toMake.x;
-						obj.spot.x= toMake.y;
+						// These write the tile's position back into the object.
+						obj.spot.y = toMake.y;
+						obj.spot.x= toMake.x;
 
 						specialTiles.Add(toMake);
 					}
