@@ -127,7 +127,7 @@ public class SELoption : FContainer
 		hoverSprite.isVisible = false;
 		AddChild(hoverSprite);
 		
-		isBoard = true;
+		isDisembark = true;
 		
 		width = button.sprite.width;
 		height = button.sprite.height;
