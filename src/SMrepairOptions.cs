@@ -137,8 +137,8 @@ public class SMrepairOptions : CRobject
 		int num = (int)Mathf.Floor((maxArmor - currentArmor) * 5f);
 		if (StatsAndModiferManager.getDY() >= num)
 		{
-			// This adds the price (5 per point), not the point count, to repairedArmor.
-			repairedArmor += (maxArmor - currentArmor) * 5f;
+			// This adds the missing point count, not the price, to repairedArmor.
+			repairedArmor += (maxArmor - currentArmor);
 			StatsAndModiferManager.removeDY(num);
 			TextFX follower2 = new TextFX("-$" + num, dyLabel.GetPosition(), HexToColor(DBred()));
 			dymenu.AddChild(follower2);
