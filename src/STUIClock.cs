@@ -85,6 +85,8 @@ public class STUIClock : CRobject
 		// every frame with no course.
 		hasTheTime = true;
 		
+		minutes = 0;
+		seconds = 0;
 		minLabel.text = "0:";
 		secondLabel.text = "00";
 		secondLabel.x = minLabel.x + minLabel.textRect.width / 4 + secondLabel.textRect.width / 2 - 5;
