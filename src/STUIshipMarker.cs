@@ -146,8 +146,9 @@ public class STUIshipMarker : CRInfoObject
         float xGoal = v.x;
         float yGoal = v.y;
         float f = Mathf.Sqrt(((xGoal - xOrigin) * (xGoal - xOrigin) + (yGoal - yOrigin) * (yGoal - yOrigin)));
-        float xmod = ((engineSpeed) * SettingsManager.modspeed * Time.deltaTime) * ((xGoal - xOrigin) / f);
-        float ymod = ((engineSpeed) * SettingsManager.modspeed * Time.deltaTime) * ((yGoal - yOrigin) / f);
+        float step = Mathf.Min((engineSpeed) * SettingsManager.modspeed * Time.deltaTime, f);
+        float xmod = f > 0 ? step * ((xGoal - xOrigin) / f) : 0;
+        float ymod = f > 0 ? step * ((yGoal - yOrigin) / f) : 0;
         x += xmod;
         y += ymod;
 
@@ -164,8 +165,9 @@ public class STUIshipMarker : CRInfoObject
             float xGoal = goal.x;
             float yGoal = goal.y;
             float f = Mathf.Sqrt(((xGoal - xOrigin) * (xGoal - xOrigin) + (yGoal - yOrigin) * (yGoal - yOrigin)));
-            float xmod = ((engineSpeed) * SettingsManager.modspeed * Time.deltaTime) * ((xGoal - xOrigin) / f);
-            float ymod = ((engineSpeed) * SettingsManager.modspeed * Time.deltaTime) * ((yGoal - yOrigin) / f);
+            float step = Mathf.Min((engineSpeed) * SettingsManager.modspeed * Time.deltaTime, f);
+            float xmod = f > 0 ? step * ((xGoal - xOrigin) / f) : 0;
+            float ymod = f > 0 ? step * ((yGoal - yOrigin) / f) : 0;
             x += xmod;
             y += ymod;
 
