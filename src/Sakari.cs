@@ -173,10 +173,11 @@ public class sakaricolonyb : Level
 		pn2stage6.followIndex = 1;
 		pn1stage6.followIndex = 0;
 		
-		// This room is set up but never passed to addAnArea, so the level does not contain it.
+		// This room is set up and passed to addAnArea like the others.
 		Area stage7 = new Area();
 
 		stage7.getDataForLater("Levels/","sakari_colonyb_7.tmx","sky2",true,true);
+		addAnArea(stage7);
 		
 	}	
  }
