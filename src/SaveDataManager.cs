@@ -1045,7 +1045,7 @@ public class SaveDataManager : FNode
 	public static List<Stations> loadStationsData()
 	{
 		List<Stations> stations = new List<Stations>();
-		XmlNodeList stationNodeList = currentSelectedSaveFile().GetElementsByTagName("savedata");
+		XmlNodeList stationNodeList = currentSelectedSaveFile().GetElementsByTagName("ships");
 		foreach(XmlNode stationsNode in stationNodeList)
 		{
 			foreach(XmlNode savedata in stationsNode.ChildNodes)
@@ -2079,9 +2079,6 @@ public class SaveDataManager : FNode
 		{
 			TextAlertManager.newHUDdetailstring("saved game");
 		}
-		// The current slot is cleared first, so the blank file is on disk until the save below
-		// finishes.
-		clearSaveData(currentFileNo);
 		XmlDocument thisSave = new XmlDocument();
 		XmlNode saveDataNode = thisSave.CreateElement("savedata");
 		thisSave.AppendChild(saveDataNode);
@@ -2224,23 +2221,28 @@ public class SaveDataManager : FNode
 		XmlNode enemType = thisSave.CreateElement("enemyShips");
 		saveEncounter(enemType, thisSave);
 		saveDataNode.AppendChild(enemType);
+		// The current slot is cleared only once the new document is built, and then overwritten.
+		clearSaveData(currentFileNo);
 		if(currentFileNo == 1)
 		{
 			thisSave.Save("Assets/Resources/SaveData/save1.xml");
 			
 			saveFile1 = thisSave;
+			save1HasData = true;
 		}
 		else if(currentFileNo == 2)
 		{
 			thisSave.Save("Assets/Resources/SaveData/save2.xml");
 			
 			saveFile2 = thisSave;
+			save2HasData = true;
 		}
 		else if(currentFileNo == 3)
 		{
 
 			thisSave.Save("Assets/Resources/SaveData/save3.xml");
 			saveFile3 = thisSave;
+			save3HasData = true;
 		}
 	}
 
@@ -2759,6 +2761,7 @@ public class SaveDataManager : FNode
 		if(crewm.chestpeice != null && crewm.hasChestpeice)
 		{
 			armorNode.InnerText = crewm.chestpeice.getArmorName();
+			armorValueNode.InnerText = crewm.chestpeice.armorValue + string.Empty;
 		}
 		else
 		{
