@@ -751,6 +751,7 @@ FLabel spaceShip3 = new FLabel("emulogic", "Blank");
 			tempSaveLabel.y = -80;
 			tempSaveContainer.AddChild (tempSaveLabel);
 
+			if (returnStrings4.Count > 0) {
 			FLabel spaceShip4 = new FLabel ("emulogic", "Captain " + returnStrings4 [1]);
 			spaceShip4.scale = 0.5f;
 			spaceShip4.alignment = FLabelAlignment.Left;
@@ -783,6 +784,7 @@ FLabel spaceShip3 = new FLabel("emulogic", "Blank");
 			priorSaveTime.x = hp4.x;
 			priorSaveTime.y = money4.y - 10;
 			tempSaveContainer.AddChild (priorSaveTime);
+			}
 			AddChild (tempSaveContainer);
 		}
 		
