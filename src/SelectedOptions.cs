@@ -48,7 +48,7 @@ public class SelectedOptions : FContainer
 
 	/// <summary>
 	/// Reparents this container 16 units below the owner's bottom edge; with no options nothing
-	/// happens. Every option gets the same x, e.g. 4 options put all at -16.
+	/// happens. Options are laid out in a row starting at x = -count*4, e.g. 4 options start at -16.
 	/// </summary>
 	public void displayOption(CRobject optionsOwner)
 	{
@@ -63,6 +63,7 @@ public class SelectedOptions : FContainer
 			foreach (SELoption SELoption in this.Options)
 			{
 				SELoption.x = num;
+				num += SELoption.width;
 				this.AddChild(SELoption);
 			}
 		}
