@@ -67,10 +67,10 @@ public class SettingsManager : FNode
 	public static float GetScreenScaleByCurrentScreenRes()
 	{
 		// Screen width bands map to the same scales as the Futile levels: up to 800 gives 1.5, up
-		// to 1600 gives 2, below 1920 gives 3, and 1920 or more gives 4.
+		// to 1600 gives 2, up to 1920 gives 3, and above 1920 gives 4.
 		if(Screen.width > 800 && Screen.width <= 1600) return 2.00f;
-		if (Screen.width > 1600 && Screen.width < 1920) return 3.00f;
-		if (Screen.width >= 1920) return 4.00f;
+		if (Screen.width > 1600 && Screen.width <= 1920) return 3.00f;
+		if (Screen.width > 1920) return 4.00f;
 		if(Screen.width<=800) return 1.5f;
 		return(2.00f);
 	}
