@@ -1325,11 +1325,13 @@ public class Ship : CRobject
 		{
 			foreach (ShipElevator current2 in this.elevators)
 			{
-				// Every elevator ends up with the last room's number, because the loop overwrites
-				// roomNo on each pass.
+				// Each elevator takes the number of the room that contains its position.
 				for (int i = 0; i < this.rooms.Count; i++)
 				{
-					current2.roomNo = this.rooms[i].roomNo;
+					if (this.rooms[i].boundingBox().Contains(current2.GetPosition()))
+					{
+						current2.roomNo = this.rooms[i].roomNo;
+					}
 				}
 			}
 		}
