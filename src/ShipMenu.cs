@@ -195,6 +195,8 @@ public class ShipMenu : CRobject
 					ShipManager.getShipByIndex(currentShipIndex).RemoveStation(techView.GetEntry().currentStation);
 					TextAlertManager.newShipScreenString("Removed "+techView.GetEntry().currentStation.name);
 					IUI.addItemTotheInventory (MasterItemGenerator.GenerateInventoryItemByString (techView.GetEntry().currentStation.inventoryItemString));
+					techView.GetEntry().RemoveFromContainer ();
+					techView.ClearEntry ();
 					inventory.swapped = true;
 					// Sets the reset flag so updateMenu rebuilds the technical view next frame
 					// from the ship's new station list.
@@ -533,7 +535,7 @@ public class ShipMenu : CRobject
 				man.y = 32;
 				man.stopAll ();
 				man.clearUsing ();
-				ships[man.getCurrentShipIndex()].AddChild(man);
+				ships[man.getCurrentShipIndex()].map.AddChild(man);
 			}
 		}
 	}
