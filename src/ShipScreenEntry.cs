@@ -141,10 +141,9 @@ public class ShipScreenEntry : CRobject {
         sprite.y = 37;
         AddChild(sprite);
         string t = "";
-        // Copies at most maxletters characters, but the check i < Length - 1 also drops the name's
-        // last character. For example, "Nova" gives "Nov".
+        // Copies at most maxletters characters of the name.
         for(int i = 0; i < maxletters; i++){
-            if(i < ship.shipName.Length -1 ){
+            if(i < ship.shipName.Length){
                 t += ship.shipName[i];
             }
         }
