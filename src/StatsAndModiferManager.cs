@@ -327,7 +327,7 @@ public class StatsAndModiferManager : FNode {
 
     /// <summary>
     /// Entries look like "name=level*". An existing entry is replaced only when the new amount is
-    /// higher; otherwise a new entry is appended.
+    /// higher; a name with no entry is appended.
     /// </summary>
     public static void adjustPlanetZoneLevel(string str, int amount)
     {
@@ -343,11 +343,15 @@ public class StatsAndModiferManager : FNode {
         {
             String[] s = sections[i].Split('=');
 
-            // If the name exists with an equal or higher level, index stays 9999 and a second
-            // "name=amount" entry is appended below.
+            // If the name exists with an equal or higher level, nothing is changed.
+            if (s[0] == str && int.Parse(s[1]) >= amount)
+            {
+                return;
+            }
             if (s[0] == str && int.Parse(s[1]) < amount)
             {
                 index = i;
+                break;
             }
         }
 
@@ -533,9 +537,8 @@ public class StatsAndModiferManager : FNode {
 
         foreach (string s in levelResourceTimeStamps)
         {
-            // The existing entry is split on ' ' but the new one on '=', so a match depends on the
-            // stored format.
-            String[] sSplit = s.Split(' ');
+            // Both the existing entry and the new one are split on '='.
+            String[] sSplit = s.Split('=');
             if (strs[0] == sSplit[0])
             {
                 levelResourceTimeStamps.Remove(s);
