@@ -114,9 +114,9 @@ public class PlanetLevel:FContainer{
     /// change the result.
     /// </summary>
     public bool hasWallBetweenPoints(Vector2 start, Vector2 end) {
-        // dist is the dot product of the two points, not a length; it only serves as a prefilter
-        // threshold for the tile loop below.
-        float dist = Vector2.Dot(start, end);
+        // A tile that touches the segment has its centre within the segment's length plus a tile
+        // of one end.
+        float dist = Vector2.Distance(start, end) + this.area.map.tileWidth;
         if(this.area.doors != null) {
             foreach(ShipDoor door in this.area.doors) {
                 if(door.gotLineIntersection(start, end)) {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 /// <summary>
@@ -264,13 +265,13 @@ public class TMXMap : FContainer
                 {
                     tob.name = tN.Attributes["name"].Value;
                 }
-                float y = float.Parse(tN.Attributes["y"].Value);
+                float y = float.Parse(tN.Attributes["y"].Value, CultureInfo.InvariantCulture);
                 // Object x is moved half a tile right to line up with the tile x offset of 8.
-                float x = float.Parse(tN.Attributes["x"].Value) + tileWidth / 2;
+                float x = float.Parse(tN.Attributes["x"].Value, CultureInfo.InvariantCulture) + tileWidth / 2;
                 tob.spot = new Vector2(x, y);
-                tob.type = tN.Attributes["type"].Value;
-                tob.width = float.Parse(tN.Attributes["width"].Value);
-                tob.height = float.Parse(tN.Attributes["height"].Value);
+                tob.type = tN.Attributes["type"] != null ? tN.Attributes["type"].Value : string.Empty;
+                tob.width = float.Parse(tN.Attributes["width"].Value, CultureInfo.InvariantCulture);
+                tob.height = float.Parse(tN.Attributes["height"].Value, CultureInfo.InvariantCulture);
 
                 for (int i = 0; i < tN.ChildNodes.Count; i++)
                 {
@@ -361,7 +362,7 @@ public class TMXMap : FContainer
                         layer.tempTiles[tempX, tempY] = null;
                         // Empty cells keep an open point for pathing; filled cells store
                         // Vector2.zero instead.
-                        layer.openPoints[tempX, tempY] = new Vector2(xx * tileHeight, yy * tileWidth + 8);
+                        layer.openPoints[tempX, tempY] = new Vector2(yy * tileWidth + 8, xx * tileHeight);
                     }
                     else
                     {
@@ -403,7 +404,9 @@ public class TMXMap : FContainer
 
     public bool hasWallBetweenPoints(Vector2 start, Vector2 end, TMXLayer layer)
     {
-        float maxDistance = Vector2.Dot(start, end);
+        // A tile that touches the segment has its centre within the segment's length plus a tile
+        // of one end.
+        float maxDistance = Vector2.Distance(start, end) + tileWidth;
         for (int i = 0; i < layer.tiles.Count; i++)
         {
             float starttoObs = Vector2.Distance(start, layer.tiles[i].GetPosition());
