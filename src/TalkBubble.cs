@@ -115,7 +115,7 @@ public class TalkBubble : CRobject
     {
         // Size thresholds are the letter counts times 3.3, truncated: up to 29 characters uses the
         // small bubble, up to 42 the big one, and beyond that the huge one.
-        if ((datas.Length > (int)Mathf.Abs(minLetters * 3.3f)) && getElement() != bigBubble && (datas.Length <= (int)Mathf.Abs(maxLetters * 3.3f)))
+        if ((datas.Length > (int)Mathf.Abs(minLetters * 3.3f)) && (datas.Length <= (int)Mathf.Abs(maxLetters * 3.3f)))
         {
             setElement(bigBubble);
             textBox.SetMaxletters(maxLetters);
