@@ -165,6 +165,10 @@ public class TraitManager:FNode
 	public void clear()
 	{
 		traits.Clear();
+		if(liveTraits != null)
+		{
+			liveTraits.Clear();
+		}
 	}
 
 	public float getMovementModifiers()
