@@ -221,6 +221,7 @@ public class Xiwang_Caves : PlanetMap
 		this.lootList.Add("drop_wildarmor_legs");
 		this.lootList.Add("drop_wildarmor_chest");
 		this.lootList.Add("drop_wildarmor_legs");
+		this.events.Add(crevent2);
 	}
 }
 public class Xiwang_overworld : PlanetMap
@@ -310,6 +311,7 @@ public class Xiwang_overworld : PlanetMap
 		this.lootList.Add("drop_wildarmor_legs");
 		this.lootList.Add("drop_wildarmor_chest");
 		this.lootList.Add("drop_wildarmor_legs");
+		this.events.Add(crevent2);
 	}
 }
 public class Xiwang_undergound : PlanetMap
@@ -385,6 +387,7 @@ public class Xiwang_undergound : PlanetMap
 		this.lootList.Add("drop_wildarmor_legs");
 		this.lootList.Add("drop_wildarmor_chest");
 		this.lootList.Add("drop_wildarmor_legs");
+		this.events.Add(crevent2);
 	}
 }
 public class Zephyr_colony : PlanetMap
@@ -648,6 +651,7 @@ public class ott_cave : PlanetMap
 			afterText1 = "I don't know why we decided to try and disarm it, no one is an explosives expert. The missile as a precision missle dealing 100 damage to our ship.(Press anywhere to continue).",
 			afterText2 = "The webs holding the bomb up seem a bit flimsy (Press anywhere to continue)."
 		};
+		this.events.Add(item);
 	}
 }
 public class ott_hideout : PlanetMap
@@ -752,5 +756,6 @@ public class ott_hideout : PlanetMap
 			afterText1 = "I don't know why we decided to try and disarm it, no one is an explosives expert. The missile as a precision missle dealing 100 damage to our ship.(Press anywhere to continue).",
 			afterText2 = "The webs holding the bomb up seem a bit flimsy (Press anywhere to continue)."
 		};
+		this.events.Add(item);
 	}
 }
