@@ -71,7 +71,12 @@ public static class VectorUtils
         if (denom==0)
         {
             if (S == 0 || T == 0)
-                return true; // infinite intersection points
+            {
+                // infinite intersection points: T is the point of CD nearest A, S is that point along AB
+                T = Mathf.Clamp01((controlLenX*len2X + controlLenY*len2Y) / (len2X*len2X + len2Y*len2Y));
+                S = ((C.x + T*len2X - A.x)*len1X + (C.y + T*len2Y - A.y)*len1Y) / (len1X*len1X + len1Y*len1Y);
+                return true;
+            }
             else
                 return false; // no intersection
         }

@@ -80,6 +80,11 @@ namespace UnityEngine
 			return Abs(a - b) < Max(1E-06f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
 		}
 
+		public static float Clamp01(float value)
+		{
+			return Clamp(value, 0f, 1f);
+		}
+
 		public static int Clamp(int value, int min, int max)
 		{
 			if (value < min)
