@@ -32,6 +32,7 @@ public class HUDdetails : MUIobject {
                 }
 
             } else {
+                TextAlertManager.takeHUDDetailString();
                 PlanetUI.tempHideAlerts--;
                 if(PlanetUI.tempHideAlerts < 0)
                     PlanetUI.tempHideAlerts = 0;
