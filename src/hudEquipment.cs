@@ -163,6 +163,7 @@ public class HudEquipment : CRobject
 			this.AddChild(s4);
 			
 			lastAdded.x = s4.x;
+			lastAdded.y = s4.y;
 		}
 		
 		if(count>5)
