@@ -130,7 +130,7 @@ public class HudInventory : HudElement
 			{
 				split.RemoveFromContainer();
 				snapItemToPos(split);
-				works=true;
+				items[this.grabbedIndex].updateStacks(-1);
 				Debug.Log("it works");
 			
 			}
@@ -285,7 +285,7 @@ public class HudInventory : HudElement
         // handle diag.
         if(itemsToAdd != null && itemsToAdd.Count > 0)
         {
-            // Each queued name adds 1 to every matching stack that is below maxStack. Only when
+            // Each queued name adds 1 to the first matching stack that is below maxStack. Only when
             // none match is a new item placed.
             for (int i = 0; i < itemsToAdd.Count; i++)
             {
@@ -297,6 +297,7 @@ public class HudInventory : HudElement
                     {
                         items[j].updateStacks(1);
                         add = false;
+                        break;
                     }
                 }
 
