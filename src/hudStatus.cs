@@ -567,13 +567,13 @@ public class HudStatus : CRobject
 				for(int i = lettersToOmit; i < visibleLetters; i++){
 					inProgressText += finalString[i];
 					
-					if((linecounts.Count > maxLines) && (lineTracker == linecounts[currentLine])){
+					if((linecounts.Count >= maxLines) && (currentLine < linecounts.Count) && (lineTracker == linecounts[currentLine])){
 						
 						lineTracker = 0;
 						currentLine++;
 					}
 					
-					if(linecounts.Count == maxLines)
+					if(linecounts.Count == maxLines && currentLine >= maxLines)
 					{
 						lineTracker = 0;
 						currentLine = maxLines;
@@ -590,7 +590,7 @@ public class HudStatus : CRobject
 				}
 				
 				//reset all of the linebreak values and finish the loop
-				if((linecounts.Count + 1 <= maxLines) && (inProgressText.Length + lettersToOmit == finalString.Length))
+				if((linecounts.Count + 1 <= maxLines) && (visibleLetters == finalString.Length))
 				{
 					
 					finishedAllStrings = true;
