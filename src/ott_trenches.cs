@@ -122,6 +122,7 @@ public class ott_trenches : PlanetMap
 		cr2.amountToDamage = 100;
 		cr2.afterText1 = "I don't know why we decided to try and disarm it, no one is an explosives expert. The missile as a precision missle dealing 100 damage to our ship.(Press anywhere to continue).";
 		cr2.afterText2 = "The webs holding the bomb up seem a bit flimsy (Press anywhere to continue).";
+		this.events.Add(cr2);
 		
 
 	}
