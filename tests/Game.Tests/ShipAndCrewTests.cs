@@ -159,6 +159,21 @@ public class ShipAndCrewTests
 		Assert.DoesNotContain(scanner, UIManager.GetInstance().getallInveotryItems());
 	}
 
+	// The riot shield's description ends with a space; its last line is still shown.
+	[Fact]
+	public void CargoItemDescriptionEndingWithASpaceShowsItsLastLine()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.LoadFromMenu(FleetSave.Replace("inventory_shield", "inventory_gun_riotshield"));
+		TestGame.Play("key I", "wait 90");
+		TestGame.Play(TestGame.Over(Cargo<INVgun_riotshield>()), "rclick", "wait 300");
+		Assert.Contains("\"Riot Shield\"", TestGame.Screen());
+		Assert.Contains("enemys back.", TestGame.Screen());
+	}
+
 	[Fact]
 	public void CrewFileEquipsArmourAndAGunTakesAnAugmentRenamesAndSetsTheCaptain()
 	{
