@@ -193,4 +193,25 @@ public class PlanetTests
 		Assert.Equal(872, StatsAndModiferManager.getDY());
 		Assert.Contains("\"repaired 10 armor\"", TestGame.Screen());
 	}
+
+	[Fact]
+	public void TheHudsRightArrowPassesOverTheCaptainOnAnotherShipToTheLastCrewman()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// The captain, Iris, flies the second corvette; Rose and Ann are on the first, which lands.
+		TestGame.LoadFromMenu(Save.Replace("<fleetIndex>0</fleetIndex></crewman><crewman><id>c2", "<fleetIndex>1</fleetIndex></crewman><crewman><id>c2")
+			.Replace("</crewman></crew>", "</crewman><crewman><id>c3</id><race>human</race><FirstName>Ann</FirstName><LastName>Reed</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>248</x><y>40</y><fleetIndex>0</fleetIndex></crewman></crew>")
+			.Replace("</ship></ships>", "</ship><ship><shipType>human_corvette_one</shipType><name>Second Corvette</name><id>s2</id><shields>10</shields><armor>40</armor></ship></ships>"));
+		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
+		Assert.Contains("scene: PlanetManager", TestGame.Screen());
+		// Rose (brown hair) is selected; the HUD's right arrow goes down the crew list past Iris, round to Ann.
+		TestGame.Play(TestGame.Over("fbrown"), "click", "wait 5");
+		Assert.Contains("\"Rose Banks\"", TestGame.Screen());
+		TestGame.Play(TestGame.Over("rightFileBTN"), "click", "wait 5");
+		Assert.Contains("\"Ann Reed\"", TestGame.Screen());
+		Assert.Equal("Ann", Assert.Single(CrewmenManager.getSelectedCrewmen()).firstName);
+	}
 }
