@@ -214,4 +214,28 @@ public class PlanetTests
 		Assert.Contains("\"Ann Reed\"", TestGame.Screen());
 		Assert.Equal("Ann", Assert.Single(CrewmenManager.getSelectedCrewmen()).firstName);
 	}
+
+	[Fact]
+	public void TheSrillAugmentIsRefusedForACrewmanWhoCannotTakeIt()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// The first crewman is a Bashien, who can't take a Srill; the captain's cargo holds one, and it lands with the crew.
+		TestGame.LoadFromMenu(Save.Replace("<race>human</race><FirstName>Iris", "<race>bashien</race><FirstName>Iris")
+			.Replace("</ships>", "</ships><captainItems><items><name>inventory_krill</name><stack>1</stack></items></captainItems>"));
+		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
+		Assert.Contains("scene: PlanetManager", TestGame.Screen());
+		Crewmen iris = CrewmenManager.getCrewmanByIndex(0);
+		Assert.True(iris.nosrill);
+		TestGame.Play("key I", "wait 90");
+		PUIinventory files = TestGame.Find<PUIinventory>();
+		CRInventoryItem srill = Assert.Single(PUIcargo.getAllItems(), i => i is INVkrill);
+		TestGame.Drag(TestGame.Over(srill), TestGame.Over(TestGame.Find<CUIupgrades>(files)));
+		// Dropped on the augments box it is refused: no install prompt, and it stays in the cargo.
+		Assert.DoesNotContain("You can only use an", TestGame.Screen());
+		Assert.Contains(srill, PUIcargo.getAllItems());
+		Assert.Empty(iris.GetAllUpgrades());
+	}
 }
