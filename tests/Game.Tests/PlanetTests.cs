@@ -238,4 +238,28 @@ public class PlanetTests
 		Assert.Contains(srill, PUIcargo.getAllItems());
 		Assert.Empty(iris.GetAllUpgrades());
 	}
+
+	[Fact]
+	public void TheAgencyHiresTheSelectedCrewmanOnceAndTheHireButtonGoesWithHim()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		PlanetLevel level = LandAt("Trade Co", 5000);
+		// The crew walk out onto the docks, then to the crew agency; it lists Bea Flint, then Adam Nash, at $400.
+		TestGame.Play("key Tab", "wait 20", "mouse 800 192", "rclick", "wait 300");
+		TestGame.Play(TestGame.Over(level.area.npcs.Find(n => n.isAgency)), "rclick", "wait 400");
+		CRobject window = PUtrade.getInstance();
+		ClickAt(Row(window, 0), 2, 0);
+		TestGame.Play(TestGame.Over("buyBTN"), "click", "wait 5");
+		Assert.Equal(4602, StatsAndModiferManager.getDY());
+		Assert.Contains("Hired Bea Flint.", TestGame.Screen());
+		// Bea has left the list and the buy button with her; a second click there hires no one.
+		Assert.Empty(Program.FindText("buyBTN"));
+		TestGame.Play("click", "wait 5");
+		Assert.Equal(4602, StatsAndModiferManager.getDY());
+		Assert.DoesNotContain("Hired Adam Nash", TestGame.Screen());
+		Assert.Contains("\"Adam Nash\"", TestGame.Screen());
+	}
 }
