@@ -260,6 +260,27 @@ public class ShipAndCrewTests
 	}
 
 	[Fact]
+	public void FleetManagerCardShowsTheWholeShipNameAndAnUninstalledStationLeavesTheScreen()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.StartInSpace();
+		TestGame.Play("key F", "wait 60");
+		ShipMenu menu = TestGame.Find<ShipMenu>();
+		Assert.Contains(Children(menu.ships[0]).OfType<FLabel>(), l => l.text == "Human Corvette");
+		// The navigation console from the cargo onto the bottom floor row's fourth tile, then back onto the cargo.
+		ShipTechnical tech = TestGame.Find<ShipTechnical>(menu);
+		float bottom = tech.background.Min(t => t.y);
+		TestGame.Drag(TestGame.Over("inv_nav1"), TestGame.Over(tech.background.Where(t => t.y == bottom).OrderBy(t => t.x).ElementAt(3), 1f, 1f));
+		Assert.Single(ShipManager.getShipByIndex(0).getAllStations());
+		TestGame.Drag(TestGame.Over(TestGame.Find<StationEntry>(menu)), TestGame.Over(TestGame.Find<CUIinv>(menu)));
+		Assert.Contains("\"Removed Navigation\"", TestGame.Screen());
+		Assert.Null(TestGame.Find<StationEntry>(menu));
+	}
+
+	[Fact]
 	public void CaptainOnlyButtonsSaySoEarlyInTheTutorial()
 	{
 		if (TestGame.Isolate())
