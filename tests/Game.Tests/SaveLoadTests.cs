@@ -81,6 +81,29 @@ public class SaveLoadTests
 	}
 
 	[Fact]
+	public void ChestArmorKeepsItsValueThroughAnF8SaveOnAPlanetAndTheLoad()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// A save in the game's format at Trade Co: one crewman in the pirate coat and the starting corvette.
+		TestGame.LoadFromMenu("<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
+			+ "<crewman><id>c1</id><race>human</race><FirstName>Iris</FirstName><LastName>Cole</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><torso>armor_piratecoat_chestpeice</torso><x>184</x><y>40</y><fleetIndex>0</fleetIndex></crewman>"
+			+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Trade Co</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap>"
+			+ "<ships><ship><shipType>human_corvette_one</shipType><name>Human Corvette</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships></savedata>");
+		int value = CrewmenManager.getCrewmanByIndex(0).chestpeice.armorValue;
+		Assert.True(value > 0);
+		// P, the drop zone and LAND (as PlanetTests.LandAt), then F8.
+		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
+		Assert.True(PlanetManager.getInstance().landed);
+		TestGame.Play("key F8", "wait 2");
+		TestGame.LoadFromMenu(File.ReadAllText(Save1));
+		TestGame.WaitUntil(() => TestGame.Screen().Contains("scene: PlanetManager") && PlanetManager.getInstance().landed);
+		Assert.Equal(value, CrewmenManager.getCrewmanByIndex(0).chestpeice.armorValue);
+	}
+
+	[Fact]
 	public void DeleteAsksThenBlanksTheSlotAndItsFile()
 	{
 		if (TestGame.Isolate())
