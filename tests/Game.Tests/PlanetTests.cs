@@ -262,4 +262,18 @@ public class PlanetTests
 		Assert.DoesNotContain("Hired Adam Nash", TestGame.Screen());
 		Assert.Contains("\"Adam Nash\"", TestGame.Screen());
 	}
+
+	[Fact]
+	public void TheOldNukeCanBeFoundInOttsTrenches()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		// A save whose crew have already met the trenches' war treasure, so the old nuke is the one event left.
+		TestGame.LoadFromMenu(Save.Replace("<CurrentSystem>Trade Co</CurrentSystem>", "<CurrentSystem>Ott</CurrentSystem><events>wartreasure</events>"));
+		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
+		Assert.Equal("ott_trenches", PlanetManager.getLevel().area.saveString);
+		Assert.Contains("\"Old Nuke\"", TestGame.Screen());
+	}
 }
