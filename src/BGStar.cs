@@ -57,7 +57,7 @@ public class BGStar : CRobject
 			multiplayerSpeed = 36.0f;
 			setSprite(toSet);
 		}
-		multiplayerSpeed += (float)UnityEngine.Random.Range(0,10);
+		multiplayerSpeed += UnityEngine.Random.Range(0,10);
 		int x = UnityEngine.Random.Range(0, 100);
 		int y = UnityEngine.Random.Range(0, 100);
 		// Values 0..50 give -1 and 51..99 give 1, so a flip to -1 is slightly more likely on each
@@ -159,7 +159,7 @@ public class BGStar : CRobject
 			setSprite(toSet);
 			alpha = 0.05f;
 		}
-		multiplayerSpeed += (float)UnityEngine.Random.Range(0,10);
+		multiplayerSpeed += UnityEngine.Random.Range(0,10);
 		int x = UnityEngine.Random.Range(0, 100);
 		int y = UnityEngine.Random.Range(0, 100);
 		if(x > 50)

@@ -76,8 +76,8 @@ public class CRDebris : CRinteractable
 	/// </summary>
 	private void getExplodeVector()
 	{
-		rx = (float)20 + (float)UnityEngine.Random.Range(0,26) - (float)width;
-		ry = (float)10 + (float)UnityEngine.Random.Range(0,9) - (float)height;
+		rx = 20 + UnityEngine.Random.Range(0,26) - width;
+		ry = 10 + UnityEngine.Random.Range(0,9) - height;
 		if(rx <= 5)
 		{
 			rx = 10;

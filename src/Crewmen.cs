@@ -288,7 +288,7 @@ public class Crewmen : CRactor
 
 	public float GetExtraHP()
 	{
-		return (float)extraHP;
+		return extraHP;
 	}
 
 	public bool IsGluttion()
@@ -384,7 +384,7 @@ public class Crewmen : CRactor
 			return false;
 		}
 		// The chance is a percentage: a roll of 0 to 99 below it steals.
-		if ((float)UnityEngine.Random.Range(0, 100) < traits.GetChanceToTakeMoney())
+		if (UnityEngine.Random.Range(0, 100) < traits.GetChanceToTakeMoney())
 		{
 			return true;
 		}
@@ -695,7 +695,7 @@ public class Crewmen : CRactor
 		// This stays 9999 unless some skill levelled up this call; a level-up replaces it with a
 		// roll from 0 to 999.
 		int num = 9999;
-		if (engEXP >= (float)(engineeringLevel + 1))
+		if (engEXP >= engineeringLevel + 1)
 		{
 			engEXP = 0f;
 			engineeringLevel++;
@@ -721,7 +721,7 @@ public class Crewmen : CRactor
 				}
 			}
 		}
-		if (scanEXP >= (float)(scanLevel + 1))
+		if (scanEXP >= scanLevel + 1)
 		{
 			scanEXP = 0f;
 			scanLevel++;
@@ -745,7 +745,7 @@ public class Crewmen : CRactor
 				}
 			}
 		}
-		if (navEXP >= (float)(navigationLevel + 1))
+		if (navEXP >= navigationLevel + 1)
 		{
 			navEXP = 0f;
 			navigationLevel++;
@@ -771,7 +771,7 @@ public class Crewmen : CRactor
 				}
 			}
 		}
-		if (tactEXP >= (float)(tacticalLevel + 1))
+		if (tactEXP >= tacticalLevel + 1)
 		{
 			tactEXP = 0f;
 			tacticalLevel++;
@@ -792,7 +792,7 @@ public class Crewmen : CRactor
 				}
 			}
 		}
-		if (repEXP >= (float)(repairLevel + 1))
+		if (repEXP >= repairLevel + 1)
 		{
 			repEXP = 0f;
 			repairLevel++;
@@ -853,11 +853,11 @@ public class Crewmen : CRactor
 					// modifiers and a 0.016 s frame: 0.02 * 0.016 = 0.00032 per frame, so level 0
 					// to 1 takes about 50 s of use. takeTempEXPmod zeroes the modifier, so it
 					// counts for one frame only.
-					engEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / (float)num;
+					engEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
 				}
 				else if (station.isTactical)
 				{
-					tactEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / (float)num;
+					tactEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
 					if (CombatManager.inCombat && EnemyShipManager.HasVictory() && tactEXP % 2f == 0f)
 					{
 						int num3 = UnityEngine.Random.Range(0, 1000);
@@ -869,16 +869,16 @@ public class Crewmen : CRactor
 				}
 				else if (station.isScanner)
 				{
-					scanEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / (float)num;
+					scanEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
 				}
 				else if (station.isNavigation)
 				{
-					navEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / (float)num;
+					navEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
 				}
 			}
 			else
 			{
-				repEXP += (0.05f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / (float)num;
+				repEXP += (0.05f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
 			}
 		}
 	}
@@ -1557,7 +1557,7 @@ public class Crewmen : CRactor
 			animated = false;
 			healthbar.alpha = 1f;
 			// This block runs only when health equals exactly -999.
-			if ((float)health == -999f)
+			if (health == -999f)
 			{
 				if (targetSprite != null && (itemToUse == string.Empty || targetSprite.container == null))
 				{
@@ -1691,7 +1691,7 @@ public class Crewmen : CRactor
 			traits.update();
 			// Trait health changes are applied once and then zeroed, with a popup in lime for
 			// healing and red for damage.
-			if ((double)traits.liveHPAdjustment != 0.0)
+			if (traits.liveHPAdjustment != 0.0)
 			{
 				setHealth(getHealth() + traits.liveHPAdjustment);
 				Color color = HexToColor(DBred());
@@ -1718,19 +1718,19 @@ public class Crewmen : CRactor
 					}
 				}
 			}
-			if ((double)traits.rangeMod != (double)rangeMod)
+			if (traits.rangeMod != rangeMod)
 			{
 				rangeMod = traits.rangeMod;
 			}
-			if ((double)traits.cooldownModifier != (double)cooldownMod)
+			if (traits.cooldownModifier != cooldownMod)
 			{
 				cooldownMod = traits.cooldownModifier;
 			}
-			if ((double)traits.lootingModifier != (double)lootSpeed)
+			if (traits.lootingModifier != lootSpeed)
 			{
 				lootSpeed = traits.lootingModifier;
 			}
-			if ((double)gunAccuracyMod != (double)traits.getGunAccuracyModifier())
+			if (gunAccuracyMod != (double)traits.getGunAccuracyModifier())
 			{
 				gunAccuracyMod = traits.getGunAccuracyModifier();
 			}
@@ -1892,7 +1892,7 @@ public class Crewmen : CRactor
 	/// </summary>
 	public bool rollForRandomStation()
 	{
-		if (!((float)bored <= (float)boredOrig / 4f) || inUse)
+		if (!(bored <= boredOrig / 4f) || inUse)
 		{
 			return false;
 		}
@@ -1924,7 +1924,7 @@ public class Crewmen : CRactor
 	{
 		// Talking needs no path, no station use, no speech bubble already showing, and boredom at
 		// or below a quarter of its maximum.
-		if (getPath().Count <= 0 && !inUse && !IsTalking() && (float)bored <= (float)boredOrig / 4f)
+		if (getPath().Count <= 0 && !inUse && !IsTalking() && bored <= boredOrig / 4f)
 		{
 			int num = UnityEngine.Random.Range(0, 1000);
 			if (inUse)
@@ -1988,7 +1988,7 @@ public class Crewmen : CRactor
 			if (crewmanById != null && crewmanById.wantsToTalk && crewmanById.inUse && crewmanById.itemToUse == id)
 			{
 				crewmanById.clearUsing();
-				crewmanById.addPathPoint(new Vector2(crewmanById.x + (float)UnityEngine.Random.Range(-16, 16), crewmanById.y));
+				crewmanById.addPathPoint(new Vector2(crewmanById.x + UnityEngine.Random.Range(-16, 16), crewmanById.y));
 				crewmanById.needsPath = true;
 				if (brainSlug != null && crewmanById.brainSlug == null)
 				{
@@ -2014,7 +2014,7 @@ public class Crewmen : CRactor
 			// Each talker steps up to 16 units sideways on the same height, so the pair separates
 			// after the chat.
 			clearUsing();
-			addPathPoint(new Vector2(x + (float)UnityEngine.Random.Range(-16, 16), y));
+			addPathPoint(new Vector2(x + UnityEngine.Random.Range(-16, 16), y));
 			needsPath = true;
 		}
 	}
@@ -2214,7 +2214,7 @@ public class Crewmen : CRactor
 			addPathPoint(randomSpotOnShip);
 			needsPath = true;
 			// Next wait is num plus 5 to num: 35 to 60 by default, 25 to 40 for personality 3.
-			miscFloat = (float)num + UnityEngine.Random.Range(5f, num);
+			miscFloat = num + UnityEngine.Random.Range(5f, num);
 		}
 		else
 		{
@@ -2301,7 +2301,7 @@ public class Crewmen : CRactor
 		bool result = false;
 		// Within 0.5 of the maximum counts as full, so decay between frames does not keep a
 		// topped-up crewman needing more.
-		if ((double)(hunger + 0.5f) >= (double)hungerOrig)
+		if ((double)(hunger + 0.5f) >= hungerOrig)
 		{
 			result = true;
 		}
@@ -2311,7 +2311,7 @@ public class Crewmen : CRactor
 	public bool allRested()
 	{
 		bool result = false;
-		if ((double)(sleep + 0.5f) >= (double)sleepOrig)
+		if ((double)(sleep + 0.5f) >= sleepOrig)
 		{
 			result = true;
 		}
@@ -2321,7 +2321,7 @@ public class Crewmen : CRactor
 	public bool notBored()
 	{
 		bool result = false;
-		if ((double)(bored + 0.5f) >= (double)boredOrig)
+		if ((double)(bored + 0.5f) >= boredOrig)
 		{
 			result = true;
 		}
@@ -2390,7 +2390,7 @@ public class Crewmen : CRactor
 	{
 		List<string> list = new List<string>();
 		string item = firstName + " " + lastName;
-		string item2 = "Health: " + (int)Mathf.Floor(health) + "/" + (int)Mathf.Floor(hpOriginal + (float)extraHP);
+		string item2 = "Health: " + (int)Mathf.Floor(health) + "/" + (int)Mathf.Floor(hpOriginal + extraHP);
 		string item3 = "Navigation: " + navigationLevel;
 		string item4 = "Engineering: " + engineeringLevel;
 		string item5 = "Scanning: " + scanLevel;
@@ -2997,7 +2997,7 @@ public class Crewmen : CRactor
 	/// </summary>
 	public bool IsFacingRight()
 	{
-		if ((float)SX == 1f)
+		if (SX == 1f)
 		{
 			return true;
 		}

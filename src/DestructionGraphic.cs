@@ -27,8 +27,8 @@ public class DestructionGraphic : CRobject
 
 	private void generateAngle()
 	{
-		float amuleX = (float)UnityEngine.Random.Range(0,100);
-		float amuleY = (float)UnityEngine.Random.Range(0,100);
+		float amuleX = UnityEngine.Random.Range(0,100);
+		float amuleY = UnityEngine.Random.Range(0,100);
 		int s = UnityEngine.Random.Range(0,100);
 		if(s > 50)
 		{
@@ -41,7 +41,7 @@ public class DestructionGraphic : CRobject
 		}
 		angle = new Vector2(amuleX,amuleY);
 		// speed is set here, but explode() moves by angle alone.
-		speed = (float)UnityEngine.Random.Range(0,300);
+		speed = UnityEngine.Random.Range(0,300);
 	}
 
 	private void generateRotation()
@@ -52,7 +52,7 @@ public class DestructionGraphic : CRobject
 		{
 			ran = -1;
 		}
-		rotationSpeed = (float)UnityEngine.Random.Range(0,30);
+		rotationSpeed = UnityEngine.Random.Range(0,30);
 		rotationSpeed = rotationSpeed * 0.005f;
 		rotationSpeed = rotationSpeed * ran;
 	}

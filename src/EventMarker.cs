@@ -94,7 +94,7 @@ public class EventMarker : CRInfoObject
 			{
 				// The angle runs clockwise in steps of 1/16 of a turn, ending at a full turn when
 				// i is 16.
-				float num2 = -6.2831855f * (float)i / 16f;
+				float num2 = -6.2831855f * i / 16f;
 				Vector2 v = new Vector2(Mathf.Cos(num2) * 20f, Mathf.Sin(num2) * 20f);
 				CRInfoObject crinfoObject = new CRInfoObject();
 				crinfoObject.setSprite("map_asteroid3");
@@ -111,7 +111,7 @@ public class EventMarker : CRInfoObject
 			int num3 = UnityEngine.Random.Range(0, 100);
 			if (num3 >= 75)
 			{
-				float num4 = -6.2831855f * (float)j / 16f;
+				float num4 = -6.2831855f * j / 16f;
 				Vector2 v2 = new Vector2(Mathf.Cos(num4) * 16f, Mathf.Sin(num4) * 16f);
 				CRInfoObject crinfoObject2 = new CRInfoObject();
 				crinfoObject2.setSprite("map_asteroid2");
@@ -127,7 +127,7 @@ public class EventMarker : CRInfoObject
 			int num5 = UnityEngine.Random.Range(0, 100);
 			if (num5 >= 75)
 			{
-				float num6 = -6.2831855f * (float)k / 16f;
+				float num6 = -6.2831855f * k / 16f;
 				Vector2 v3 = new Vector2(Mathf.Cos(num6) * 12f, Mathf.Sin(num6) * 12f);
 				CRInfoObject crinfoObject3 = new CRInfoObject();
 				crinfoObject3.setSprite("map_asteroid1");
@@ -143,7 +143,7 @@ public class EventMarker : CRInfoObject
 			int num7 = UnityEngine.Random.Range(0, 100);
 			if (num7 >= 75)
 			{
-				float num8 = -6.2831855f * (float)l / 16f;
+				float num8 = -6.2831855f * l / 16f;
 				Vector2 v4 = new Vector2(Mathf.Cos(num8) * 8f, Mathf.Sin(num8) * 8f);
 				CRInfoObject crinfoObject4 = new CRInfoObject();
 				crinfoObject4.setSprite("map_asteroid1");
@@ -165,7 +165,7 @@ public class EventMarker : CRInfoObject
 		this.additional = new List<CRInfoObject>();
 		for (int i = 1; i <= 16; i++)
 		{
-			float num = -6.2831855f * (float)i / 16f;
+			float num = -6.2831855f * i / 16f;
 			Vector2 v = new Vector2(Mathf.Cos(num) * 20f, Mathf.Sin(num) * 20f);
 			CRInfoObject crinfoObject = new CRInfoObject();
 			crinfoObject.setSprite("map_nebula3");
@@ -177,7 +177,7 @@ public class EventMarker : CRInfoObject
 		}
 		for (int j = 1; j <= 16; j++)
 		{
-			float num2 = -6.2831855f * (float)j / 16f;
+			float num2 = -6.2831855f * j / 16f;
 			Vector2 v2 = new Vector2(Mathf.Cos(num2) * 16f, Mathf.Sin(num2) * 16f);
 			CRInfoObject crinfoObject2 = new CRInfoObject();
 			crinfoObject2.setSprite("map_nebula2");
@@ -189,7 +189,7 @@ public class EventMarker : CRInfoObject
 		}
 		for (int k = 1; k <= 16; k++)
 		{
-			float num3 = -6.2831855f * (float)k / 16f;
+			float num3 = -6.2831855f * k / 16f;
 			Vector2 v3 = new Vector2(Mathf.Cos(num3) * 12f, Mathf.Sin(num3) * 12f);
 			CRInfoObject crinfoObject3 = new CRInfoObject();
 			crinfoObject3.setSprite("map_nebula1");
@@ -201,7 +201,7 @@ public class EventMarker : CRInfoObject
 		}
 		for (int l = 1; l <= 16; l++)
 		{
-			float num4 = -6.2831855f * (float)l / 16f;
+			float num4 = -6.2831855f * l / 16f;
 			Vector2 v4 = new Vector2(Mathf.Cos(num4) * 8f, Mathf.Sin(num4) * 8f);
 			CRInfoObject crinfoObject4 = new CRInfoObject();
 			crinfoObject4.setSprite("map_nebula1");
@@ -248,7 +248,7 @@ public class EventMarker : CRInfoObject
 		float num = 81f;
 		int num2 = UnityEngine.Random.Range(0, 100);
 		// Rolls 82..99, 18 of 100, hide the ship's stance behind a neutral icon.
-		if ((float)num2 > num)
+		if (num2 > num)
 		{
 			this.setSprite("shipneutralicon");
 			this.hoverInfo = "Unknown Ship";

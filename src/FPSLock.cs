@@ -13,7 +13,7 @@ public class FPSLock : MonoBehaviour
     /// </summary>
     void Start()
     {
-        deltaTime = 1.0f / (float)frameRate;
+        deltaTime = 1.0f / frameRate;
         oldTime = Time.realtimeSinceStartup;
     }
     void Update()

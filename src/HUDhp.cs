@@ -400,9 +400,9 @@ public class HUDhp : MUIobject
 				this.nameLabel.text = this.nameString;
 				// Hover box is centred on the name, assuming about 5 units per character. A
 				// 10-character name gives a 50-wide box centred 25 past the label's x.
-				this.hover.x = this.nameLabel.x + (float)(this.nameString.Length * 5 / 2);
+				this.hover.x = this.nameLabel.x + (this.nameString.Length * 5 / 2);
 				this.hover.y = this.nameLabel.y;
-				this.hover.width = (float)(this.nameString.Length * 5);
+				this.hover.width = this.nameString.Length * 5;
 				this.hover.height = 6f;
 				// A new name means a new selection, so currentIndex follows the crewman shown.
 				this.currentIndex = CrewmenManager.getCrewmansIndex(player);

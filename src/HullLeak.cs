@@ -105,7 +105,7 @@ public class HullLeak : CRinteractable
 		int l = UnityEngine.Random.Range(0, 100);
 		if (l == 10)
 		{
-			SpecialFX.generateSmokePuff(new Vector2((float)UnityEngine.Random.Range(-16, 16), (float)UnityEngine.Random.Range(-16, 16)), Vector2.zero, 0.2f, this, 0, 0,null);
+			SpecialFX.generateSmokePuff(new Vector2(UnityEngine.Random.Range(-16, 16), UnityEngine.Random.Range(-16, 16)), Vector2.zero, 0.2f, this, 0, 0,null);
 		}
 		// An obscured leak switches its visibility every 20 scaled seconds and returns early on
 		// the frame it hides.

@@ -32,7 +32,7 @@ public class MUIguns : MUIobject
             {
                 // Compares references, so the slot is re-equipped only when a different gun object
                 // occupies that index; the same gun with changed data is kept.
-                if (this.slots[i].getGunData() == null || (object)this.slots[i].getGunData() != (object)ship.getGuns()[i])
+                if (this.slots[i].getGunData() == null || this.slots[i].getGunData() != ship.getGuns()[i])
                 {
                     this.slots[i].clearData();
                     this.slots[i].equip(ship.getGuns()[i]);

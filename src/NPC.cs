@@ -146,7 +146,7 @@ public class NPC : Crewmen
 	public void walkerAI()
 	{
 		this.walkerCooldown -= 0.1f * SettingsManager.modspeed * Time.deltaTime;
-		if ((double)this.walkerCooldown <= 0.0)
+		if (this.walkerCooldown <= 0.0)
 		{
 			this.walkerCooldown = this.walkerOG + UnityEngine.Random.Range(5f, 30f);
 			// Range(0,100) yields 0..99: 99 jumps, 98 plays the use animation, and 0..97 walks, so
@@ -248,7 +248,7 @@ public class NPC : Crewmen
 	{
 		this.rank = 999;
 		this.hoverInfo = string.Empty;
-		this.SetHpOriginal((float)UnityEngine.Random.Range(15, 30));
+		this.SetHpOriginal(UnityEngine.Random.Range(15, 30));
 		this.setHealth(this.GetHpOriginal());
 		this.pauseNeeds = true;
 		string[] array = ob.name.Split(new char[]

@@ -128,7 +128,7 @@ public class Options : FContainer
 		this.inGame = currentPlaying;
 		// Taken before any resolution change on this screen, to tell on exit whether the width
 		// changed.
-		this.prevResWidth = (float)Screen.width;
+		this.prevResWidth = Screen.width;
 		FSprite p = new FSprite("whiteboarder");
 		this.AddChild(p);
 		this.height = p.height;
@@ -272,16 +272,16 @@ public class Options : FContainer
 		this.invertmouseONFOFF.y = this.invertMouse.y;
 		// Places each toggle at roughly 6 units per character past its left-aligned label. The
 		// extra 7 or 9 units differ per row.
-		this.mouseaccellONOFF.x = this.mouseAccel.x + (float)(this.mouseAccel.text.Length * 6) + 7f;
-		this.scrollspeedONOFF.x = this.scrollSpeed.x + (float)(this.scrollSpeed.text.Length * 6) + 9f;
-		this.edgescrollONOFF.x = this.edgeScroll.x + (float)(this.edgeScroll.text.Length * 6) + 7f;
-		this.invertmouseONFOFF.x = this.invertMouse.x + (float)(this.invertMouse.text.Length * 6) + 9f;
+		this.mouseaccellONOFF.x = this.mouseAccel.x + (this.mouseAccel.text.Length * 6) + 7f;
+		this.scrollspeedONOFF.x = this.scrollSpeed.x + (this.scrollSpeed.text.Length * 6) + 9f;
+		this.edgescrollONOFF.x = this.edgeScroll.x + (this.edgeScroll.text.Length * 6) + 7f;
+		this.invertmouseONFOFF.x = this.invertMouse.x + (this.invertMouse.text.Length * 6) + 9f;
 		this.AddChild(this.mouseaccellONOFF);
 		this.AddChild(this.scrollspeedONOFF);
 		this.AddChild(this.edgescrollONOFF);
 		this.AddChild(this.invertmouseONFOFF);
 		// Star count scales with screen size: halfWidth 960 gives 240 stars.
-		for (int i = 0; (float)i < Futile.screen.halfWidth / 4f; i++)
+		for (int i = 0; i < Futile.screen.halfWidth / 4f; i++)
 		{
 			BGStar bGStar = new BGStar();
 			bGStar.setupRandomStar();
@@ -334,7 +334,7 @@ public class Options : FContainer
 			// In game, the temp save happens only when the width changed, just before the scene
 			// reload that needs it.
 			PauseManager.pause = false;
-			if (this.prevResWidth != (float)Screen.width)
+			if (this.prevResWidth != Screen.width)
 			{
 				SaveDataManager.tempSaveGame(UIManager.GetInstance());
 				SpaceManager.clear();
@@ -347,7 +347,7 @@ public class Options : FContainer
 		{
 			this.removeOptionsScreen();
 			this.RemoveListenForUpdate();
-			if (this.prevResWidth != (float)Screen.width)
+			if (this.prevResWidth != Screen.width)
 			{
 				Options.SetResRestart = false;
 				Options.SetResMainMenu = true;
@@ -373,7 +373,7 @@ public class Options : FContainer
 	private Rect returnRect()
 	{
 		// The hit area is about 20 units per character wide and 20 high, centred on the label.
-		float num = (float)(this.returnLabel.text.Length * 20);
+		float num = this.returnLabel.text.Length * 20;
 		Rect result = new Rect(this.returnLabel.x - num / 2f, this.returnLabel.y - 10f, num, 20f);
 		return result;
 	}
@@ -422,10 +422,10 @@ public class Options : FContainer
 		// truncates, so 0.349 gives step 6.
 		int num5 = (int)(SettingsManager.getMusicVolume() * 20f);
 		int num6 = (int)(SettingsManager.getSoundFXVolume() * 20f);
-		this.finalMusicVolume = (float)num5;
-		this.finalSoundEffectsVolume = (float)num6;
-		this.prevMusicVolume = (float)num5;
-		this.prevSoundVolume = (float)num6;
+		this.finalMusicVolume = num5;
+		this.finalSoundEffectsVolume = num6;
+		this.prevMusicVolume = num5;
+		this.prevSoundVolume = num6;
 		// A saved volume of 0 opens the screen muted, with 1 as the step to restore.
 		if (this.prevMusicVolume == 0f)
 		{
@@ -968,7 +968,7 @@ public class Options : FContainer
 		{
 			this.RemoveListenForUpdate();
 			this.RemoveAllChildren();
-			if (this.prevResWidth != (float)Screen.width)
+			if (this.prevResWidth != Screen.width)
 			{
 				Options.SetResRestart = false;
 				Options.SetResMainMenu = true;
@@ -990,7 +990,7 @@ public class Options : FContainer
 		else
 		{
 			this.removeOptionsScreen();
-			if (this.prevResWidth != (float)Screen.width)
+			if (this.prevResWidth != Screen.width)
 			{
 				SaveDataManager.tempSaveGame(UIManager.GetInstance());
 				SpaceManager.clear();
@@ -1066,12 +1066,12 @@ public class Options : FContainer
 			this.musicVolumes[i].update();
 			this.soundVolumes[i].update();
 			// Picks up volume changes from mute and unmute by lighting the matching step.
-			if ((float)(i + 1) == this.finalMusicVolume && !this.musicVolumes[i].isSelected)
+			if ((i + 1) == this.finalMusicVolume && !this.musicVolumes[i].isSelected)
 			{
 				this.musicVolumes[i].isSelected = true;
 				this.musicVolumes[i].alpha = 1f;
 			}
-			if ((float)(i + 1) == this.finalSoundEffectsVolume && !this.soundVolumes[i].isSelected)
+			if ((i + 1) == this.finalSoundEffectsVolume && !this.soundVolumes[i].isSelected)
 			{
 				this.soundVolumes[i].isSelected = true;
 				this.soundVolumes[i].alpha = 1f;
@@ -1104,8 +1104,8 @@ public class Options : FContainer
 			{
 				if (this.musicVolumes[i].boundingBox().Contains(v))
 				{
-					this.finalMusicVolume = (float)(i + 1);
-					this.prevMusicVolume = (float)(i + 1);
+					this.finalMusicVolume = i + 1;
+					this.prevMusicVolume = i + 1;
 					SettingsManager.setMusicVolume(this.finalMusicVolume * 0.05f);
 					CRSoundManager.adjustCurrentMusicToSound();
 					CRSoundManager.playSoundEffect("click");
@@ -1118,8 +1118,8 @@ public class Options : FContainer
 				}
 				else if (this.soundVolumes[i].boundingBox().Contains(v))
 				{
-					this.finalSoundEffectsVolume = (float)(i + 1);
-					this.prevSoundVolume = (float)(i + 1);
+					this.finalSoundEffectsVolume = i + 1;
+					this.prevSoundVolume = i + 1;
 					SettingsManager.setSoundEffectVolume(this.finalSoundEffectsVolume * 0.05f);
 					CRSoundManager.playSoundEffect("click");
 					this.soundVolumes[i].alpha = 1f;
@@ -1134,13 +1134,13 @@ public class Options : FContainer
 			{
 				// In non-click frames, any step no longer matching the current volume is turned
 				// off. This is how the old step clears one frame after a new one is chosen.
-				if (this.musicVolumes[i].isSelected && (float)(i + 1) != this.finalMusicVolume)
+				if (this.musicVolumes[i].isSelected && (i + 1) != this.finalMusicVolume)
 				{
 					CRSoundManager.playSoundEffect("click");
 					this.musicVolumes[i].isSelected = false;
 					this.musicVolumes[i].alpha = 0.1f;
 				}
-				if (this.soundVolumes[i].isSelected && (float)(i + 1) != this.finalSoundEffectsVolume)
+				if (this.soundVolumes[i].isSelected && (i + 1) != this.finalSoundEffectsVolume)
 				{
 					CRSoundManager.playSoundEffect("click");
 					this.soundVolumes[i].isSelected = false;

@@ -155,7 +155,7 @@ public class ParallaxNode : FContainer
 			this.x += this.movespeed * SettingsManager.modspeed * Time.deltaTime;
 			// Only leftward exit is detected: the right edge has passed the left edge of the
 			// screen.
-			if ((double)this.x <= -(double)Futile.screen.halfWidth - (double)this.width / 2.0)
+			if ((double)this.x <= -(double)Futile.screen.halfWidth - this.width / 2.0)
 			{
 				this.offScreen = true;
 			}

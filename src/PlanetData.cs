@@ -100,7 +100,7 @@ public class PlanetData : FNode
 	/// </summary>
 	public LGobject getRandomTop ()
 	{
-		int index = (int)Random.Range(0,tops.Count);
+		int index = Random.Range(0,tops.Count);
 		return tops[index];
 	}
 	
@@ -109,67 +109,67 @@ public class PlanetData : FNode
 	/// </summary>
 	public LGobject getRandomRoom1 ()
 	{
-		int index = (int)Random.Range(0,room1.Count);
+		int index = Random.Range(0,room1.Count);
 		return room1[index];
 	}
 	
 	public LGobject getRandomRoom2 ()
 	{
-		int index = (int)Random.Range(0,room2.Count);
+		int index = Random.Range(0,room2.Count);
 		return room2[index];
 	}
 	
 	public LGobject getRandomRoom3 ()
 	{
-		int index = (int)Random.Range(0,room3.Count);
+		int index = Random.Range(0,room3.Count);
 		return room3[index];
 	}
 	
 	public LGobject getRandomRoom4 ()
 	{
-		int index = (int)Random.Range(0,room4.Count);
+		int index = Random.Range(0,room4.Count);
 		return room4[index];
 	}
 	
 	public LGobject getRandomRoom5 ()
 	{
-		int index = (int)Random.Range(0,room5.Count);
+		int index = Random.Range(0,room5.Count);
 		return room5[index];
 	}
 	
 	public LGobject getRandomRoom6 ()
 	{
-		int index = (int)Random.Range(0,room6.Count);
+		int index = Random.Range(0,room6.Count);
 		return room6[index];
 	}
 	
 	public LGobject getRandomRoom7 ()
 	{
-		int index = (int)Random.Range(0,room7.Count);
+		int index = Random.Range(0,room7.Count);
 		return room7[index];
 	}
 	
 	public LGobject getRandomRoom8 ()
 	{
-		int index = (int)Random.Range(0,room8.Count);
+		int index = Random.Range(0,room8.Count);
 		return room8[index];
 	}
 	
 	public LGobject getRandomRoom9 ()
 	{
-		int index = (int)Random.Range(0,room9.Count);
+		int index = Random.Range(0,room9.Count);
 		return room9[index];
 	}
 	
 	public LGobject getRandomRoom10 ()
 	{
-		int index = (int)Random.Range(0,room10.Count);
+		int index = Random.Range(0,room10.Count);
 		return room10[index];
 	}
 	
 	public LGobject getRandomRoom11 ()
 	{
-		int index = (int)Random.Range(0,room11.Count);
+		int index = Random.Range(0,room11.Count);
 		return room11[index];
 	}
 }

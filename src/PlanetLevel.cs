@@ -3160,7 +3160,7 @@ public class PlanetLevel:FContainer{
 								snagged2.Add(current);
 								current.snagged = true;
 							} else if (current.adjustPLanetLevel){
-                                GA.API.Design.NewEvent("Updated Map Level", (float)current.level);
+                                GA.API.Design.NewEvent("Updated Map Level", current.level);
                                 float volume = 0;
 								if(!this.isPositionWithinCamera(current.GetPosition())) {
 									volume = -0.15f;

@@ -179,7 +179,7 @@ public class PlayerGun : FSprite
 				// shot has brought the count to 0, it plays at full volume.
 				if (!PlanetManager.getLevel().isPositionWithinCamera(container.GetPosition()))
 				{
-					plusVolume = -0.15f * (float)amountToFire;
+					plusVolume = -0.15f * amountToFire;
 				}
 				CRSoundManager.playSoundEffectMOD(text, plusVolume);
 			}

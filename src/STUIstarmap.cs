@@ -1345,7 +1345,7 @@ public class STUIstarmap : CRobject {
             fate.music = "diplo_mean";
 
             Debug.Log("loaded gadaad dialogue");
-            CommunicationsScreen.display((FContainer)UIManager.GetInstance(), fate);
+            CommunicationsScreen.display(UIManager.GetInstance(), fate);
         }
         else if (stars[systemIndex].name == "Aibit" && !CommunicationsScreen.active() && !StatsAndModiferManager.eventAlreadyUsed("moff")) {
             StatsAndModiferManager.addEventComplete("moff");
@@ -1357,7 +1357,7 @@ public class STUIstarmap : CRobject {
             joanne.dialoagueForId("moff", joanne.document, joanne.path);
             joanne.name = "United Human Col.";
             joanne.music = "diplo_human";
-            CommunicationsScreen.display((FContainer)UIManager.GetInstance(), joanne);
+            CommunicationsScreen.display(UIManager.GetInstance(), joanne);
         }
     }
 

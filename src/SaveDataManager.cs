@@ -1038,7 +1038,7 @@ public class SaveDataManager : FNode
 		// tutorial ship is returned so there is always one ship.
 		if(ships.Count <= 0 && currentFileNo == 9999)
 		{
-			ships.Add(new TutorialShip() as Ship);
+			ships.Add(new TutorialShip());
 		}
 		return ships;
 	}

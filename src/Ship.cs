@@ -277,7 +277,7 @@ public class Ship : CRobject
 		{
 			return 0f;
 		}
-		float num = this.topSpeed / 10f * (float)this.engineEnergy;
+		float num = this.topSpeed / 10f * this.engineEnergy;
 		num += this.navAMT * 0.001f;
 		if (num - this.navNeg > 0f)
 		{
@@ -315,15 +315,15 @@ public class Ship : CRobject
 	/// </summary>
 	public float GetAccuracy()
 	{
-		if ((float)this.baseAccuracy + this.modAccuracy + this.scanAMT < 0f)
+		if (this.baseAccuracy + this.modAccuracy + this.scanAMT < 0f)
 		{
 			return 0f;
 		}
-		if ((float)this.baseAccuracy + this.modAccuracy + this.scanAMT > 100f)
+		if (this.baseAccuracy + this.modAccuracy + this.scanAMT > 100f)
 		{
 			return 100f;
 		}
-		return (float)this.baseAccuracy + this.modAccuracy + this.scanAMT;
+		return this.baseAccuracy + this.modAccuracy + this.scanAMT;
 	}
 
 	public void runAlert()
@@ -407,7 +407,7 @@ public class Ship : CRobject
 	/// </summary>
 	public void RunEngineGraphics(float amt)
 	{
-		float amt2 = (float)this.engineEnergy * 0.1f;
+		float amt2 = this.engineEnergy * 0.1f;
 		if (amt <= 0f)
 		{
 			amt2 = 0f;
@@ -450,7 +450,7 @@ public class Ship : CRobject
 		}
 		if (this.trail.Count > 0)
 		{
-			float num2 = (float)(this.trail.Count * 8);
+			float num2 = this.trail.Count * 8;
 			for (int j = 0; j < this.trail.Count; j++)
 			{
 				// When another ship is on screen the trail is hidden and the method stops after
@@ -465,8 +465,8 @@ public class Ship : CRobject
 				}
 				// Newer sprites sit further right and fade: sprite j gets alpha (count-j)*0.02 and
 				// x offset (j+1)*8.
-				this.trail[j].alpha = (float)(this.trail.Count - j) * 0.02f;
-				this.trail[j].x = this.adjX + (float)((j + 1) * 8);
+				this.trail[j].alpha = (this.trail.Count - j) * 0.02f;
+				this.trail[j].x = this.adjX + ((j + 1) * 8);
 			}
 		}
 	}
@@ -568,7 +568,7 @@ public class Ship : CRobject
 					// Longer-burning fires are likelier to damage a station; once activetime
 					// reaches 99 damage is certain. Only the first undamaged station under the
 					// fire is checked.
-					if ((float)num + fire.activetime > 99f)
+					if (num + fire.activetime > 99f)
 					{
 						this.stations[i].damageStation();
 						FXObject fXObject = new FXObject();
@@ -769,7 +769,7 @@ public class Ship : CRobject
 		// is a percent.
 		if (this.lootList.Count > 0)
 		{
-			float num = (float)UnityEngine.Random.Range(0, 100);
+			float num = UnityEngine.Random.Range(0, 100);
 			if (num <= chance)
 			{
 				int index = UnityEngine.Random.Range(0, this.lootList.Count);
@@ -912,12 +912,12 @@ public class Ship : CRobject
 			{
 				num = 10f;
 			}
-			float num2 = (float)UnityEngine.Random.Range(0, 10);
+			float num2 = UnityEngine.Random.Range(0, 10);
 			if (num2 > 5f)
 			{
 				num *= -1f;
 			}
-			float num3 = (float)UnityEngine.Random.Range(0, 10);
+			float num3 = UnityEngine.Random.Range(0, 10);
 			if (num3 > 5f)
 			{
 				this.x += num;
@@ -1448,7 +1448,7 @@ public class Ship : CRobject
 		// counted down from the map top, so y is flipped against mapHeight. Example: x=40 gives
 		// column floor(32/16)=2.
 		int num = (int)Mathf.Floor((player.desiredPosition.x - 8f) / 16f);
-		int num2 = (int)Mathf.Floor(((float)this.map.mapHeight - player.desiredPosition.y + 16f + 8f) / 16f);
+		int num2 = (int)Mathf.Floor((this.map.mapHeight - player.desiredPosition.y + 16f + 8f) / 16f);
 		array[0] = num;
 		array[1] = num2;
 		return array;
@@ -1460,7 +1460,7 @@ public class Ship : CRobject
 		int num = (int)Mathf.Floor((v.x - 8f) / 16f);
 		// Same cell mapping as getActorGridposition, so a point and an actor standing on it land
 		// in the same cell.
-		int num2 = (int)Mathf.Floor(((float)this.map.mapHeight - v.y + 16f + 8f) / 16f);
+		int num2 = (int)Mathf.Floor((this.map.mapHeight - v.y + 16f + 8f) / 16f);
 		array[0] = num;
 		array[1] = num2;
 		return array;
@@ -1652,7 +1652,7 @@ public class Ship : CRobject
 	{
 		sprite.x = pos.x;
 		sprite.y = pos.y;
-		sprite.sortZ = (float)zOrder;
+		sprite.sortZ = zOrder;
 		this.map.AddChild(sprite);
 	}
 
@@ -1752,7 +1752,7 @@ public class Ship : CRobject
 			if (num >= 94)
 			{
 				Vector2 position = this.getRandomObstacleSpot();
-				SpecialFX.generateExplosions(position, this.map, (float)UnityEngine.Random.Range(0, 2), 32f);
+				SpecialFX.generateExplosions(position, this.map, UnityEngine.Random.Range(0, 2), 32f);
 			}
 		}
 		if (!this.destroyed && this.initialDestruction <= 0f && this.destructionGraphicss == null)
@@ -1850,7 +1850,7 @@ public class Ship : CRobject
 		{
 			if (this.destructCooldown <= 0f)
 			{
-				this.destructCooldown = (float)UnityEngine.Random.Range(5, 10);
+				this.destructCooldown = UnityEngine.Random.Range(5, 10);
 				FXObject fXObject = new FXObject();
 				int num = UnityEngine.Random.Range(0, 100);
 				// While deadcounter runs the ship stays visible; once it hits 0 the remaining crew
@@ -1915,7 +1915,7 @@ public class Ship : CRobject
 					int num4 = UnityEngine.Random.Range(0, 100);
 					if (num4 > 95)
 					{
-						SpecialFX.generateExplosions(Vector2.zero, this.destructionGraphicss[k], (float)UnityEngine.Random.Range(0, 3), this.destructionGraphicss[k].height / 2f);
+						SpecialFX.generateExplosions(Vector2.zero, this.destructionGraphicss[k], UnityEngine.Random.Range(0, 3), this.destructionGraphicss[k].height / 2f);
 					}
 				}
 			}

@@ -87,7 +87,7 @@ public class ShipFire : CRinteractable
 		int num = UnityEngine.Random.Range(0, chance);
 		// Spreads when the roll plus burn time exceeds chance; e.g. chance 200 and activetime 50
 		// succeed for rolls 151 to 199.
-		if (num + activetime > (float)chance)
+		if (num + activetime > chance)
 		{
 			chance += 100;
 			return true;

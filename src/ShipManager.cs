@@ -488,7 +488,7 @@ public class ShipManager : FNode
 				// sparks show about 39% of the time. The spark count is the damage rounded up.
 				float num = 100f - 100f / this.ships[shipIndex].armorOrig * this.ships[shipIndex].armor;
 				int num2 = UnityEngine.Random.Range(0, 100);
-				if ((float)num2 > num)
+				if (num2 > num)
 				{
 					for (int j = 0; j < Mathf.Ceil(damage); j++)
 					{
@@ -759,7 +759,7 @@ public class ShipManager : FNode
 			float num = Mathf.Floor(ship.shields);
 			// Regeneration scales with current energy: 0.0007 per energy unit per second at
 			// modspeed 1. Shields are capped at their original value.
-			float num2 = (float)ship.currentEnergy * 0.0007f;
+			float num2 = ship.currentEnergy * 0.0007f;
 			if (Mathf.Abs(ship.shields - num) >= 0.99f && ship == ShipManager.getCurrentlyVisibleShip())
 			{
 				UIManager.GetInstance().GetMain().FlashAmountOnShields(1);
@@ -1444,7 +1444,7 @@ public class ShipManager : FNode
 							this.pullforward = false;
 							// Idle bobbing: mod rises by 8 per second and the direction flips at
 							// 6, so about every 0.75 seconds. Larger ships bob more slowly.
-							ship.desiredPosition.y += (0.1f - (float)ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime * this.multiplyer;
+							ship.desiredPosition.y += (0.1f - ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime * this.multiplyer;
 							this.mod += 8f * Time.deltaTime;
 							ship.y = Mathf.Floor(ship.desiredPosition.y);
 							if (this.mod >= 6f)
@@ -1454,7 +1454,7 @@ public class ShipManager : FNode
 							}
 							if (ship.x < ship.startPosition.x)
 							{
-								ship.desiredPosition.x += (0.075f - (float)ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime;
+								ship.desiredPosition.x += (0.075f - ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime;
 								if (ship.desiredPosition.x > ship.startPosition.x)
 								{
 									ship.desiredPosition.x = ship.startPosition.x;
@@ -1469,7 +1469,7 @@ public class ShipManager : FNode
 							this.pullforward = true;
 							if (ship.y < ship.startPosition.y)
 							{
-								ship.desiredPosition.y += (0.075f - (float)ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime;
+								ship.desiredPosition.y += (0.075f - ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime;
 								if (ship.desiredPosition.y > ship.startPosition.y)
 								{
 									ship.desiredPosition.y = ship.startPosition.y;
@@ -1477,7 +1477,7 @@ public class ShipManager : FNode
 							}
 							else if (ship.y > ship.startPosition.y)
 							{
-								ship.desiredPosition.y -= (0.075f - (float)ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime;
+								ship.desiredPosition.y -= (0.075f - ship.size * 0.01f) * SettingsManager.modspeed * Time.deltaTime;
 								if (ship.desiredPosition.y < ship.startPosition.y)
 								{
 									ship.desiredPosition.y = ship.startPosition.y;
@@ -1487,8 +1487,8 @@ public class ShipManager : FNode
 							{
 								// For example, with topSpeed 24 and engineEnergy 50, num4 = 24 /
 								// 12 × 50 × 0.01 = 1.
-								float num4 = ship.topSpeed / 12f * (float)ship.engineEnergy * 0.01f;
-								ship.desiredPosition.x -= (0.1f - (float)ship.size * 0.01f + num4) * SettingsManager.modspeed * Time.deltaTime;
+								float num4 = ship.topSpeed / 12f * ship.engineEnergy * 0.01f;
+								ship.desiredPosition.x -= (0.1f - ship.size * 0.01f + num4) * SettingsManager.modspeed * Time.deltaTime;
 								if (ship.desiredPosition.x < ship.startPosition.x - 16f)
 								{
 									ship.desiredPosition.x = ship.startPosition.x - 16f;

@@ -2219,7 +2219,7 @@ public class SpaceManager : CRScene {
                     tmpData.portrait.setupAnimations ("portrait_pirate");
                     tmpData.dialoagueForId ("tutorialcom", tmpData.document, tmpData.path);
                     // The pirate comm runs through level 4. Its enemy is queued as warpedInEnemy.
-                    CommunicationsScreen.display((FContainer)this, tmpData);
+                    CommunicationsScreen.display(this, tmpData);
                     TutorialManager.UpdateTutorialLevel(4);
                     TutorialManager.ClearArrows();
                     CombatManager.warpedInEnemy = new Enemy_pirate_fighter ();
@@ -2692,7 +2692,7 @@ public class SpaceManager : CRScene {
                                     tmpData.path = "//NPCS/talkers/dialogue[@id='";
                                     tmpData.portrait.setupAnimations ("portrait_tradeco");
                                     tmpData.dialoagueForId ("tutorial", tmpData.document, tmpData.path);
-                                    CommunicationsScreen.display((FContainer)this, tmpData);
+                                    CommunicationsScreen.display(this, tmpData);
 
                                     TutorialManager.ClearArrows();
                                     CRSoundManager.playSoundEffect("event_trade co");

@@ -41,7 +41,7 @@ public class TitleScreen : FContainer
         {
             this.sunCooldown = this.origSunCooldown;
             int roll = UnityEngine.Random.Range(0, 10);
-            float change = (float)roll;
+            float change = roll;
             change *= 0.01f;
             roll = UnityEngine.Random.Range(0, 25);
             // Direction bias: a roll of 6..24 out of 0..24 makes the change negative, so the back
@@ -62,7 +62,7 @@ public class TitleScreen : FContainer
                 this.sunBack.alpha = 1;
             }
             roll = UnityEngine.Random.Range(0, 25);
-            change = (float)roll;
+            change = roll;
             change = change * 0.01f;
             roll = UnityEngine.Random.Range(0, 10);
             // The mid layer uses the opposite ranges: size 0..0.24 and sign from 0..9, negative
@@ -81,7 +81,7 @@ public class TitleScreen : FContainer
                 this.sunMid.alpha = 1;
             }
             roll = UnityEngine.Random.Range(0, 10);
-            change =(float)roll;
+            change =roll;
             change *= 0.01f;
             roll = UnityEngine.Random.Range(0, 10);
             if (roll > 5)
@@ -286,7 +286,7 @@ public class TitleScreen : FContainer
             }
             // Star count scales with screen width: one star per 4 units of half-width, e.g. 160
             // stars for a half-width of 640.
-            for (int i = 0; (float)i < Futile.screen.halfWidth / 4; i++)
+            for (int i = 0; i < Futile.screen.halfWidth / 4; i++)
             {
                 BGStar star = new BGStar();
                 star.setupRandomStar();

@@ -407,7 +407,7 @@ public class UIManager : FContainer {
 				// crewman's ship first. Index 99 then forces the ship-switch block below to run
 				// without a slide direction, and the menu is rebuilt on the next frame.
 				Crewmen firstCrewman = CrewmenManager.getCrewmanByIndex(0);
-				if((object)ShipManager.getShipByIndex(0).map != (object)firstCrewman.container){
+				if(ShipManager.getShipByIndex(0).map != firstCrewman.container){
 					foreach(Ship sss in ShipManager.getAllShips()){ sss.isVisible = false;}
 					ShipManager.ReorderShip( ShipManager.getShipByIndex(firstCrewman.getCurrentShipIndex() ) ,0);
 					mainui.setCurrentShipIndex(99);
