@@ -42,29 +42,29 @@ public class Bullet : CRobject
 		// to "con5" (Range(0, 5) yields 0 to 4).
 		if (str == "con")
 		{
-			int num = 1;
-			int num2 = UnityEngine.Random.Range(0, 5);
-			if (num2 <= 0)
+			int variant = 1;
+			int roll = UnityEngine.Random.Range(0, 5);
+			if (roll <= 0)
 			{
-				num = 1;
+				variant = 1;
 			}
-			else if (num2 == 1)
+			else if (roll == 1)
 			{
-				num = 2;
+				variant = 2;
 			}
-			else if (num2 == 2)
+			else if (roll == 2)
 			{
-				num = 3;
+				variant = 3;
 			}
-			else if (num2 == 3)
+			else if (roll == 3)
 			{
-				num = 4;
+				variant = 4;
 			}
-			else if (num2 >= 4)
+			else if (roll >= 4)
 			{
-				num = 5;
+				variant = 5;
 			}
-			str += num;
+			str += variant;
 		}
 		setSprite(str);
 		// The second sprite is built from the final name, so a "con" bullet and its copy always
@@ -159,18 +159,18 @@ public class Bullet : CRobject
 	/// </summary>
 	public Rect bulletRect()
 	{
-		float num = x;
-		float num2 = y;
-		float num3 = width - 2f;
-		float num4 = height - 2f;
-		if (num3 <= 2f)
+		float boxX = x;
+		float boxY = y;
+		float boxWidth = width - 2f;
+		float boxHeight = height - 2f;
+		if (boxWidth <= 2f)
 		{
-			num3 = 2f;
+			boxWidth = 2f;
 		}
-		if (num4 <= 2f)
+		if (boxHeight <= 2f)
 		{
-			num4 = 2f;
+			boxHeight = 2f;
 		}
-		return new Rect(num, num2, num3, num4);
+		return new Rect(boxX, boxY, boxWidth, boxHeight);
 	}
 }

@@ -78,39 +78,39 @@ public class CommData : FNode {
 								{
 									dialogueChoice.alert = true;
 								}
-								string[] array = xmlNode3.InnerText.Split(new char[]
+								string[] reqParts = xmlNode3.InnerText.Split(new char[]
 								{
 									'='
 								});
 								// "989=planet" drops the choice when the planet is not complete at
 								// load time, so the check is not repeated when the screen is
 								// shown.
-								if (array[0] == "989" && !StatsAndModiferManager.isPlanetComplete(array[1]))
+								if (reqParts[0] == "989" && !StatsAndModiferManager.isPlanetComplete(reqParts[1]))
 								{
 									dialogueChoice.deleate = true;
 								}
-								if (array[0] == "997")
+								if (reqParts[0] == "997")
 								{
 									dialogueChoice.requiresPlanetComplete = true;
-									dialogueChoice.requirement = array[1];
+									dialogueChoice.requirement = reqParts[1];
 								}
-								else if (array[0] == "996")
+								else if (reqParts[0] == "996")
 								{
 									dialogueChoice.requiresPlanetLevel = true;
 									// Format "996=planet*level", for example "996=X*3" requires
 									// zone level 3 of planet X. A missing '*' throws
 									// IndexOutOfRangeException.
-									string[] array2 = array[1].Split(new char[]
+									string[] planetAndLevel = reqParts[1].Split(new char[]
 									{
 										'*'
 									});
-									dialogueChoice.requirement = array2[0];
-									dialogueChoice.amount = int.Parse(array2[1]);
+									dialogueChoice.requirement = planetAndLevel[0];
+									dialogueChoice.amount = int.Parse(planetAndLevel[1]);
 								}
-								else if (array[0] == "994")
+								else if (reqParts[0] == "994")
 								{
 									dialogueChoice.requiresMapLevel = true;
-									dialogueChoice.maplevel = int.Parse(array[1]);
+									dialogueChoice.maplevel = int.Parse(reqParts[1]);
 								}
 							}
 							else if (xmlNode3.Name == "addpl" && xmlNode3.InnerText != string.Empty)
@@ -118,12 +118,12 @@ public class CommData : FNode {
 								dialogueChoice.givesNewPlanetLevel = true;
 								// Format "planet*level"; amountToGive is the target level, not an
 								// increment.
-								string[] array3 = xmlNode3.InnerText.Split(new char[]
+								string[] planetAndLevel = xmlNode3.InnerText.Split(new char[]
 								{
 									'*'
 								});
-								dialogueChoice.planetToUpgrade = array3[0];
-								dialogueChoice.amountToGive = int.Parse(array3[1]);
+								dialogueChoice.planetToUpgrade = planetAndLevel[0];
+								dialogueChoice.amountToGive = int.Parse(planetAndLevel[1]);
 							}
 							else if (xmlNode3.Name == "itemreq" && xmlNode3.InnerText != string.Empty)
 							{
@@ -131,12 +131,12 @@ public class CommData : FNode {
 								// Format "item*count", for example "scrap*5" needs a stack of at
 								// least 5. This shares amount with giveDY and addrep, so a choice
 								// combining them keeps whichever is parsed last.
-								string[] array4 = xmlNode3.InnerText.Split(new char[]
+								string[] itemAndCount = xmlNode3.InnerText.Split(new char[]
 								{
 									'*'
 								});
-								dialogueChoice.requirement = array4[0];
-								dialogueChoice.amount = int.Parse(array4[1]);
+								dialogueChoice.requirement = itemAndCount[0];
+								dialogueChoice.amount = int.Parse(itemAndCount[1]);
 							}
 							else if (xmlNode3.Name == "giveDY" && xmlNode3.InnerText != string.Empty)
 							{
@@ -157,45 +157,45 @@ public class CommData : FNode {
 							{
 								// Format "faction*amount"; amount may be negative. A zero amount
 								// or an unknown faction leaves the choice without any rep flag.
-								string[] array5 = xmlNode3.InnerText.Split(new char[]
+								string[] factionAndAmount = xmlNode3.InnerText.Split(new char[]
 								{
 									'*'
 								});
-								int num = int.Parse(array5[1]);
-								if (num != 0 && array5[0] == "human")
+								int repAmount = int.Parse(factionAndAmount[1]);
+								if (repAmount != 0 && factionAndAmount[0] == "human")
 								{
 									dialogueChoice.adjustsHumanRep = true;
-									dialogueChoice.amount = num;
+									dialogueChoice.amount = repAmount;
 									dialogueChoice.adjustsRep = true;
 								}
-								else if (num != 0 && array5[0] == "anoa")
+								else if (repAmount != 0 && factionAndAmount[0] == "anoa")
 								{
 									dialogueChoice.adjustsAnoaRep = true;
-									dialogueChoice.amount = num;
+									dialogueChoice.amount = repAmount;
 									dialogueChoice.adjustsRep = true;
 								}
-								else if (num != 0 && array5[0] == "kaidun")
+								else if (repAmount != 0 && factionAndAmount[0] == "kaidun")
 								{
 									dialogueChoice.adjustskaidunRep = true;
-									dialogueChoice.amount = num;
+									dialogueChoice.amount = repAmount;
 									dialogueChoice.adjustsRep = true;
 								}
-								else if (num != 0 && array5[0] == "kursha")
+								else if (repAmount != 0 && factionAndAmount[0] == "kursha")
 								{
 									dialogueChoice.adjustsKursahRep = true;
-									dialogueChoice.amount = num;
+									dialogueChoice.amount = repAmount;
 									dialogueChoice.adjustsRep = true;
 								}
-								else if (num != 0 && array5[0] == "suna")
+								else if (repAmount != 0 && factionAndAmount[0] == "suna")
 								{
 									dialogueChoice.adjustsSunaRep = true;
-									dialogueChoice.amount = num;
+									dialogueChoice.amount = repAmount;
 									dialogueChoice.adjustsRep = true;
 								}
-								else if (num != 0 && array5[0] == "pirate")
+								else if (repAmount != 0 && factionAndAmount[0] == "pirate")
 								{
 									dialogueChoice.adjustsPirateRep = true;
-									dialogueChoice.amount = num;
+									dialogueChoice.amount = repAmount;
 									dialogueChoice.adjustsRep = true;
 								}
 							}

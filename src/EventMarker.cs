@@ -40,8 +40,8 @@ public class EventMarker : CRInfoObject
 	protected float getAngle(Vector2 origin, Vector2 target)
 	{
 		float result = 0f;
-		float num = Mathf.Atan2(target.y - origin.y, target.x - origin.x);
-		result = num * -57.295776f;
+		float radians = Mathf.Atan2(target.y - origin.y, target.x - origin.x);
+		result = radians * -57.295776f;
 		return result;
 	}
 
@@ -65,18 +65,18 @@ public class EventMarker : CRInfoObject
 			{
 				this.scaleX = -1f;
 			}
-			float num = this.x;
-			float num2 = this.y;
+			float fromX = this.x;
+			float fromY = this.y;
 			float x = v.x;
 			float y = v.y;
 			// When the marker already sits on the target, the distance is 0 and the step divides
 			// by zero.
-			float num3 = Mathf.Sqrt((x - num) * (x - num) + (y - num2) * (y - num2));
+			float distance = Mathf.Sqrt((x - fromX) * (x - fromX) + (y - fromY) * (y - fromY));
 			// The step is speed times modspeed times frame time along the unit direction.
-			float num4 = this.speed * SettingsManager.modspeed * Time.deltaTime * (x - num) / num3;
-			float num5 = this.speed * SettingsManager.modspeed * Time.deltaTime * (y - num2) / num3;
-			this.x += num4;
-			this.y += num5;
+			float stepX = this.speed * SettingsManager.modspeed * Time.deltaTime * (x - fromX) / distance;
+			float stepY = this.speed * SettingsManager.modspeed * Time.deltaTime * (y - fromY) / distance;
+			this.x += stepX;
+			this.y += stepY;
 		}
 	}
 
@@ -89,13 +89,13 @@ public class EventMarker : CRInfoObject
 		this.additional = new List<CRInfoObject>();
 		for (int i = 1; i <= 16; i++)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num >= 75)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 75)
 			{
 				// The angle runs clockwise in steps of 1/16 of a turn, ending at a full turn when
 				// i is 16.
-				float num2 = -6.2831855f * i / 16f;
-				Vector2 v = new Vector2(Mathf.Cos(num2) * 20f, Mathf.Sin(num2) * 20f);
+				float angle = -6.2831855f * i / 16f;
+				Vector2 v = new Vector2(Mathf.Cos(angle) * 20f, Mathf.Sin(angle) * 20f);
 				CRInfoObject crinfoObject = new CRInfoObject();
 				crinfoObject.setSprite("map_asteroid3");
 				crinfoObject.x = this.x + v.x;
@@ -108,11 +108,11 @@ public class EventMarker : CRInfoObject
 		}
 		for (int j = 1; j <= 16; j++)
 		{
-			int num3 = UnityEngine.Random.Range(0, 100);
-			if (num3 >= 75)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 75)
 			{
-				float num4 = -6.2831855f * j / 16f;
-				Vector2 v2 = new Vector2(Mathf.Cos(num4) * 16f, Mathf.Sin(num4) * 16f);
+				float angle = -6.2831855f * j / 16f;
+				Vector2 v2 = new Vector2(Mathf.Cos(angle) * 16f, Mathf.Sin(angle) * 16f);
 				CRInfoObject crinfoObject2 = new CRInfoObject();
 				crinfoObject2.setSprite("map_asteroid2");
 				crinfoObject2.x = this.x + v2.x;
@@ -124,11 +124,11 @@ public class EventMarker : CRInfoObject
 		}
 		for (int k = 1; k <= 16; k++)
 		{
-			int num5 = UnityEngine.Random.Range(0, 100);
-			if (num5 >= 75)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 75)
 			{
-				float num6 = -6.2831855f * k / 16f;
-				Vector2 v3 = new Vector2(Mathf.Cos(num6) * 12f, Mathf.Sin(num6) * 12f);
+				float angle = -6.2831855f * k / 16f;
+				Vector2 v3 = new Vector2(Mathf.Cos(angle) * 12f, Mathf.Sin(angle) * 12f);
 				CRInfoObject crinfoObject3 = new CRInfoObject();
 				crinfoObject3.setSprite("map_asteroid1");
 				crinfoObject3.x = this.x + v3.x;
@@ -140,11 +140,11 @@ public class EventMarker : CRInfoObject
 		}
 		for (int l = 1; l <= 16; l++)
 		{
-			int num7 = UnityEngine.Random.Range(0, 100);
-			if (num7 >= 75)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 75)
 			{
-				float num8 = -6.2831855f * l / 16f;
-				Vector2 v4 = new Vector2(Mathf.Cos(num8) * 8f, Mathf.Sin(num8) * 8f);
+				float angle = -6.2831855f * l / 16f;
+				Vector2 v4 = new Vector2(Mathf.Cos(angle) * 8f, Mathf.Sin(angle) * 8f);
 				CRInfoObject crinfoObject4 = new CRInfoObject();
 				crinfoObject4.setSprite("map_asteroid1");
 				crinfoObject4.x = this.x + v4.x;
@@ -165,8 +165,8 @@ public class EventMarker : CRInfoObject
 		this.additional = new List<CRInfoObject>();
 		for (int i = 1; i <= 16; i++)
 		{
-			float num = -6.2831855f * i / 16f;
-			Vector2 v = new Vector2(Mathf.Cos(num) * 20f, Mathf.Sin(num) * 20f);
+			float angle = -6.2831855f * i / 16f;
+			Vector2 v = new Vector2(Mathf.Cos(angle) * 20f, Mathf.Sin(angle) * 20f);
 			CRInfoObject crinfoObject = new CRInfoObject();
 			crinfoObject.setSprite("map_nebula3");
 			crinfoObject.x = this.x + v.x;
@@ -177,8 +177,8 @@ public class EventMarker : CRInfoObject
 		}
 		for (int j = 1; j <= 16; j++)
 		{
-			float num2 = -6.2831855f * j / 16f;
-			Vector2 v2 = new Vector2(Mathf.Cos(num2) * 16f, Mathf.Sin(num2) * 16f);
+			float angle = -6.2831855f * j / 16f;
+			Vector2 v2 = new Vector2(Mathf.Cos(angle) * 16f, Mathf.Sin(angle) * 16f);
 			CRInfoObject crinfoObject2 = new CRInfoObject();
 			crinfoObject2.setSprite("map_nebula2");
 			crinfoObject2.x = this.x + v2.x;
@@ -189,8 +189,8 @@ public class EventMarker : CRInfoObject
 		}
 		for (int k = 1; k <= 16; k++)
 		{
-			float num3 = -6.2831855f * k / 16f;
-			Vector2 v3 = new Vector2(Mathf.Cos(num3) * 12f, Mathf.Sin(num3) * 12f);
+			float angle = -6.2831855f * k / 16f;
+			Vector2 v3 = new Vector2(Mathf.Cos(angle) * 12f, Mathf.Sin(angle) * 12f);
 			CRInfoObject crinfoObject3 = new CRInfoObject();
 			crinfoObject3.setSprite("map_nebula1");
 			crinfoObject3.x = this.x + v3.x;
@@ -201,8 +201,8 @@ public class EventMarker : CRInfoObject
 		}
 		for (int l = 1; l <= 16; l++)
 		{
-			float num4 = -6.2831855f * l / 16f;
-			Vector2 v4 = new Vector2(Mathf.Cos(num4) * 8f, Mathf.Sin(num4) * 8f);
+			float angle = -6.2831855f * l / 16f;
+			Vector2 v4 = new Vector2(Mathf.Cos(angle) * 8f, Mathf.Sin(angle) * 8f);
 			CRInfoObject crinfoObject4 = new CRInfoObject();
 			crinfoObject4.setSprite("map_nebula1");
 			crinfoObject4.x = this.x + v4.x;
@@ -245,10 +245,10 @@ public class EventMarker : CRInfoObject
 	{
 		this.isShip = true;
 		this.theEvent = e;
-		float num = 81f;
-		int num2 = UnityEngine.Random.Range(0, 100);
+		float hiddenAbove = 81f;
+		int roll = UnityEngine.Random.Range(0, 100);
 		// Rolls 82..99, 18 of 100, hide the ship's stance behind a neutral icon.
-		if (num2 > num)
+		if (roll > hiddenAbove)
 		{
 			this.setSprite("shipneutralicon");
 			this.hoverInfo = "Unknown Ship";
@@ -269,13 +269,13 @@ public class EventMarker : CRInfoObject
 		{
 			List<Ship> list = ShipGenerator.generateEnemiesShipbyString(e.itemsOrLevelToGenerate);
 			int index = 0;
-			int num3 = 0;
+			int largestSize = 0;
 			foreach (Ship ship in list)
 			{
-				if (ship.size > num3)
+				if (ship.size > largestSize)
 				{
 					index = list.IndexOf(ship);
-					num3 = ship.size;
+					largestSize = ship.size;
 				}
 			}
 			this.setSprite(list[index].iconString + "_center");

@@ -104,22 +104,22 @@ public class IUIequipment : INVUIelement
 	{
 		slotNumber = new FLabel[6];
 		slotItemName = new FLabel[6];
-		float num = 18f;
+		float labelX = 18f;
 		// Labels step down 34, matching the slot spacing, so each title lines up with its slot.
-		float num2 = height / 2f - 12f;
+		float labelY = height / 2f - 12f;
 		for (int i = 0; i < 6; i++)
 		{
 			slotNumber[i] = new FLabel("emulogic", "Slot " + (i + 1));
 			slotNumber[i].scale = 0.5f;
-			slotNumber[i].x = num;
-			slotNumber[i].y = num2;
+			slotNumber[i].x = labelX;
+			slotNumber[i].y = labelY;
 			AddChild(slotNumber[i]);
 			slotItemName[i] = new FLabel("emulogic", string.Empty);
 			slotItemName[i].scale = 0.4f;
-			slotItemName[i].x = num;
-			slotItemName[i].y = num2 - 11f;
+			slotItemName[i].x = labelX;
+			slotItemName[i].y = labelY - 11f;
 			AddChild(slotItemName[i]);
-			num2 -= 34f;
+			labelY -= 34f;
 		}
 	}
 
@@ -320,15 +320,15 @@ public class IUIequipment : INVUIelement
 	/// </summary>
 	public void snapItemToSlot(CRInventoryItem item)
 	{
-		bool flag = false;
+		bool inSlots = false;
 		foreach (CRInventoryItem slot in slots)
 		{
 			if (slot == item)
 			{
-				flag = true;
+				inSlots = true;
 			}
 		}
-		if (!flag)
+		if (!inSlots)
 		{
 			return;
 		}
@@ -336,97 +336,97 @@ public class IUIequipment : INVUIelement
 		{
 			item.x = slot1.x;
 			item.y = slot1.y;
-			string text = item.itemName;
-			if (text.Length > 10)
+			string shownName = item.itemName;
+			if (shownName.Length > 10)
 			{
-				string text2 = string.Empty;
+				string shortName = string.Empty;
 				for (int i = 0; i < 10; i++)
 				{
-					text2 += text[i];
+					shortName += shownName[i];
 				}
-				text = text2;
+				shownName = shortName;
 			}
-			slotItemName[0].text = text;
+			slotItemName[0].text = shownName;
 		}
 		else if (item.inventorySlot == 2)
 		{
 			item.x = slot2.x;
 			item.y = slot2.y;
-			string text = item.itemName;
-			if (text.Length > 10)
+			string shownName = item.itemName;
+			if (shownName.Length > 10)
 			{
-				string text3 = string.Empty;
+				string shortName = string.Empty;
 				for (int j = 0; j < 10; j++)
 				{
-					text3 += text[j];
+					shortName += shownName[j];
 				}
-				text = text3;
+				shownName = shortName;
 			}
-			slotItemName[1].text = text;
+			slotItemName[1].text = shownName;
 		}
 		else if (item.inventorySlot == 3)
 		{
 			item.x = slot3.x;
 			item.y = slot3.y;
-			string text = item.itemName;
-			if (text.Length > 10)
+			string shownName = item.itemName;
+			if (shownName.Length > 10)
 			{
-				string text4 = string.Empty;
+				string shortName = string.Empty;
 				for (int k = 0; k < 10; k++)
 				{
-					text4 += text[k];
+					shortName += shownName[k];
 				}
-				text = text4;
+				shownName = shortName;
 			}
-			slotItemName[2].text = text;
+			slotItemName[2].text = shownName;
 		}
 		else if (item.inventorySlot == 4)
 		{
 			item.x = slot4.x;
 			item.y = slot4.y;
-			string text = item.itemName;
-			if (text.Length > 10)
+			string shownName = item.itemName;
+			if (shownName.Length > 10)
 			{
-				string text5 = string.Empty;
+				string shortName = string.Empty;
 				for (int l = 0; l < 10; l++)
 				{
-					text5 += text[l];
+					shortName += shownName[l];
 				}
-				text = text5;
+				shownName = shortName;
 			}
-			slotItemName[3].text = text;
+			slotItemName[3].text = shownName;
 		}
 		else if (item.inventorySlot == 5)
 		{
 			item.x = slot5.x;
 			item.y = slot5.y;
-			string text = item.itemName;
-			if (text.Length > 10)
+			string shownName = item.itemName;
+			if (shownName.Length > 10)
 			{
-				string text6 = string.Empty;
+				string shortName = string.Empty;
 				for (int m = 0; m < 10; m++)
 				{
-					text6 += text[m];
+					shortName += shownName[m];
 				}
-				text = text6;
+				shownName = shortName;
 			}
-			slotItemName[4].text = text;
+			slotItemName[4].text = shownName;
 		}
 		else if (item.inventorySlot == 6)
 		{
 			item.x = slot6.x;
 			item.y = slot6.y;
-			string text = item.itemName;
-			if (text.Length > 10)
+			string shownName = item.itemName;
+			if (shownName.Length > 10)
 			{
-				string text7 = string.Empty;
+				string shortName = string.Empty;
 				for (int n = 0; n < 10; n++)
 				{
-					text7 += text[n];
+					shortName += shownName[n];
 				}
-				text = text7;
+				shownName = shortName;
 			}
-			slotItemName[5].text = text;
+			slotItemName[5].text = shownName;
 		}
 		// Items with a slot outside 1 to 6 are still parented here, but they keep their old
 		// position.

@@ -151,16 +151,16 @@ public class NPC : Crewmen
 			this.walkerCooldown = this.walkerOG + UnityEngine.Random.Range(5f, 30f);
 			// Range(0,100) yields 0..99: 99 jumps, 98 plays the use animation, and 0..97 walks, so
 			// a walk happens 98% of the time.
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num >= 99)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 99)
 			{
 				this.jump();
 			}
-			else if (num == 98)
+			else if (roll == 98)
 			{
 				this.useAnim();
 			}
-			else if (num <= 97)
+			else if (roll <= 97)
 			{
 				UnityEngine.Vector2 position = this.GetPosition();
 				// The integer Range excludes its maximum, so the step is -64..63 pixels.
@@ -251,41 +251,41 @@ public class NPC : Crewmen
 		this.SetHpOriginal(UnityEngine.Random.Range(15, 30));
 		this.setHealth(this.GetHpOriginal());
 		this.pauseNeeds = true;
-		string[] array = ob.name.Split(new char[]
+		string[] nameFields = ob.name.Split(new char[]
 		{
 			'*'
 		});
-		string[] array2 = array[1].Split(new char[]
+		string[] kindFields = nameFields[1].Split(new char[]
 		{
 			'='
 		});
 		PlayerGun playerGun = null;
-		if (array.Length >= 3)
+		if (nameFields.Length >= 3)
 		{
-			string[] array3 = array[2].Split(new char[]
+			string[] gunField = nameFields[2].Split(new char[]
 			{
 				'='
 			});
-			if (array3[0] == "wp")
+			if (gunField[0] == "wp")
 			{
-				playerGun = MasterItemGenerator.generatePlayerGunByInt(array3[1]);
+				playerGun = MasterItemGenerator.generatePlayerGunByInt(gunField[1]);
 			}
 		}
-		if (array2[0] == "0")
+		if (kindFields[0] == "0")
 		{
 		}
-		else if (array2[0] == "1")
+		else if (kindFields[0] == "1")
 		{
 			bool male = false;
-			// Kind 1 reads array2[2] as the sex. Segmented races also need fields 3..7 (skin,
+			// Kind 1 reads kindFields[2] as the sex. Segmented races also need fields 3..7 (skin,
 			// hair, helmet, chest, legs).
-			if (array2[2] == "male")
+			if (kindFields[2] == "male")
 			{
 				male = true;
 			}
-			if (array2[1] == "suna" || array2[1] == "sholdro" || array2[1] == "robot" || array2[1] == "drone")
+			if (kindFields[1] == "suna" || kindFields[1] == "sholdro" || kindFields[1] == "robot" || kindFields[1] == "drone")
 			{
-				this.skinColor = array2[1];
+				this.skinColor = kindFields[1];
 				CrewGenerator.SingleSpriteBody(this);
 				this.ClearIcon();
 				this.addIcon(true);
@@ -294,16 +294,16 @@ public class NPC : Crewmen
 			}
 			else
 			{
-				this.generateSegmentedNPC(array2[1], male, array2[3], array2[4], array2[5], array2[6], array2[7]);
+				this.generateSegmentedNPC(kindFields[1], male, kindFields[3], kindFields[4], kindFields[5], kindFields[6], kindFields[7]);
 			}
 		}
-		else if (array2[0] == "2")
+		else if (kindFields[0] == "2")
 		{
-			CrewGenerator.genearteRandomCrewmenFromCrewmenObject(this, array2[1]);
+			CrewGenerator.genearteRandomCrewmenFromCrewmenObject(this, kindFields[1]);
 		}
-		else if (array2[0] == "3")
+		else if (kindFields[0] == "3")
 		{
-			this.skinColor = array2[1];
+			this.skinColor = kindFields[1];
 			CrewGenerator.SingleSpriteBody(this);
 			if (this.skinColor == "dog" || this.skinColor == "blackdog")
 			{
@@ -333,82 +333,82 @@ public class NPC : Crewmen
 		// attack allies, or "id=X".
 		if (ob.property1 != null && ob.property1 != string.Empty)
 		{
-			string[] array4 = ob.property1.Split(new char[]
+			string[] roleFields = ob.property1.Split(new char[]
 			{
 				'*'
 			});
-			if (array4.Length > 1)
+			if (roleFields.Length > 1)
 			{
-				this.name = array4[1];
+				this.name = roleFields[1];
 			}
 			// The length above 4 means at least one character follows "team", so the Split yields
 			// an index 1.
-			if (array4.Length > 2 && array4[2].Length > 4 && array4[2][0] == 't'
-			    && array4[2][1] == 'e'
-			    && array4[2][2] == 'a'
-			    && array4[2][3] == 'm')
+			if (roleFields.Length > 2 && roleFields[2].Length > 4 && roleFields[2][0] == 't'
+			    && roleFields[2][1] == 'e'
+			    && roleFields[2][2] == 'a'
+			    && roleFields[2][3] == 'm')
 			{
 				this.attacksAllies = true;
-				this.team = array4[2].Split(new char[]
+				this.team = roleFields[2].Split(new char[]
 				{
 					'='
 				})[1];
 			}
-			if (array4[0] == "trader")
+			if (roleFields[0] == "trader")
 			{
 				this.setAsTrader(ob.property2);
 			}
-			else if (array4[0] == "talker")
+			else if (roleFields[0] == "talker")
 			{
 				this.setAsTalker();
-				if (array4.Length > 3)
+				if (roleFields.Length > 3)
 				{
-					string[] array5 = array4[3].Split(new char[]
+					string[] talkerSetting = roleFields[3].Split(new char[]
 					{
 						'='
 					});
-					if (array5[0] == "name")
+					if (talkerSetting[0] == "name")
 					{
-						string[] array6 = array5[1].Split(new char[]
+						string[] fullName = talkerSetting[1].Split(new char[]
 						{
 							' '
 						});
-						this.firstName = array6[0];
+						this.firstName = fullName[0];
 						// The name value must contain a space, or indexing index 1 throws.
-						this.lastName = array6[1];
+						this.lastName = fullName[1];
 						UnityEngine.Debug.Log(this.firstName + " " + this.lastName);
 					}
-					else if (array5[0] == "hp")
+					else if (talkerSetting[0] == "hp")
 					{
-						this.SetHpOriginal(float.Parse(array5[1]));
+						this.SetHpOriginal(float.Parse(talkerSetting[1]));
 						this.setHealth(this.GetHpOriginal());
 					}
 				}
 			}
-			else if (array4[0] == "walker")
+			else if (roleFields[0] == "walker")
 			{
 				this.setupWalker();
 			}
-			else if (array4[0] == "shipyard")
+			else if (roleFields[0] == "shipyard")
 			{
 				this.setAsShipyard(ob.property2);
 			}
-			else if (array4[0] == "agency")
+			else if (roleFields[0] == "agency")
 			{
 				this.setAsAgency(ob.property2);
 			}
 			// This runs after the role setup, so a fixed id overwrites the random id suffix the
 			// role added. An id already recorded as a stat hides the NPC and marks it for
 			// deletion, which keeps a unique NPC from reappearing.
-			if (array4.Length > 2)
+			if (roleFields.Length > 2)
 			{
-				string[] array7 = array4[2].Split(new char[]
+				string[] idField = roleFields[2].Split(new char[]
 				{
 					'='
 				});
-				if (array7[0] == "id")
+				if (idField[0] == "id")
 				{
-					this.id = array7[1];
+					this.id = idField[1];
 					this.unique = true;
 					if (StatsAndModiferManager.hasID(this.id))
 					{
@@ -423,49 +423,49 @@ public class NPC : Crewmen
 		// it as trade data. Its first field picks hostile, path or bg.
 		if (ob.property2 != null && ob.property2 != string.Empty)
 		{
-			string[] array8 = ob.property2.Split(new char[]
+			string[] behaviourFields = ob.property2.Split(new char[]
 			{
 				'*'
 			});
-			if (array8.Length > 0)
+			if (behaviourFields.Length > 0)
 			{
-				if (array8[0] == "hostile")
+				if (behaviourFields[0] == "hostile")
 				{
-					string[] array9 = array8[1].Split(new char[]
+					string[] hostileSetting = behaviourFields[1].Split(new char[]
 					{
 						'='
 					});
-					if (array9[0] == "pl")
+					if (hostileSetting[0] == "pl")
 					{
 						// Both triggers default to 99999 so they stay inactive unless the map sets
 						// them.
 						this.flipsHOstileOnPL = true;
-						this.hostileTrigger = int.Parse(array9[1]);
+						this.hostileTrigger = int.Parse(hostileSetting[1]);
 					}
 				}
-				else if (array8[0] == "path")
+				else if (behaviourFields[0] == "path")
 				{
-					string[] array10 = array8[1].Split(new char[]
+					string[] pathIdSetting = behaviourFields[1].Split(new char[]
 					{
 						'='
 					});
-					string[] array11 = array8[2].Split(new char[]
+					string[] pathSetting = behaviourFields[2].Split(new char[]
 					{
 						'='
 					});
-					if (array11[0] == "pl")
+					if (pathSetting[0] == "pl")
 					{
 						this.pathsOnPL = true;
-						this.pathTrigger = int.Parse(array11[1]);
+						this.pathTrigger = int.Parse(pathSetting[1]);
 					}
-					if (array10[0] == "id")
+					if (pathIdSetting[0] == "id")
 					{
-						this.idpath = array10[1];
+						this.idpath = pathIdSetting[1];
 					}
 				}
-				else if (array8[0] == "bg" && array8.Length > 1)
+				else if (behaviourFields[0] == "bg" && behaviourFields.Length > 1)
 				{
-					FSprite fSprite = new FSprite(array8[1]);
+					FSprite fSprite = new FSprite(behaviourFields[1]);
 					fSprite.MoveToBack();
 					this.AddChild(fSprite);
 					fSprite.sortZ = 0f;
@@ -572,22 +572,22 @@ public class NPC : Crewmen
 			this.showIcon();
 		}
 		this.giveSelectorText("Click");
-		string[] array = tradeData.Split(new char[]
+		string[] tradeFields = tradeData.Split(new char[]
 		{
 			'*'
 		});
 		this.setupOutline();
 		this.setOutlineColor(Color.blue);
 		this.detailString = "A local trader. It's likely they have valuable goods!";
-		this.stock = array[1];
+		this.stock = tradeFields[1];
 		this.id = this.id + "trader" + UnityEngine.Random.Range(0f, 10000f);
-		if (array.Length > 2)
+		if (tradeFields.Length > 2)
 		{
-			this.wanted = array[2];
+			this.wanted = tradeFields[2];
 		}
-		if (array[0] != string.Empty && array[0] != "x")
+		if (tradeFields[0] != string.Empty && tradeFields[0] != "x")
 		{
-			FSprite fSprite = new FSprite(array[0]);
+			FSprite fSprite = new FSprite(tradeFields[0]);
 			this.AddChild(fSprite);
 			fSprite.sortZ = 0f;
 		}
@@ -600,20 +600,20 @@ public class NPC : Crewmen
 		this.canInteract = true;
 		this.isShipyard = true;
 		this.giveSelectorText("Click");
-		string[] array = tradeData.Split(new char[]
+		string[] tradeFields = tradeData.Split(new char[]
 		{
 			'*'
 		});
-		if (array[0] != string.Empty && array[0] != "x")
+		if (tradeFields[0] != string.Empty && tradeFields[0] != "x")
 		{
-			FSprite fSprite = new FSprite(array[0]);
+			FSprite fSprite = new FSprite(tradeFields[0]);
 			this.AddChild(fSprite);
 			fSprite.sortZ = 0f;
 		}
 		this.setupOutline();
 		this.setOutlineColor(Color.blue);
 		this.detailString = "Access to buy/sell ships!";
-		this.stock = array[1];
+		this.stock = tradeFields[1];
 		this.id = this.id + "shipyard" + UnityEngine.Random.Range(0f, 10000f);
 		if (this.skinColor != "blank")
 		{
@@ -628,39 +628,39 @@ public class NPC : Crewmen
 		this.canInteract = true;
 		this.isAgency = true;
 		this.giveSelectorText("Click");
-		string[] array = tradeData.Split(new char[]
+		string[] tradeFields = tradeData.Split(new char[]
 		{
 			'*'
 		});
-		if (array[0] != string.Empty && array[0] != "x")
+		if (tradeFields[0] != string.Empty && tradeFields[0] != "x")
 		{
-			FSprite fSprite = new FSprite(array[0]);
+			FSprite fSprite = new FSprite(tradeFields[0]);
 			this.AddChild(fSprite);
 			fSprite.sortZ = 0f;
 		}
 		this.setupOutline();
 		this.setOutlineColor(Color.blue);
 		this.detailString = "Access to buy/sell ships!";
-		this.stock = array[1];
+		this.stock = tradeFields[1];
 		this.id = this.id + "agency" + UnityEngine.Random.Range(0f, 10000f);
 		// Each entry survives independently when Range(0,100) gives over 50, which is 49 of 100
 		// values, so about half are kept. The result ends with '=' and may be empty.
-		string[] array2 = this.stock.Split(new char[]
+		string[] stockEntries = this.stock.Split(new char[]
 		{
 			'='
 		});
-		string text = string.Empty;
-		string[] array3 = array2;
-		for (int i = 0; i < array3.Length; i++)
+		string keptStock = string.Empty;
+		string[] entries = stockEntries;
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string text2 = array3[i];
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num > 50)
+			string entry = entries[i];
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll > 50)
 			{
-				text = text + text2 + "=";
+				keptStock = keptStock + entry + "=";
 			}
 		}
-		this.stock = text;
+		this.stock = keptStock;
 		if (this.skinColor != "blank")
 		{
 			this.questIcon();
@@ -679,15 +679,15 @@ public class NPC : Crewmen
 	/// </summary>
 	public List<Crewmen> getCrewmen()
 	{
-		string[] array = this.stock.Split(new char[]
+		string[] stockEntries = this.stock.Split(new char[]
 		{
 			'='
 		});
 		List<Crewmen> list = new List<Crewmen>();
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		string[] entries = stockEntries;
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string str = array2[i];
+			string str = entries[i];
 			Crewmen item = CrewGenerator.createRandomHireableCrewmen(str);
 			if (item != null)
 			{
@@ -700,15 +700,15 @@ public class NPC : Crewmen
 
 	public List<Ship> getShips()
 	{
-		string[] array = this.stock.Split(new char[]
+		string[] stockEntries = this.stock.Split(new char[]
 		{
 			'='
 		});
 		List<Ship> list = new List<Ship>();
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		string[] entries = stockEntries;
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string str = array2[i];
+			string str = entries[i];
 			Ship item = ShipGenerator.generateShipByString(str);
 			if (item != null)
 			{
@@ -723,15 +723,15 @@ public class NPC : Crewmen
 	/// </summary>
 	public List<CRInventoryItem> getStock()
 	{
-		string[] array = this.stock.Split(new char[]
+		string[] stockEntries = this.stock.Split(new char[]
 		{
 			'='
 		});
 		List<CRInventoryItem> list = new List<CRInventoryItem>();
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		string[] entries = stockEntries;
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string str = array2[i];
+			string str = entries[i];
 			if (str != null && str != string.Empty && str != " ")
 			{
 				CRInventoryItem cRInventoryItem = MasterItemGenerator.GenerateInventoryItemByString(str);

@@ -373,8 +373,8 @@ public class Options : FContainer
 	private Rect returnRect()
 	{
 		// The hit area is about 20 units per character wide and 20 high, centred on the label.
-		float num = this.returnLabel.text.Length * 20;
-		Rect result = new Rect(this.returnLabel.x - num / 2f, this.returnLabel.y - 10f, num, 20f);
+		float labelWidth = this.returnLabel.text.Length * 20;
+		Rect result = new Rect(this.returnLabel.x - labelWidth / 2f, this.returnLabel.y - 10f, labelWidth, 20f);
 		return result;
 	}
 
@@ -390,10 +390,10 @@ public class Options : FContainer
 		// as static buttons, so talking and needs are switched off.
 		this.musicVolumes = new Crewmen[10];
 		this.soundVolumes = new Crewmen[10];
-		float num = -180f;
-		float num2 = this.music.y - 35f;
-		float num3 = this.soundfx.y - 35f;
-		float num4 = 40f;
+		float stepX = -180f;
+		float musicY = this.music.y - 35f;
+		float soundY = this.soundfx.y - 35f;
+		float stepSpacing = 40f;
 		for (int i = 0; i < 10; i++)
 		{
 			this.musicVolumes[i] = CrewGenerator.createRandomCrewmen("human");
@@ -408,11 +408,11 @@ public class Options : FContainer
 			this.musicVolumes[i].pauseNeeds = true;
 			this.AddChild(this.musicVolumes[i]);
 			this.AddChild(this.soundVolumes[i]);
-			this.soundVolumes[i].x = num;
-			this.musicVolumes[i].x = num;
-			this.soundVolumes[i].y = num3;
-			this.musicVolumes[i].y = num2;
-			num += num4;
+			this.soundVolumes[i].x = stepX;
+			this.musicVolumes[i].x = stepX;
+			this.soundVolumes[i].y = soundY;
+			this.musicVolumes[i].y = musicY;
+			stepX += stepSpacing;
 			this.soundVolumes[i].alpha = 0.1f;
 			this.musicVolumes[i].alpha = 0.1f;
 			this.musicVolumes[i].SetHealthBarAlpha(0f);
@@ -420,12 +420,12 @@ public class Options : FContainer
 		}
 		// Converts the saved 0..0.5 volume back to steps, e.g. 0.35 * 20 = 7. The int cast
 		// truncates, so 0.349 gives step 6.
-		int num5 = (int)(SettingsManager.getMusicVolume() * 20f);
-		int num6 = (int)(SettingsManager.getSoundFXVolume() * 20f);
-		this.finalMusicVolume = num5;
-		this.finalSoundEffectsVolume = num6;
-		this.prevMusicVolume = num5;
-		this.prevSoundVolume = num6;
+		int musicStep = (int)(SettingsManager.getMusicVolume() * 20f);
+		int soundStep = (int)(SettingsManager.getSoundFXVolume() * 20f);
+		this.finalMusicVolume = musicStep;
+		this.finalSoundEffectsVolume = soundStep;
+		this.prevMusicVolume = musicStep;
+		this.prevSoundVolume = soundStep;
 		// A saved volume of 0 opens the screen muted, with 1 as the step to restore.
 		if (this.prevMusicVolume == 0f)
 		{
@@ -438,15 +438,15 @@ public class Options : FContainer
 			this.soundMute.Mute();
 		}
 		// Step 0 has no crewman to highlight, so nothing is lit.
-		if (num5 > 0)
+		if (musicStep > 0)
 		{
-			this.musicVolumes[num5 - 1].alpha = 1f;
-			this.musicVolumes[num5 - 1].isSelected = true;
+			this.musicVolumes[musicStep - 1].alpha = 1f;
+			this.musicVolumes[musicStep - 1].isSelected = true;
 		}
-		if (num6 > 0)
+		if (soundStep > 0)
 		{
-			this.soundVolumes[num6 - 1].alpha = 1f;
-			this.soundVolumes[num6 - 1].isSelected = true;
+			this.soundVolumes[soundStep - 1].alpha = 1f;
+			this.soundVolumes[soundStep - 1].isSelected = true;
 		}
 	}
 
@@ -466,16 +466,16 @@ public class Options : FContainer
 		this.resolutionItems[6] = new FSprite("1680x1050");
 		this.resolutionItems[7] = new FSprite("1920x1080");
 		this.resolutionItems[8] = new FSprite("2560x1440");
-		float num = -180f;
+		float itemX = -180f;
 		// Resolution sprites sit 40 units apart in one row, starting at x = -180, below the slot.
-		float num2 = fSprite.y - fSprite.height / 2f - 20f;
-		float num3 = 40f;
+		float rowY = fSprite.y - fSprite.height / 2f - 20f;
+		float itemSpacing = 40f;
 		for (int i = 0; i < 9; i++)
 		{
-			this.resolutionItems[i].x = num;
-			this.resolutionItems[i].y = num2;
+			this.resolutionItems[i].x = itemX;
+			this.resolutionItems[i].y = rowY;
 			this.AddChild(this.resolutionItems[i]);
-			num += num3;
+			itemX += itemSpacing;
 		}
 		// Matched on width only. A width not in the list leaves the slot empty and finalResolution
 		// at 9999.
@@ -736,19 +736,19 @@ public class Options : FContainer
 
 	private void snapAllResolutionItemsBack()
 	{
-		float num = -180f;
+		float itemX = -180f;
 		// Row y is the slot y minus a fixed 54. This assumes the layoutResolutions spacing, i.e. a
 		// slot sprite height of 58.
-		float num2 = this.resolutionSpot.y - 29f - 25f;
-		float num3 = 40f;
+		float rowY = this.resolutionSpot.y - 29f - 25f;
+		float itemSpacing = 40f;
 		for (int i = 0; i < 9; i++)
 		{
 			if (i != this.activeResolutionIndex)
 			{
-				this.resolutionItems[i].x = num;
-				this.resolutionItems[i].y = num2;
+				this.resolutionItems[i].x = itemX;
+				this.resolutionItems[i].y = rowY;
 			}
-			num += num3;
+			itemX += itemSpacing;
 		}
 	}
 
@@ -1015,12 +1015,12 @@ public class Options : FContainer
 	/// </summary>
 	private void crewGFXupdate(Vector2 v)
 	{
-		bool flag = false;
+		bool clicked = false;
 		// Clicks are ignored while a resolution is being dragged, so dropping it over a crewman
 		// does not change the volume.
 		if (Input.GetMouseButtonUp(0) && this.selectedIndex == 9999)
 		{
-			flag = true;
+			clicked = true;
 			if (this.musicMute.boundingBox().Contains(v))
 			{
 				if (this.finalMusicVolume > 0f)
@@ -1100,7 +1100,7 @@ public class Options : FContainer
 			{
 				this.musicVolumes[i].alpha = 0.1f;
 			}
-			if (flag)
+			if (clicked)
 			{
 				if (this.musicVolumes[i].boundingBox().Contains(v))
 				{
@@ -1154,9 +1154,9 @@ public class Options : FContainer
 	{
 		// Stars drift left very slowly. The speed is scaled by each star's own multiplier, the
 		// global modspeed and the frame time.
-		float num = -0.0001f;
-		float num2 = num;
-		int num3 = 0;
+		float driftSpeed = -0.0001f;
+		float num2 = driftSpeed;
+		int goneCount = 0;
 		List<BGStar> list = null;
 		for (int i = 0; i < this.stars.Count; i++)
 		{
@@ -1170,12 +1170,12 @@ public class Options : FContainer
 					list = new List<BGStar>();
 				}
 				list.Add(this.stars[i]);
-				num3++;
+				goneCount++;
 			}
 		}
-		if (num3 > 0)
+		if (goneCount > 0)
 		{
-			for (int j = 0; j < num3; j++)
+			for (int j = 0; j < goneCount; j++)
 			{
 				BGStar bGStar = new BGStar();
 				bGStar.setupRandomStar();

@@ -120,8 +120,8 @@ public class Territory : FContainer
 	/// </summary>
 	public bool isVectorWithinDistance(Vector2 v)
 	{
-		float num = Vector2.Distance(new Vector2(x, y), v);
-		if (num <= width / 2f)
+		float distance = Vector2.Distance(new Vector2(x, y), v);
+		if (distance <= width / 2f)
 		{
 			return true;
 		}
@@ -141,8 +141,8 @@ public class Territory : FContainer
 	public void updateTerritoryByVector(Vector2 v, STUIGrid map)
 	{
 		float axyD = Vector2.Distance(v, GetPosition());
-		float num = Vector2.Distance(v, GetPosition());
-		if (num > width / 2f + map.width / 2f)
+		float distance = Vector2.Distance(v, GetPosition());
+		if (distance > width / 2f + map.width / 2f)
 		{
 			isVisible = false;
 		}
@@ -164,13 +164,13 @@ public class Territory : FContainer
 		{
 			// Overshoot past the left limit as a percentage of width, plus one unit: width 200 and
 			// overshoot 49 give 50 / 2 = 25, so 0.75 of the sprite stays.
-			float num6 = Mathf.Abs(v.x - map.width / 2f + width / 2f - x) + 1f;
-			float num7 = num6 / (width / 100f);
-			float num8 = 1f - num7 * 0.01f;
+			float overshoot = Mathf.Abs(v.x - map.width / 2f + width / 2f - x) + 1f;
+			float overshootPercent = overshoot / (width / 100f);
+			float remaining = 1f - overshootPercent * 0.01f;
 			sprite.wipeLeftAmount = 1f;
-			if (num8 > 0f)
+			if (remaining > 0f)
 			{
-				sprite.wipeRightAmount = num8;
+				sprite.wipeRightAmount = remaining;
 			}
 			else
 			{
@@ -179,12 +179,12 @@ public class Territory : FContainer
 		}
 		else if (x > v.x + map.width / 2f - width / 2f)
 		{
-			float num9 = Mathf.Abs(v.x + map.width / 2f - width / 2f - x) + 1f;
-			float num10 = num9 / (width / 100f);
-			float num11 = 1f - num10 * 0.01f;
-			if (num11 > 0f)
+			float overshoot = Mathf.Abs(v.x + map.width / 2f - width / 2f - x) + 1f;
+			float overshootPercent = overshoot / (width / 100f);
+			float remaining = 1f - overshootPercent * 0.01f;
+			if (remaining > 0f)
 			{
-				sprite.wipeLeftAmount = num11;
+				sprite.wipeLeftAmount = remaining;
 			}
 			else
 			{
@@ -194,29 +194,29 @@ public class Territory : FContainer
 		// Top edge works the same way on height.
 		if (y <= v.y - map.height / 2f + height / 2f)
 		{
-			float num12 = Mathf.Abs(v.y - map.height / 2f + height / 2f - y) + 1f;
-			float num13 = num12 / (height / 100f);
-			float num14 = 1f - num13 * 0.01f;
-			if (num14 > 0f)
+			float overshoot = Mathf.Abs(v.y - map.height / 2f + height / 2f - y) + 1f;
+			float overshootPercent = overshoot / (height / 100f);
+			float remaining = 1f - overshootPercent * 0.01f;
+			if (remaining > 0f)
 			{
-				sprite.wipeTopAmount = num14;
+				sprite.wipeTopAmount = remaining;
 			}
 			else
 			{
 				sprite.wipeTopAmount = 0f;
 			}
 		}
-		float num15 = v.y + map.height / 2f;
+		float viewTop = v.y + map.height / 2f;
 		// Bottom clipping starts when the sprite's top edge reaches the view's top edge. Values
 		// outside 0 to 1 fully wipe it.
-		if (y + height / 2f >= num15)
+		if (y + height / 2f >= viewTop)
 		{
-			float num16 = Mathf.Abs(v.y + map.height / 2f - height / 2f - y) + 1f;
-			float num17 = num16 / (height / 100f);
-			float num18 = 1f - num17 * 0.01f;
-			if (num18 > 0f && num18 < 1f)
+			float overshoot = Mathf.Abs(v.y + map.height / 2f - height / 2f - y) + 1f;
+			float overshootPercent = overshoot / (height / 100f);
+			float remaining = 1f - overshootPercent * 0.01f;
+			if (remaining > 0f && remaining < 1f)
 			{
-				sprite.wipeBottomAmount = num18;
+				sprite.wipeBottomAmount = remaining;
 			}
 			else
 			{
