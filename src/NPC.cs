@@ -650,10 +650,9 @@ public class NPC : Crewmen
 			'='
 		});
 		string keptStock = string.Empty;
-		string[] entries = stockEntries;
-		for (int i = 0; i < entries.Length; i++)
+		for (int i = 0; i < stockEntries.Length; i++)
 		{
-			string entry = entries[i];
+			string entry = stockEntries[i];
 			int roll = UnityEngine.Random.Range(0, 100);
 			if (roll > 50)
 			{
@@ -684,10 +683,9 @@ public class NPC : Crewmen
 			'='
 		});
 		List<Crewmen> list = new List<Crewmen>();
-		string[] entries = stockEntries;
-		for (int i = 0; i < entries.Length; i++)
+		for (int i = 0; i < stockEntries.Length; i++)
 		{
-			string str = entries[i];
+			string str = stockEntries[i];
 			Crewmen item = CrewGenerator.createRandomHireableCrewmen(str);
 			if (item != null)
 			{
@@ -705,10 +703,9 @@ public class NPC : Crewmen
 			'='
 		});
 		List<Ship> list = new List<Ship>();
-		string[] entries = stockEntries;
-		for (int i = 0; i < entries.Length; i++)
+		for (int i = 0; i < stockEntries.Length; i++)
 		{
-			string str = entries[i];
+			string str = stockEntries[i];
 			Ship item = ShipGenerator.generateShipByString(str);
 			if (item != null)
 			{
@@ -728,10 +725,9 @@ public class NPC : Crewmen
 			'='
 		});
 		List<CRInventoryItem> list = new List<CRInventoryItem>();
-		string[] entries = stockEntries;
-		for (int i = 0; i < entries.Length; i++)
+		for (int i = 0; i < stockEntries.Length; i++)
 		{
-			string str = entries[i];
+			string str = stockEntries[i];
 			if (str != null && str != string.Empty && str != " ")
 			{
 				CRInventoryItem cRInventoryItem = MasterItemGenerator.GenerateInventoryItemByString(str);

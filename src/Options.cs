@@ -1155,12 +1155,11 @@ public class Options : FContainer
 		// Stars drift left very slowly. The speed is scaled by each star's own multiplier, the
 		// global modspeed and the frame time.
 		float driftSpeed = -0.0001f;
-		float num2 = driftSpeed;
 		int goneCount = 0;
 		List<BGStar> list = null;
 		for (int i = 0; i < this.stars.Count; i++)
 		{
-			this.stars[i].x += num2 * this.stars[i].multiplayerSpeed * SettingsManager.modspeed * Time.deltaTime;
+			this.stars[i].x += driftSpeed * this.stars[i].multiplayerSpeed * SettingsManager.modspeed * Time.deltaTime;
 			// A star counts as gone once fully past the left edge. One replacement is spawned just
 			// beyond the right edge for each.
 			if (this.stars[i].x < -Futile.screen.halfWidth - this.stars[i].width / 2f)

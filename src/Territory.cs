@@ -140,7 +140,6 @@ public class Territory : FContainer
 	/// </summary>
 	public void updateTerritoryByVector(Vector2 v, STUIGrid map)
 	{
-		float axyD = Vector2.Distance(v, GetPosition());
 		float distance = Vector2.Distance(v, GetPosition());
 		if (distance > width / 2f + map.width / 2f)
 		{
@@ -150,10 +149,6 @@ public class Territory : FContainer
 		{
 			isVisible = true;
 		}
-		float num2 = v.x;
-		float num3 = map.width / 2f + width / 2f;
-		float num4 = v.y;
-		float num5 = map.height / 2f + height / 2f;
 		// Every wipe is reset to full each call, so only the edges crossed this frame stay
 		// clipped.
 		sprite.wipeLeftAmount = 1f;
