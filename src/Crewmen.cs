@@ -303,9 +303,9 @@ public class Crewmen : CRactor
 
 	public void EquipResponse()
 	{
-		int num = UnityEngine.Random.Range(0, 100);
+		int roll = UnityEngine.Random.Range(0, 100);
 		// Hits only on 5 or 6, a 2 in 100 chance.
-		if ((num == 5 || num == 6) && responsesEquipped != null && responsesEquipped.Count > 0)
+		if ((roll == 5 || roll == 6) && responsesEquipped != null && responsesEquipped.Count > 0)
 		{
 			newMessage(responsesEquipped[UnityEngine.Random.Range(0, responsesEquipped.Count)]);
 		}
@@ -694,7 +694,7 @@ public class Crewmen : CRactor
 	{
 		// This stays 9999 unless some skill levelled up this call; a level-up replaces it with a
 		// roll from 0 to 999.
-		int num = 9999;
+		int inspireRoll = 9999;
 		if (engEXP >= engineeringLevel + 1)
 		{
 			engEXP = 0f;
@@ -709,7 +709,7 @@ public class Crewmen : CRactor
 			AddChild(textFX);
 			SpecialFX.runTextEffect(textFX);
 			CalculateRank();
-			num = UnityEngine.Random.Range(0, 1000);
+			inspireRoll = UnityEngine.Random.Range(0, 1000);
 			// A level-up while manning a station re-applies the station modifier, so the new level
 			// takes effect without leaving the station.
 			if (inUse)
@@ -735,7 +735,7 @@ public class Crewmen : CRactor
 			AddChild(textFX2);
 			SpecialFX.runTextEffect(textFX2);
 			CalculateRank();
-			num = UnityEngine.Random.Range(0, 1000);
+			inspireRoll = UnityEngine.Random.Range(0, 1000);
 			if (inUse)
 			{
 				Stations stationById2 = ShipManager.getShipByIndex(currentShip).GetStationById(itemToUse);
@@ -759,7 +759,7 @@ public class Crewmen : CRactor
 			AddChild(textFX3);
 			SpecialFX.runTextEffect(textFX3);
 			CalculateRank();
-			num = UnityEngine.Random.Range(0, 1000);
+			inspireRoll = UnityEngine.Random.Range(0, 1000);
 			CRSoundManager.playSoundEffect("levelup1");
 			CRSoundManager.playSoundEffect("levelup2");
 			if (inUse)
@@ -782,7 +782,7 @@ public class Crewmen : CRactor
 			AddChild(textFX4);
 			SpecialFX.runTextEffect(textFX4);
 			CalculateRank();
-			num = UnityEngine.Random.Range(0, 1000);
+			inspireRoll = UnityEngine.Random.Range(0, 1000);
 			if (inUse)
 			{
 				Stations stationById4 = ShipManager.getShipByIndex(currentShip).GetStationById(itemToUse);
@@ -806,9 +806,9 @@ public class Crewmen : CRactor
 			AddChild(textFX5);
 			SpecialFX.runTextEffect(textFX5);
 			CalculateRank();
-			num = UnityEngine.Random.Range(0, 1000);
+			inspireRoll = UnityEngine.Random.Range(0, 1000);
 		}
-		if (num == 1986)
+		if (inspireRoll == 1986)
 		{
 			addTrait(new Trait_inspires());
 		}
@@ -820,22 +820,22 @@ public class Crewmen : CRactor
 	/// </summary>
 	public void usingAStationGetExp(Stations station, bool inspired)
 	{
-		int num = 1;
+		int expDivisor = 1;
 		if (CrewmenManager.onPlanet && PUFastForward.FastForward())
 		{
-			num = 2;
+			expDivisor = 2;
 		}
 		if (!PauseManager.tacticalPause)
 		{
 			// Combat without victory overrides the inspired bonus rather than adding to it.
-			float num2 = 0f;
+			float bonusRate = 0f;
 			if (inspired)
 			{
-				num2 = 0.001f;
+				bonusRate = 0.001f;
 			}
 			if (CombatManager.inCombat && !EnemyShipManager.HasVictory())
 			{
-				num2 = 0.002f;
+				bonusRate = 0.002f;
 			}
 			// Levelling can be disabled per crewman. The return sits after the bonus setup, but no
 			// experience is added in that case.
@@ -853,15 +853,15 @@ public class Crewmen : CRactor
 					// modifiers and a 0.016 s frame: 0.02 * 0.016 = 0.00032 per frame, so level 0
 					// to 1 takes about 50 s of use. takeTempEXPmod zeroes the modifier, so it
 					// counts for one frame only.
-					engEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
+					engEXP += (0.02f + bonusRate + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / expDivisor;
 				}
 				else if (station.isTactical)
 				{
-					tactEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
+					tactEXP += (0.02f + bonusRate + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / expDivisor;
 					if (CombatManager.inCombat && EnemyShipManager.HasVictory() && tactEXP % 2f == 0f)
 					{
-						int num3 = UnityEngine.Random.Range(0, 1000);
-						if (num3 == 7)
+						int tacticianRoll = UnityEngine.Random.Range(0, 1000);
+						if (tacticianRoll == 7)
 						{
 							addTrait(new Trait_Tactician());
 						}
@@ -869,16 +869,16 @@ public class Crewmen : CRactor
 				}
 				else if (station.isScanner)
 				{
-					scanEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
+					scanEXP += (0.02f + bonusRate + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / expDivisor;
 				}
 				else if (station.isNavigation)
 				{
-					navEXP += (0.02f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
+					navEXP += (0.02f + bonusRate + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / expDivisor;
 				}
 			}
 			else
 			{
-				repEXP += (0.05f + num2 + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / num;
+				repEXP += (0.05f + bonusRate + traits.getEXPmodifier() + takeTempEXPmod() * 0.1f * SettingsManager.modspeed) * Time.deltaTime / expDivisor;
 			}
 		}
 	}
@@ -943,10 +943,10 @@ public class Crewmen : CRactor
 	{
 		if (!PauseManager.tacticalPause)
 		{
-			bool flag = isAttacking;
-			if (guard && !flag && getGun() != null && !getGun().requiresPunchAnimation)
+			bool attacking = isAttacking;
+			if (guard && !attacking && getGun() != null && !getGun().requiresPunchAnimation)
 			{
-				flag = true;
+				attacking = true;
 				if (!getGun().isVisible)
 				{
 					getGun().isVisible = true;
@@ -982,7 +982,7 @@ public class Crewmen : CRactor
 						}
 						if (xspeed != 0f && onGround)
 						{
-							if (!flag || getGun() == null || getGun().requiresPunchAnimation)
+							if (!attacking || getGun() == null || getGun().requiresPunchAnimation)
 							{
 								if (!isSingleSprite && head.y != 0f)
 								{
@@ -1028,7 +1028,7 @@ public class Crewmen : CRactor
 							jumpAnim();
 							currentAnimation = 2;
 						}
-						if (currentAnimation == 1 && !flag)
+						if (currentAnimation == 1 && !attacking)
 						{
 							if (Mathf.Abs(knockX / 2f) > Mathf.Abs(xspeed))
 							{
@@ -1040,7 +1040,7 @@ public class Crewmen : CRactor
 								standanim();
 							}
 						}
-						else if (xspeed == 0f && onGround && !flag && currentAnimation != 1)
+						else if (xspeed == 0f && onGround && !attacking && currentAnimation != 1)
 						{
 							if (Mathf.Abs(knockX / 2f) > Mathf.Abs(xspeed))
 							{
@@ -1053,7 +1053,7 @@ public class Crewmen : CRactor
 								currentAnimation = 1;
 							}
 						}
-						else if (xspeed == 0f && onGround && flag)
+						else if (xspeed == 0f && onGround && attacking)
 						{
 							if (head != null && head.y != 0f)
 							{
@@ -1480,13 +1480,13 @@ public class Crewmen : CRactor
 	/// </summary>
 	private Vector2 IntermediatePoint(Vector2 p0, Vector2 p1, float t)
 	{
-		Vector2 vector = p1 - p0;
-		float magnitude = vector.magnitude;
+		Vector2 offset = p1 - p0;
+		float magnitude = offset.magnitude;
 		if (magnitude == 0f)
 		{
 			return p0;
 		}
-		Vector2 normalized = vector / magnitude;
+		Vector2 normalized = offset / magnitude;
 		return p0 + normalized * (magnitude * t);
 	}
 
@@ -1621,11 +1621,11 @@ public class Crewmen : CRactor
 				if (commentaryCounter <= 0f)
 				{
 					commentaryCounter = 30f;
-					int num = UnityEngine.Random.Range(0, 100);
-					if (num == 50)
+					int roll = UnityEngine.Random.Range(0, 100);
+					if (roll == 50)
 					{
-						num = UnityEngine.Random.Range(0, responsesRandom.Count);
-						newMessage(responsesRandom[num]);
+						roll = UnityEngine.Random.Range(0, responsesRandom.Count);
+						newMessage(responsesRandom[roll]);
 					}
 				}
 				else
@@ -1800,11 +1800,11 @@ public class Crewmen : CRactor
 							BlueMyself();
 						}
 						// Values 96 to 99 give a 4% chance of a hurt remark outside combat.
-						int num2 = UnityEngine.Random.Range(0, 100);
-						if (num2 > 95 && !CombatManager.inCombat && reponsesHurt.Count > 0)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll > 95 && !CombatManager.inCombat && reponsesHurt.Count > 0)
 						{
-							num2 = UnityEngine.Random.Range(0, reponsesHurt.Count);
-							newMessage(reponsesHurt[num2]);
+							roll = UnityEngine.Random.Range(0, reponsesHurt.Count);
+							newMessage(reponsesHurt[roll]);
 						}
 					}
 				}

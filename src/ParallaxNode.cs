@@ -170,13 +170,13 @@ public class ParallaxNode : FContainer
 			{
 				this.counter = UnityEngine.Random.Range(this.minTime, this.maxTime);
 				// Range(0,5) gives 0..4, so suffixes are 1..5; the clamp never triggers.
-				int num = UnityEngine.Random.Range(0, 5);
-				num++;
-				if (num > 5)
+				int variant = UnityEngine.Random.Range(0, 5);
+				variant++;
+				if (variant > 5)
 				{
-					num = 5;
+					variant = 5;
 				}
-				FSprite fSprite = new FSprite(this.loadString + num);
+				FSprite fSprite = new FSprite(this.loadString + variant);
 				if (this.rainx)
 				{
 					fSprite.y = UnityEngine.Random.Range(-Futile.screen.height / 2f, Futile.screen.height / 2f);
@@ -243,19 +243,19 @@ public class ParallaxNode : FContainer
 	/// </summary>
 	public void moveWithPlayer(Vector2 player, float mapwidth)
 	{
-		float num = -Futile.screen.halfWidth + this.sprite.width / 2f;
-		float num2 = num;
-		float num3 = (this.sprite.width - Futile.screen.width) / 100f;
-		float num4 = mapwidth / 100f;
-		float num5 = player.x / num4;
-		num2 -= num5 * num3;
-		if (num2 > -Futile.screen.halfWidth + this.sprite.width / 2f)
+		float leftAlignedX = -Futile.screen.halfWidth + this.sprite.width / 2f;
+		float newX = leftAlignedX;
+		float pixelsPerPercent = (this.sprite.width - Futile.screen.width) / 100f;
+		float mapUnitsPerPercent = mapwidth / 100f;
+		float playerPercent = player.x / mapUnitsPerPercent;
+		newX -= playerPercent * pixelsPerPercent;
+		if (newX > -Futile.screen.halfWidth + this.sprite.width / 2f)
 		{
-			num2 = -Futile.screen.halfWidth + this.sprite.width / 2f;
+			newX = -Futile.screen.halfWidth + this.sprite.width / 2f;
 		}
-		if (this.x != num2)
+		if (this.x != newX)
 		{
-			this.x = num2;
+			this.x = newX;
 		}
 	}
 

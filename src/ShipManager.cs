@@ -483,12 +483,12 @@ public class ShipManager : FNode
 		{
 			if (this.ships[shipIndex].shields <= 1f && damage > 1f)
 			{
-				// num is the percentage of armour lost. Sparks appear only when a roll from 0 to
-				// 99 exceeds it. For example, with 100 original armour and 40 left, num is 60 and
+				// armorLostPercent is the percentage of armour lost. Sparks appear only when a roll from 0 to
+				// 99 exceeds it. For example, with 100 original armour and 40 left, armorLostPercent is 60 and
 				// sparks show about 39% of the time. The spark count is the damage rounded up.
-				float num = 100f - 100f / this.ships[shipIndex].armorOrig * this.ships[shipIndex].armor;
-				int num2 = UnityEngine.Random.Range(0, 100);
-				if (num2 > num)
+				float armorLostPercent = 100f - 100f / this.ships[shipIndex].armorOrig * this.ships[shipIndex].armor;
+				int roll = UnityEngine.Random.Range(0, 100);
+				if (roll > armorLostPercent)
 				{
 					for (int j = 0; j < Mathf.Ceil(damage); j++)
 					{
@@ -500,15 +500,15 @@ public class ShipManager : FNode
 		}
 		// The incoming damage is saved here, before effects run, so it can later decide between an
 		// explosion and a shield ripple.
-		float num3 = damage;
+		float incomingDamage = damage;
 		if (gun.hasCondition)
 		{
 			this.passConditionToShip(this.ships[shipIndex], gun.condition);
 		}
-		// vector is in map space and is used for room lookup. vector2 is in ship space and is used
+		// mapHitPoint is in map space and is used for room lookup. shipHitPoint is in ship space and is used
 		// for placing effects.
-		Vector2 vector = this.ships[shipIndex].map.OtherToLocal(bullet.container, bullet.GetPosition());
-		Vector2 vector2 = this.ships[shipIndex].OtherToLocal(bullet.container, bullet.GetPosition());
+		Vector2 mapHitPoint = this.ships[shipIndex].map.OtherToLocal(bullet.container, bullet.GetPosition());
+		Vector2 shipHitPoint = this.ships[shipIndex].OtherToLocal(bullet.container, bullet.GetPosition());
 		// On a roll above 50, when the shields do not exceed the bullet's damage, the hit counts
 		// as armour: the text reads "arm" and rooms may be damaged. Otherwise the text reads
 		// "shld".
@@ -517,15 +517,15 @@ public class ShipManager : FNode
 			if (ShipManager.getCurrentlyVisibleShip() == this.ships[shipIndex])
 			{
 				TextFX textFX = new TextFX("-" + damage.ToString() + "arm", new Vector2(bullet.x, bullet.y), Color.red);
-				textFX.x = vector2.x;
-				textFX.y = vector2.y;
+				textFX.x = shipHitPoint.x;
+				textFX.y = shipHitPoint.y;
 				this.ships[shipIndex].AddChild(textFX);
 				SpecialFX.runTextEffect(textFX);
 			}
 			CRShipRoom cRShipRoom = null;
 			for (int k = 0; k < this.ships[shipIndex].getAllRooms().Count; k++)
 			{
-				if (this.ships[shipIndex].getAllRooms()[k].boundingBox().Contains(vector))
+				if (this.ships[shipIndex].getAllRooms()[k].boundingBox().Contains(mapHitPoint))
 				{
 					cRShipRoom = this.ships[shipIndex].getAllRooms()[k];
 					break;
@@ -543,12 +543,12 @@ public class ShipManager : FNode
 		}
 		else
 		{
-			vector = this.ships[shipIndex].getRandomObstacleSpot();
+			mapHitPoint = this.ships[shipIndex].getRandomObstacleSpot();
 			if (ShipManager.getCurrentlyVisibleShip() == this.ships[shipIndex])
 			{
 				TextFX textFX2 = new TextFX("-" + damage.ToString() + " shld", new Vector2(bullet.x, bullet.y), Color.red);
-				textFX2.x = vector2.x;
-				textFX2.y = vector2.y;
+				textFX2.x = shipHitPoint.x;
+				textFX2.y = shipHitPoint.y;
 				this.ships[shipIndex].AddChild(textFX2);
 				SpecialFX.runTextEffect(textFX2);
 			}
@@ -556,15 +556,15 @@ public class ShipManager : FNode
 		if (ShipManager.getCurrentlyVisibleShip() == this.ships[shipIndex])
 		{
 			gun.effect.reset();
-			gun.effect.x = vector2.x;
-			gun.effect.y = vector2.y;
+			gun.effect.x = shipHitPoint.x;
+			gun.effect.y = shipHitPoint.y;
 			this.ships[shipIndex].AddChild(gun.effect);
 			SpecialFX.runSpecialEffect(gun.effect);
 			// An explosion plays when the remaining shields are at most the damage. Otherwise the
 			// shield sprite is shown at half alpha and a ripple plays at the impact point.
-			if (this.ships[shipIndex].shields <= num3)
+			if (this.ships[shipIndex].shields <= incomingDamage)
 			{
-				SpecialFX.generateExplosions(vector2, this.ships[shipIndex], gun.attackpower / 2f, 20f);
+				SpecialFX.generateExplosions(shipHitPoint, this.ships[shipIndex], gun.attackpower / 2f, 20f);
 			}
 			else
 			{
@@ -735,11 +735,11 @@ public class ShipManager : FNode
 				}
 				// With no oxygen left, health drops by (100 − room %) × 0.0002 every frame, not
 				// scaled by time. For example, an empty room costs 0.02 health per frame.
-				float num = (100f - ShipManager.getShipByIndex(crewman.getCurrentShipIndex()).getSpecificRoom(crewman.roomNumber()).getOxygenPercent()) * 0.0002f;
-				TextFX textFX = new TextFX("-" + num.ToString(), Vector2.zero, Color.red);
+				float oxygenDamage = (100f - ShipManager.getShipByIndex(crewman.getCurrentShipIndex()).getSpecificRoom(crewman.roomNumber()).getOxygenPercent()) * 0.0002f;
+				TextFX textFX = new TextFX("-" + oxygenDamage.ToString(), Vector2.zero, Color.red);
 				crewman.AddChild(textFX);
 				SpecialFX.runTextEffect(textFX);
-				crewman.setHealth(crewman.getHealth() - num);
+				crewman.setHealth(crewman.getHealth() - oxygenDamage);
 				crewman.pingHealth();
 			}
 		}
@@ -754,17 +754,17 @@ public class ShipManager : FNode
 	{
 		if (ship.shields < ship.shieldOrig && ship.currentEnergy > 0)
 		{
-			// num is the whole-number part of shields. A fractional part of 0.99 or more flashes
+			// wholeShields is the whole-number part of shields. A fractional part of 0.99 or more flashes
 			// +1 on the HUD, roughly once per point regained.
-			float num = Mathf.Floor(ship.shields);
+			float wholeShields = Mathf.Floor(ship.shields);
 			// Regeneration scales with current energy: 0.0007 per energy unit per second at
 			// modspeed 1. Shields are capped at their original value.
-			float num2 = ship.currentEnergy * 0.0007f;
-			if (Mathf.Abs(ship.shields - num) >= 0.99f && ship == ShipManager.getCurrentlyVisibleShip())
+			float regenRate = ship.currentEnergy * 0.0007f;
+			if (Mathf.Abs(ship.shields - wholeShields) >= 0.99f && ship == ShipManager.getCurrentlyVisibleShip())
 			{
 				UIManager.GetInstance().GetMain().FlashAmountOnShields(1);
 			}
-			ship.shields += num2 * SettingsManager.modspeed * Time.deltaTime;
+			ship.shields += regenRate * SettingsManager.modspeed * Time.deltaTime;
 			if (ship.shields > ship.shieldOrig)
 			{
 				ship.shields = ship.shieldOrig;
@@ -823,7 +823,7 @@ public class ShipManager : FNode
 		ship.tactAMT = 0f;
 		ship.stationDamaged = false;
 		List<Stations> cleanstations = null;
-		int num = 0;
+		int poweredCost = 0;
 		for (int i = 0; i < ship.getAllStations().Count; i++)
 		{
 			Stations stations = ship.getAllStations()[i];
@@ -850,7 +850,7 @@ public class ShipManager : FNode
 			}
 			if (stations.inUse && stations.isPowered())
 			{
-				num += stations.powerCost;
+				poweredCost += stations.powerCost;
 			}
 			// The value 99 means that no station is selected.
 			if (ship.currentSelectedStation == i && !ship.getAllStations()[i].isSelected)
@@ -978,21 +978,21 @@ public class ShipManager : FNode
 		// If stations in use need more than the ship's energy, they are kept in list order until
 		// the budget runs out and the rest are powered down. For example, with energy 5 and costs
 		// 3, 3 and 2, the second station is shut down and the third stays on.
-		if (num > ship.systemEnergy)
+		if (poweredCost > ship.systemEnergy)
 		{
-			int num2 = 0;
+			int budgetUsed = 0;
 			for (int j = 0; j < ship.getAllStations().Count; j++)
 			{
 				Stations stations2 = ship.getAllStations()[j];
 				if (stations2.inUse && stations2.isPowered())
 				{
-					if (stations2.powerCost + num2 > ship.systemEnergy)
+					if (stations2.powerCost + budgetUsed > ship.systemEnergy)
 					{
 						stations2.powerDown();
 					}
 					else
 					{
-						num2 += stations2.powerCost;
+						budgetUsed += stations2.powerCost;
 					}
 				}
 			}
@@ -1112,9 +1112,9 @@ public class ShipManager : FNode
 		}
 		if (ship.EMP)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
+			int roll = UnityEngine.Random.Range(0, 100);
 			// The EMP sparks show on rolls of 50 or 99, about 2% of frames.
-			if (num == 50 || num == 99)
+			if (roll == 50 || roll == 99)
 			{
 				FXObject fXObject = new FXObject();
 				fXObject.CallElectricEffect();
@@ -1150,8 +1150,8 @@ public class ShipManager : FNode
 				{
 					Vector2 position = new Vector2(fire.x, fire.y);
 					// A roll of 6 to 9 spreads 16 units right, and 0 to 5 spreads left.
-					int num = UnityEngine.Random.Range(0, 10);
-					if (num > 5)
+					int roll = UnityEngine.Random.Range(0, 10);
+					if (roll > 5)
 					{
 						position.x += 16f;
 					}
@@ -1159,19 +1159,19 @@ public class ShipManager : FNode
 					{
 						position.x -= 16f;
 					}
-					bool flag = false;
+					bool canSpread = false;
 					List<TMXTile> tiles = ship.background.tiles;
 					for (int i = 0; i < tiles.Count; i++)
 					{
 						if (tiles[i].boundingBox().Contains(position))
 						{
-							flag = true;
+							canSpread = true;
 							// Setting i to 1000 ends the tile search at the first tile that
 							// contains the spot.
 							i = 1000;
 						}
 					}
-					if (flag)
+					if (canSpread)
 					{
 						// A fire cannot spread onto a spot that already has a fire, or into a door
 						// that is being held open.
@@ -1179,20 +1179,20 @@ public class ShipManager : FNode
 						{
 							if (fires[j] != fire && fires[j].boundingBox().Contains(position))
 							{
-								flag = false;
+								canSpread = false;
 							}
 						}
-						if (flag && ship.getDoors() != null && ship.getDoors().Count > 0)
+						if (canSpread && ship.getDoors() != null && ship.getDoors().Count > 0)
 						{
 							foreach (ShipDoor door in ship.getDoors())
 							{
 								if (door.boundingBox().Contains(position) && door.keepOpen())
 								{
-									flag = false;
+									canSpread = false;
 								}
 							}
 						}
-						if (flag)
+						if (canSpread)
 						{
 							ShipFire shipFire = new ShipFire();
 							shipFire.x = position.x;
