@@ -247,15 +247,15 @@ public class Ship : CRobject
 	/// </summary>
 	public int CalculatePowerUsed()
 	{
-		int num = 0;
+		int powerUsed = 0;
 		foreach (Stations current in this.stations)
 		{
 			if (!current.isDamaged() && current.isPowered() && current.inUse)
 			{
-				num += current.powerCost;
+				powerUsed += current.powerCost;
 			}
 		}
-		return num;
+		return powerUsed;
 	}
 
 	public void removeAlert()
@@ -277,11 +277,11 @@ public class Ship : CRobject
 		{
 			return 0f;
 		}
-		float num = this.topSpeed / 10f * this.engineEnergy;
-		num += this.navAMT * 0.001f;
-		if (num - this.navNeg > 0f)
+		float speed = this.topSpeed / 10f * this.engineEnergy;
+		speed += this.navAMT * 0.001f;
+		if (speed - this.navNeg > 0f)
 		{
-			return num - this.navNeg;
+			return speed - this.navNeg;
 		}
 		return 0f;
 	}
@@ -293,7 +293,7 @@ public class Ship : CRobject
 		list.Add("Shields: " + this.shields);
 		list.Add("Armor: " + this.armor);
 		list.Add("speed: " + (this.topSpeed - 0.1f));
-		int num = 0;
+		int gunCount = 0;
 		if (this.guns != null)
 		{
 			// Assumes the guns array has 6 entries, as created in actuallyGenerateTheShip and
@@ -302,11 +302,11 @@ public class Ship : CRobject
 			{
 				if (this.guns[i] != null)
 				{
-					num++;
+					gunCount++;
 				}
 			}
 		}
-		list.Add("Guns: " + num);
+		list.Add("Guns: " + gunCount);
 		return list;
 	}
 
@@ -371,8 +371,8 @@ public class Ship : CRobject
 		{
 			if (room.boundingBox().Contains(current.GetPosition()))
 			{
-				int num = UnityEngine.Random.Range(0, 100);
-				if (num < 90)
+				int roll = UnityEngine.Random.Range(0, 100);
+				if (roll < 90)
 				{
 					current.damageStation();
 				}
@@ -422,14 +422,14 @@ public class Ship : CRobject
 		}
 		// Trail length follows ceil(amt); it grows or shrinks by at most one sprite per 0.5
 		// countdown, so changes are gradual.
-		int num = (int)Mathf.Ceil(amt);
-		if (num != this.trail.Count)
+		int trailLength = (int)Mathf.Ceil(amt);
+		if (trailLength != this.trail.Count)
 		{
 			this.trailcounter -= 0.1f * SettingsManager.modspeed * Time.deltaTime;
 			if (this.trailcounter <= 0f)
 			{
 				this.trailcounter = 0.5f;
-				if (num > this.trail.Count)
+				if (trailLength > this.trail.Count)
 				{
 					CRobject cRobject = new CRobject();
 					cRobject.setSprite(this.getSpriteString());
@@ -440,7 +440,7 @@ public class Ship : CRobject
 					cRobject.sortZ = 0f;
 					this.trail.Add(cRobject);
 				}
-				else if (num < this.trail.Count)
+				else if (trailLength < this.trail.Count)
 				{
 					this.trail[0].RemoveAllChildren();
 					this.trail[0].RemoveFromContainer();
@@ -564,11 +564,11 @@ public class Ship : CRobject
 			{
 				if (this.stations[i].boundingBox().Contains(fireLoc))
 				{
-					int num = UnityEngine.Random.Range(0, 100);
+					int roll = UnityEngine.Random.Range(0, 100);
 					// Longer-burning fires are likelier to damage a station; once activetime
 					// reaches 99 damage is certain. Only the first undamaged station under the
 					// fire is checked.
-					if (num + fire.activetime > 99f)
+					if (roll + fire.activetime > 99f)
 					{
 						this.stations[i].damageStation();
 						FXObject fXObject = new FXObject();
@@ -593,15 +593,15 @@ public class Ship : CRobject
 		List<Vector2> list = new List<Vector2>();
 		for (int i = 0; i < tiles.Count; i++)
 		{
-			Vector2 vector = new Vector2(tiles[i].x, tiles[i].y);
+			Vector2 tileSpot = new Vector2(tiles[i].x, tiles[i].y);
 			// desiredPos is the tile 16 units below, one tile down; fire may only start on a tile
 			// resting on an obstacle tile and not in a doorway.
-			Vector2 desiredPos = new Vector2(vector.x, vector.y - 16f);
-			bool flag = false;
-			if (room.boundingBox().Contains(vector))
+			Vector2 desiredPos = new Vector2(tileSpot.x, tileSpot.y - 16f);
+			bool canBurn = false;
+			if (room.boundingBox().Contains(tileSpot))
 			{
-				flag = true;
-				if (flag)
+				canBurn = true;
+				if (canBurn)
 				{
 					for (int j = 0; j < this.fires.Count; j++)
 					{
@@ -609,37 +609,37 @@ public class Ship : CRobject
 						// a real overlap check.
 						if (j != i)
 						{
-							if (this.fires[j].boundingBox().Contains(vector))
+							if (this.fires[j].boundingBox().Contains(tileSpot))
 							{
-								flag = false;
+								canBurn = false;
 							}
 						}
 					}
 				}
 			}
-			if (flag && this.doors != null && this.doors.Count > 0)
+			if (canBurn && this.doors != null && this.doors.Count > 0)
 			{
 				foreach (ShipDoor current in this.doors)
 				{
 					if (current.boundingBox().Contains(desiredPos))
 					{
-						flag = false;
+						canBurn = false;
 					}
 				}
 			}
-			if (flag)
+			if (canBurn)
 			{
-				flag = false;
+				canBurn = false;
 				foreach (TMXTile current2 in tiles2)
 				{
-					if (!flag && current2.boundingBox().Contains(desiredPos))
+					if (!canBurn && current2.boundingBox().Contains(desiredPos))
 					{
-						flag = true;
+						canBurn = true;
 					}
 				}
-				if (flag)
+				if (canBurn)
 				{
-					list.Add(vector);
+					list.Add(tileSpot);
 				}
 			}
 		}
@@ -648,16 +648,16 @@ public class Ship : CRobject
 			int count = this.fires.Count;
 			CRSoundManager.playSoundEffect("hullleak");
 			int index = UnityEngine.Random.Range(0, list.Count);
-			Vector2 vector2 = list[index];
+			Vector2 fireSpot = list[index];
 			FXObject fXObject = new FXObject();
 			fXObject.callSmallMissleExplodeSPACE();
-			fXObject.x = vector2.x;
-			fXObject.y = vector2.y;
+			fXObject.x = fireSpot.x;
+			fXObject.y = fireSpot.y;
 			this.map.AddChild(fXObject);
 			SpecialFX.runSpecialEffect(fXObject);
 			ShipFire shipFire = new ShipFire();
-			shipFire.x = vector2.x;
-			shipFire.y = vector2.y;
+			shipFire.x = fireSpot.x;
+			shipFire.y = fireSpot.y;
 			this.map.AddChild(shipFire);
 			shipFire.sortZ = 4f;
 			this.fires.Add(shipFire);
@@ -686,23 +686,23 @@ public class Ship : CRobject
 		List<Vector2> list = new List<Vector2>();
 		for (int i = 0; i < tiles.Count; i++)
 		{
-			Vector2 vector = new Vector2(tiles[i].x, tiles[i].y);
-			if (room.boundingBox().Contains(vector))
+			Vector2 tileSpot = new Vector2(tiles[i].x, tiles[i].y);
+			if (room.boundingBox().Contains(tileSpot))
 			{
-				bool flag = true;
+				bool free = true;
 				for (int j = 0; j < this.leaks.Count; j++)
 				{
 					if (j != i)
 					{
-						if (this.leaks[j].boundingBox().Contains(vector))
+						if (this.leaks[j].boundingBox().Contains(tileSpot))
 						{
-							flag = false;
+							free = false;
 						}
 					}
 				}
-				if (flag)
+				if (free)
 				{
-					list.Add(vector);
+					list.Add(tileSpot);
 				}
 			}
 		}
@@ -711,27 +711,27 @@ public class Ship : CRobject
 			int count = this.leaks.Count;
 			CRSoundManager.playSoundEffect("hullleak");
 			int index = UnityEngine.Random.Range(0, list.Count);
-			Vector2 vector2 = list[index];
+			Vector2 leakSpot = list[index];
 			room.addHulLeak();
 			HullLeak hullLeak = new HullLeak();
 			this.leaks.Add(hullLeak);
 			this.map.AddChild(hullLeak);
-			hullLeak.x = vector2.x;
-			hullLeak.y = vector2.y;
+			hullLeak.x = leakSpot.x;
+			hullLeak.y = leakSpot.y;
 			hullLeak.sortZ = 5f;
 			hullLeak.roomNo = room.roomNo;
 			FXObject fXObject = new FXObject();
-			fXObject.x = vector2.x;
-			fXObject.y = vector2.y;
+			fXObject.x = leakSpot.x;
+			fXObject.y = leakSpot.y;
 			fXObject.callmetalxplodeSPACE();
 			this.map.AddChild(fXObject);
 			SpecialFX.runSpecialEffect(fXObject);
-			SpecialFX.generateExplosions(vector2, this.map, 1f, 8f);
+			SpecialFX.generateExplosions(leakSpot, this.map, 1f, 8f);
 			// Each breach shakes the ship; a leak under a station is marked obscured.
 			this.setAndRattleShip(5f);
 			foreach (Stations current in this.stations)
 			{
-				if (current.boundingBox().Contains(vector2))
+				if (current.boundingBox().Contains(leakSpot))
 				{
 					hullLeak.isObscured = true;
 				}
