@@ -162,7 +162,6 @@ public class AStar : FNode
 			{
 				closedNodes = new List<AStarNode>();
 			}
-			List<Vector2> list3 = new List<Vector2>();
 			// Both ends are snapped to the nearest ground tile and then raised one 16-unit tile,
 			// so nodes stand on top of the ground instead of inside it.
 			start = map.getClosestGroundTileToClick(starting, obstacles);
@@ -230,7 +229,6 @@ public class AStar : FNode
 				else
 				{
 					float num8 = Mathf.Abs(end.x - vector.x);
-					float num9 = Mathf.Abs(start.x - starting.x);
 					// If the snapped end drifted more than two tiles (32 units) horizontally from
 					// the click, the ground that was found is treated as the wrong spot.
 					if (num8 > 32f)
@@ -590,8 +588,6 @@ public class AStar : FNode
 					}
 				}
 				list2.Clear();
-				float num5 = Vector2.Distance(currenNode.point, end);
-				int num6 = calculations;
 				for (int k = 0; k < list.Count; k++)
 				{
 					calculations++;
@@ -619,7 +615,6 @@ public class AStar : FNode
 					{
 						if (!isAlreadyInOpenList(aStarNode))
 						{
-							float num8 = Vector2.Distance(aStarNode.point, end);
 							// Step cost is 48, then lowered by 16 for heading toward the end
 							// vertically, by 36 on ground, and by 30 near a ladder not level with
 							// the end. It is clamped at 0. For example, a grounded ladder step

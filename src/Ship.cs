@@ -450,7 +450,6 @@ public class Ship : CRobject
 		}
 		if (this.trail.Count > 0)
 		{
-			float num2 = this.trail.Count * 8;
 			for (int j = 0; j < this.trail.Count; j++)
 			{
 				// When another ship is on screen the trail is hidden and the method stops after
