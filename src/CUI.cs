@@ -101,9 +101,9 @@ public class CUI : CRUIobject
 		FXObject fXObject = new FXObject();
 		fXObject.callHealEffectINVSTATUS();
 		this.container.AddChild(fXObject);
-		Vector2 vector = base.OtherToLocal(this.file, this.file.characterOutline.GetPosition());
-		fXObject.x = vector.x;
-		fXObject.y = vector.y;
+		Vector2 outlinePos = base.OtherToLocal(this.file, this.file.characterOutline.GetPosition());
+		fXObject.x = outlinePos.x;
+		fXObject.y = outlinePos.y;
 		SpecialFX.runSpecialEffect(fXObject);
 	}
 
@@ -265,14 +265,14 @@ public class CUI : CRUIobject
 			}
 		}
 		this.currentVisibleIndex = index;
-		Vector2 vector = this.upgrades.position();
+		Vector2 upgradesPos = this.upgrades.position();
 		// The upgrades and file views are rebuilt at their old positions instead of being updated
 		// in place.
 		this.upgrades.RemoveAllChildren();
 		this.upgrades.RemoveFromContainer();
 		this.upgrades = new CUIupgrades();
-		this.upgrades.x = vector.x;
-		this.upgrades.y = vector.y;
+		this.upgrades.x = upgradesPos.x;
+		this.upgrades.y = upgradesPos.y;
 		base.AddChild(this.upgrades);
 		this.upgrades.DisplayTraits(CrewmenManager.getCrewmanByIndex(index).GetAllUpgrades());
 		Vector2 position = this.file.GetPosition();
@@ -436,8 +436,8 @@ public class CUI : CRUIobject
 	{
 		if (this.invView.hasInventoryGrabbed())
 		{
-			bool flag = this.file.checkEquipGrabbedItem(this.invView.getGrabbedItem());
-			if (flag)
+			bool canEquip = this.file.checkEquipGrabbedItem(this.invView.getGrabbedItem());
+			if (canEquip)
 			{
 				if (this.invView.getGrabbedItem().heals)
 				{
@@ -459,10 +459,10 @@ public class CUI : CRUIobject
 			}
 			else if (Input.GetMouseButtonUp(0))
 			{
-				bool flag2 = this.invView.checkForAnewSpotToUse(this.invView.getGrabbedItem());
+				bool foundSpot = this.invView.checkForAnewSpotToUse(this.invView.getGrabbedItem());
 				// Items with cargoPodIndex 1 skip the free-spot path and fall through to the
 				// augment checks.
-				if (flag2 && this.invView.getGrabbedItem().cargoPodIndex != 1)
+				if (foundSpot && this.invView.getGrabbedItem().cargoPodIndex != 1)
 				{
 					Debug.Log("found spot!");
 					this.invView.mouseReleasedItemAndStillInInventory();
@@ -543,19 +543,19 @@ public class CUI : CRUIobject
 				this.file.swapped = true;
 				return;
 			}
-			bool flag = false;
+			bool tryEquip = false;
 			if (CrewmenManager.getCrewmanByIndex(this.file.currentIndex).items.Count > 0 && this.file.getGrabbedItem() == CrewmenManager.getCrewmanByIndex(this.file.currentIndex).items[0])
 			{
-				flag = true;
+				tryEquip = true;
 			}
 			else if (this.file.getGrabbedItem().inventorySlot <= 3)
 			{
-				flag = true;
+				tryEquip = true;
 			}
-			if (flag)
+			if (tryEquip)
 			{
-				bool flag2 = this.file.checkEquipGrabbedItem(this.file.getGrabbedItem());
-				if (flag2)
+				bool canEquip = this.file.checkEquipGrabbedItem(this.file.getGrabbedItem());
+				if (canEquip)
 				{
 					this.file.equipItem(this.file.getGrabbedItem());
 					if (this.file.getGrabbedItem().numberInStack < 1)
@@ -571,8 +571,8 @@ public class CUI : CRUIobject
 					return;
 				}
 			}
-			bool flag3 = this.invView.checkForAnewSpotToUse(this.file.getGrabbedItem());
-			if (flag3)
+			bool foundSpot = this.invView.checkForAnewSpotToUse(this.file.getGrabbedItem());
+			if (foundSpot)
 			{
                 IUI.addItemTotheInventory(this.file.getGrabbedItem());
 				this.file.tookItemFromStatus();

@@ -64,7 +64,7 @@ public class CommunicationsScreen : CRobject {
 		{
 			clearChoices();
 		}
-		float num = -39f;
+		float buttonY = -39f;
 		foreach (DialogueChoice dialogueChoice in this.commData.dialoguetree.responses[this.currentNode].choices)
 		{
 			// Hidden choices are skipped but keep their original index, since the button stores
@@ -87,18 +87,18 @@ public class CommunicationsScreen : CRobject {
 			}
 			else if (dialogueChoice.requiresItem && dialogueChoice.requirement != string.Empty)
 			{
-				bool flag = false;
+				bool hasItem = false;
 				// Requires a single stack holding the full amount; several smaller stacks of the
 				// same item do not qualify.
 				foreach (CRInventoryItem crinventoryItem in PUIcargo.getAllItems())
 				{
 					if (crinventoryItem.saveName == dialogueChoice.requirement && crinventoryItem.numberInStack >= dialogueChoice.amount)
 					{
-						flag = true;
+						hasItem = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!hasItem)
 				{
 					Debug.Log(dialogueChoice.requirement);
 					continue;
@@ -111,24 +111,24 @@ public class CommunicationsScreen : CRobject {
 			}
 			DialogueButton dialogueButton = new DialogueButton(dialogueChoice, white, this.commData.dialoguetree.responses[this.currentNode].choices.IndexOf(dialogueChoice));
 			dialogueButton.x = -(this.width / 2f) + 6f;
-			dialogueButton.y = num;
+			dialogueButton.y = buttonY;
 			AddChild(dialogueButton);
 			this.choices.Add(dialogueButton);
 			// Buttons stack downward from y = -39 with a 2-unit gap, for example heights of 10
 			// give y = -39, -51, -63.
-			num -= dialogueButton.height + 2f;
+			buttonY -= dialogueButton.height + 2f;
 		}
 		this.showingChoices = true;
 	}
 
 	private void checkForChoiceClick()
 	{
-		bool flag = false;
+		bool released = false;
 		// Hover is updated every frame, but a click only counts on the frame the left button is
 		// released.
 		if (Input.GetMouseButtonUp(0))
 		{
-			flag = true;
+			released = true;
 		}
 		Vector2 localMousePosition = GetLocalMousePosition();
 		for (int i = 0; i < this.choices.Count; i++)
@@ -142,7 +142,7 @@ public class CommunicationsScreen : CRobject {
 			else
 			{
 				dialogueButton.hovering(localMousePosition);
-				if (flag && dialogueButton.clicked(localMousePosition))
+				if (released && dialogueButton.clicked(localMousePosition))
 				{
 					if (choice.dropsItem && choice.itemToDrop != string.Empty)
 					{
@@ -207,7 +207,7 @@ public class CommunicationsScreen : CRobject {
 					// the buttons were built.
 					if (choice.requiresItem && choice.requirement != string.Empty)
 					{
-						int num = choice.amount;
+						int amount = choice.amount;
 						CRInventoryItem crinventoryItem = null;
 						foreach (CRInventoryItem crinventoryItem2 in PUIcargo.getAllItems())
 						{
@@ -222,20 +222,20 @@ public class CommunicationsScreen : CRobject {
 							TextAlertManager.newHUDdetailstring(string.Concat(new object[]
 							{
 								"removed ",
-								num,
+								amount,
 								" ",
 								crinventoryItem.itemName,
 								" from inventory"
 							}));
 							// A stack that would be emptied is removed from cargo instead of being
 							// left at zero.
-							if (crinventoryItem.numberInStack <= num)
+							if (crinventoryItem.numberInStack <= amount)
 							{
 								PUIcargo.removeItemFromInventorySTATIC(crinventoryItem);
 							}
 							else
 							{
-                                crinventoryItem.updateStacks(-num);
+                                crinventoryItem.updateStacks(-amount);
 							}
 						}
 					}
@@ -316,10 +316,10 @@ public class CommunicationsScreen : CRobject {
 					}
 					else if (choice.indexToGoTo > 9980)
 					{
-						int num2 = this.choices[i].indexToGoTo - 9980;
-						if (num2 > SaveDataManager.getMapLevel())
+						int mapLevel = this.choices[i].indexToGoTo - 9980;
+						if (mapLevel > SaveDataManager.getMapLevel())
 						{
-							StatsAndModiferManager.updateMapLevel(num2);
+							StatsAndModiferManager.updateMapLevel(mapLevel);
 							TextAlertManager.newHUDdetailstring("Star map upgraded with new coordinates");
 						}
 						this.textBox.NewMessage(string.Empty);

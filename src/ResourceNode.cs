@@ -34,34 +34,34 @@ public class ResourceNode : CRinteractable
 		isAttention = true;
 		isHarvestable = true;
 		// Range(0, 4) gives 0 to 3, and the +1 makes it 1 to 4, so the clamp never triggers.
-		int num = UnityEngine.Random.Range(0, 4);
-		num++;
-		if (num > 4)
+		int variant = UnityEngine.Random.Range(0, 4);
+		variant++;
+		if (variant > 4)
 		{
-			num = 4;
+			variant = 4;
 		}
 		// Fruit has no base sprite of its own and uses the vine base art instead.
 		if (baseImage != "fruit")
 		{
-			setSprite("resource_base_" + baseImage + num);
+			setSprite("resource_base_" + baseImage + variant);
 		}
 		else
 		{
-			setSprite("resource_base_vine" + num);
+			setSprite("resource_base_vine" + variant);
 		}
 		resourceType = type;
 		// A second random variant is rolled for the decoration sprite, separate from the base one.
-		num = UnityEngine.Random.Range(0, 4);
-		num++;
-		if (num > 4)
+		variant = UnityEngine.Random.Range(0, 4);
+		variant++;
+		if (variant > 4)
 		{
-			num = 4;
+			variant = 4;
 		}
 		FSprite fSprite = null;
 		// Gas and war relics have no decoration sprite, so fSprite stays null for them.
 		if (baseImage != "gas" && baseImage != "warrelics")
 		{
-			fSprite = new FSprite("resource_mod_" + baseImage + num);
+			fSprite = new FSprite("resource_mod_" + baseImage + variant);
 			AddChild(fSprite);
 		}
 		setupOutline();
@@ -239,16 +239,16 @@ public class ResourceNode : CRinteractable
 	{
 		// Range with ints excludes the maximum, so only 0 or 1 is returned and "screen" is never
 		// picked.
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num == 0)
+		int roll = UnityEngine.Random.Range(0, 2);
+		if (roll == 0)
 		{
 			return "gear";
 		}
-		if (num == 1)
+		if (roll == 1)
 		{
 			return "pipes";
 		}
-		if (num == 2)
+		if (roll == 2)
 		{
 			return "screen";
 		}
@@ -259,24 +259,24 @@ public class ResourceNode : CRinteractable
 	{
 		// Gives 0 to 3, so the num == 4 check never matches; "sapphire" comes only from the final
 		// return.
-		int num = UnityEngine.Random.Range(0, 4);
-		if (num == 0)
+		int roll = UnityEngine.Random.Range(0, 4);
+		if (roll == 0)
 		{
 			return "gold";
 		}
-		if (num == 1)
+		if (roll == 1)
 		{
 			return "silver";
 		}
-		if (num == 2)
+		if (roll == 2)
 		{
 			return "emerald";
 		}
-		if (num == 3)
+		if (roll == 3)
 		{
 			return "ruby";
 		}
-		if (num == 4)
+		if (roll == 4)
 		{
 			return "sapphire";
 		}
@@ -293,25 +293,25 @@ public class ResourceNode : CRinteractable
 	/// </summary>
 	public void updateMeter(float extra)
 	{
-		string text = soundString;
+		string sound = soundString;
 		if (usesRandomSound)
 		{
 			// Picks a suffix from 01 to 05, so "harvest_ore_" becomes something like
 			// "harvest_ore_03".
-			int num = UnityEngine.Random.Range(0, 5);
-			num++;
-			if (num > 5)
+			int variant = UnityEngine.Random.Range(0, 5);
+			variant++;
+			if (variant > 5)
 			{
-				num = 5;
+				variant = 5;
 			}
-			text += ("0" + num);
+			sound += ("0" + variant);
 		}
-		float num2 = (updateAmount + extra) * SettingsManager.modspeed * Time.deltaTime;
-		if (num2 < 0f)
+		float progress = (updateAmount + extra) * SettingsManager.modspeed * Time.deltaTime;
+		if (progress < 0f)
 		{
-			num2 = 0f;
+			progress = 0f;
 		}
-		takeMeter.updateMeter(num2, text);
+		takeMeter.updateMeter(progress, sound);
 		if (!takeMeter.isVisible)
 		{
 			takeMeter.isVisible = true;

@@ -19,18 +19,18 @@ public class ShipCrewEntry : CRobject
 	{
 		crewman = c;
 		setSprite("shipfilecrewslot");
-		string text = string.Empty;
-		string text2 = c.firstName + " " + c.lastName;
-		int num = maxLetters;
-		if (text2.Length < num)
+		string shownName = string.Empty;
+		string fullName = c.firstName + " " + c.lastName;
+		int letterCount = maxLetters;
+		if (fullName.Length < letterCount)
 		{
-			num = text2.Length;
+			letterCount = fullName.Length;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < letterCount; i++)
 		{
-			text += text2[i];
+			shownName += fullName[i];
 		}
-		FLabel fLabel = new FLabel("emulogic", text);
+		FLabel fLabel = new FLabel("emulogic", shownName);
 		fLabel.scale = 0.5f;
 		fLabel.alignment = FLabelAlignment.Left;
 		fLabel.x = -(width / 2f) + 2f;

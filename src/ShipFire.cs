@@ -84,10 +84,10 @@ public class ShipFire : CRinteractable
 		{
 			return false;
 		}
-		int num = UnityEngine.Random.Range(0, chance);
+		int roll = UnityEngine.Random.Range(0, chance);
 		// Spreads when the roll plus burn time exceeds chance; e.g. chance 200 and activetime 50
 		// succeed for rolls 151 to 199.
-		if (num + activetime > chance)
+		if (roll + activetime > chance)
 		{
 			chance += 100;
 			return true;
@@ -110,8 +110,8 @@ public class ShipFire : CRinteractable
 		int num = UnityEngine.Random.Range(0, 12);
 		for (int i = 0; i < 10; i++)
 		{
-			int num2 = UnityEngine.Random.Range(0, 100);
-			id += num2;
+			int idPart = UnityEngine.Random.Range(0, 100);
+			id += idPart;
 		}
 	}
 
@@ -120,8 +120,8 @@ public class ShipFire : CRinteractable
 		basicAnimFrames = new FAtlasElement[basicNumFrames];
 		for (int i = 0; i < 4; i++)
 		{
-			int num = i + 1;
-			basicAnimFrames[i] = Futile.atlasManager.GetElementWithName("flame" + num);
+			int frameNumber = i + 1;
+			basicAnimFrames[i] = Futile.atlasManager.GetElementWithName("flame" + frameNumber);
 		}
 		setSprite("flame1");
 	}
@@ -131,8 +131,8 @@ public class ShipFire : CRinteractable
 		if (!PauseManager.tacticalPause && !PauseManager.pause)
 		{
 			// About a quarter of unpaused frames (rolls 76 to 99) emit a smoke puff.
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num > 75)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll > 75)
 			{
 				SmokeFX smokeFX = new SmokeFX();
 				smokeFX.x = UnityEngine.Random.Range((float)(-width) / 2f, width / 2f);
@@ -180,19 +180,19 @@ public class ShipFire : CRinteractable
 
 	public void repair(float power)
 	{
-		string text = "repair_simple_0";
+		string soundPrefix = "repair_simple_0";
 		// Picks one of three repair sounds or labels; Range excludes 4, so the clamps below never
 		// fire.
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num < 1)
+		int variant = UnityEngine.Random.Range(1, 4);
+		if (variant < 1)
 		{
-			num = 1;
+			variant = 1;
 		}
-		else if (num > 3)
+		else if (variant > 3)
 		{
-			num = 3;
+			variant = 3;
 		}
-		repairMeter.updateMeter(power, text + num);
+		repairMeter.updateMeter(power, soundPrefix + variant);
 		if (!repairMeter.isVisible)
 		{
 			repairMeter.isVisible = true;

@@ -31,8 +31,8 @@ public class Vulture : Enemy
 		this.swoopsDown = true;
 		// Roughly a 49% chance of starting forward, because Range(0,100) returns 0 to 99 and only
 		// 51 to 99 counts.
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num > 50)
+		int roll = UnityEngine.Random.Range(0, 100);
+		if (roll > 50)
 		{
 			this.moveForward = true;
 		}
@@ -53,8 +53,8 @@ public class Vulture : Enemy
 		for (int i = 0; i < 6; i++)
 		{
 			// num2 keeps this loop variable from clashing with the direction roll.
-			int num2 = i + 1;
-			this.singleSprite.run[i] = Futile.atlasManager.GetElementWithName("enemy_vulture_run" + num2);
+			int frameNumber = i + 1;
+			this.singleSprite.run[i] = Futile.atlasManager.GetElementWithName("enemy_vulture_run" + frameNumber);
 		}
 		this.Awareness = 128f;
 		this.healthbar.y = this.height / 2f + 1f + this.healthbar.height / 2f;

@@ -39,12 +39,12 @@ public class Wisp : Enemy
 		this.singleSprite.run = new FAtlasElement[6];
 		for (int i = 0; i < 6; i++)
 		{
-			int num = i + 1;
-			this.singleSprite.run[i] = Futile.atlasManager.GetElementWithName("enemy_wisp_run" + num);
+			int frameNumber = i + 1;
+			this.singleSprite.run[i] = Futile.atlasManager.GetElementWithName("enemy_wisp_run" + frameNumber);
 		}
 		// Same roughly 49/51 split between starting forward and backward as the Vulture.
-		int num2 = UnityEngine.Random.Range(0, 100);
-		if (num2 > 50)
+		int roll = UnityEngine.Random.Range(0, 100);
+		if (roll > 50)
 		{
 			this.moveForward = true;
 		}
