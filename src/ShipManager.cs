@@ -1354,11 +1354,11 @@ public class ShipManager : FNode
 				{
 					// The slide speed is 5 × the remaining distance per second, so the ship eases
 					// in and stops within 1 unit.
-					float num = Mathf.Abs(ship.startPosition.x - ship.desiredPosition.x);
+					float distanceToStart = Mathf.Abs(ship.startPosition.x - ship.desiredPosition.x);
 					if (ship.goLeft)
 					{
-						ship.desiredPosition.x -= 5f * num * Time.deltaTime;
-						if (ship.desiredPosition.x < ship.startPosition.x || num <= 1f)
+						ship.desiredPosition.x -= 5f * distanceToStart * Time.deltaTime;
+						if (ship.desiredPosition.x < ship.startPosition.x || distanceToStart <= 1f)
 						{
 							ship.goLeft = false;
 							ship.goRight = false;
@@ -1367,8 +1367,8 @@ public class ShipManager : FNode
 					}
 					else if (ship.goRight)
 					{
-						ship.desiredPosition.x += 5f * num * Time.deltaTime;
-						if (ship.desiredPosition.x > ship.startPosition.x || num <= 1f)
+						ship.desiredPosition.x += 5f * distanceToStart * Time.deltaTime;
+						if (ship.desiredPosition.x > ship.startPosition.x || distanceToStart <= 1f)
 						{
 							ship.goLeft = false;
 							ship.goRight = false;
@@ -1382,10 +1382,10 @@ public class ShipManager : FNode
 				{
 					// This distance is measured from the start position to the right off-screen
 					// edge and is used for both directions.
-					float num2 = Mathf.Abs(ship.startPosition.x - Futile.screen.halfWidth - ship.width / 2f - 32f);
+					float distanceOffScreen = Mathf.Abs(ship.startPosition.x - Futile.screen.halfWidth - ship.width / 2f - 32f);
 					if (ship.goOffLeft)
 					{
-						ship.desiredPosition.x -= 5f * num2 * Time.deltaTime;
+						ship.desiredPosition.x -= 5f * distanceOffScreen * Time.deltaTime;
 						if (ship.desiredPosition.x < 0f - Futile.screen.halfWidth - ship.width / 2f - 32f)
 						{
 							ship.goOffLeft = false;
@@ -1394,7 +1394,7 @@ public class ShipManager : FNode
 					}
 					else if (ship.goOffRight)
 					{
-						ship.desiredPosition.x += 5f * num2 * Time.deltaTime;
+						ship.desiredPosition.x += 5f * distanceOffScreen * Time.deltaTime;
 						if (ship.desiredPosition.x > Futile.screen.halfWidth + ship.width / 2f + 32f)
 						{
 							ship.goOffRight = false;
@@ -1422,9 +1422,9 @@ public class ShipManager : FNode
 						}
 						if (ship.y < ship.startPosition.y)
 						{
-							float num3 = Mathf.Abs(ship.y - ship.startPosition.y);
-							num3 *= Time.deltaTime;
-							ship.desiredPosition.y += num3;
+							float riseStep = Mathf.Abs(ship.y - ship.startPosition.y);
+							riseStep *= Time.deltaTime;
+							ship.desiredPosition.y += riseStep;
 							ship.y = ship.desiredPosition.y;
 						}
 						else
@@ -1434,12 +1434,12 @@ public class ShipManager : FNode
 					}
 					else
 					{
-						bool flag = true;
+						bool idle = true;
 						if (STUI.isTraveling() && StatsAndModiferManager.getTravelSpeed() > 0f)
 						{
-							flag = false;
+							idle = false;
 						}
-						if (flag)
+						if (idle)
 						{
 							this.pullforward = false;
 							// Idle bobbing: mod rises by 8 per second and the direction flips at
@@ -1485,10 +1485,10 @@ public class ShipManager : FNode
 							}
 							if (ship.x > ship.startPosition.x - 16f)
 							{
-								// For example, with topSpeed 24 and engineEnergy 50, num4 = 24 /
+								// For example, with topSpeed 24 and engineEnergy 50, engineBoost = 24 /
 								// 12 × 50 × 0.01 = 1.
-								float num4 = ship.topSpeed / 12f * ship.engineEnergy * 0.01f;
-								ship.desiredPosition.x -= (0.1f - ship.size * 0.01f + num4) * SettingsManager.modspeed * Time.deltaTime;
+								float engineBoost = ship.topSpeed / 12f * ship.engineEnergy * 0.01f;
+								ship.desiredPosition.x -= (0.1f - ship.size * 0.01f + engineBoost) * SettingsManager.modspeed * Time.deltaTime;
 								if (ship.desiredPosition.x < ship.startPosition.x - 16f)
 								{
 									ship.desiredPosition.x = ship.startPosition.x - 16f;
@@ -1611,10 +1611,10 @@ public class ShipManager : FNode
 							// Engineering repairs armour at engAMT / 12 per second and shields at
 							// engAMT / 24, each capped at its original value. This is not scaled
 							// by modspeed.
-							float num = Mathf.Floor(ship.armor);
-							float num2 = ship.engAMT / 12f;
-							ship.armor += num2 * Time.deltaTime;
-							if (Mathf.Abs(ship.armor - num) >= 0.999999f && ship == ShipManager.getCurrentlyVisibleShip())
+							float wholeArmor = Mathf.Floor(ship.armor);
+							float armorRepairRate = ship.engAMT / 12f;
+							ship.armor += armorRepairRate * Time.deltaTime;
+							if (Mathf.Abs(ship.armor - wholeArmor) >= 0.999999f && ship == ShipManager.getCurrentlyVisibleShip())
 							{
 								UIManager.GetInstance().GetMain().FlashAmountOnArmor(1);
 							}
@@ -1625,10 +1625,10 @@ public class ShipManager : FNode
 						}
 						if (ship.shields < ship.shieldOrig)
 						{
-							float num3 = Mathf.Floor(ship.shields);
-							float num4 = ship.engAMT / 24f;
-							ship.shields += num4 * Time.deltaTime;
-							if (Mathf.Abs(ship.shields - num3) >= 0.999999f && ship == ShipManager.getCurrentlyVisibleShip())
+							float wholeShields = Mathf.Floor(ship.shields);
+							float shieldRepairRate = ship.engAMT / 24f;
+							ship.shields += shieldRepairRate * Time.deltaTime;
+							if (Mathf.Abs(ship.shields - wholeShields) >= 0.999999f && ship == ShipManager.getCurrentlyVisibleShip())
 							{
 								UIManager.GetInstance().GetMain().FlashAmountOnShields(1);
 							}
@@ -1678,33 +1678,33 @@ public class ShipManager : FNode
 				// Engine graphics use the combat travel speed when the ship has a combat
 				// destination, and the fleet travel speed when travelling outside combat.
 				// Otherwise they idle at zero. The value never goes below zero.
-				float num5 = 0f;
+				float engineAmount = 0f;
 				if (!STUI.isTraveling() && !CombatManager.inCombat)
 				{
-					num5 = 0f;
+					engineAmount = 0f;
 				}
 				else if (CombatManager.inCombat)
 				{
 					if (CombatManager.GetPlayerByIndex(this.ships.IndexOf(ship)).hasDestination)
 					{
-						num5 = ship.GetTravelSpeed() * 0.01f;
-						num5 *= 100f;
+						engineAmount = ship.GetTravelSpeed() * 0.01f;
+						engineAmount *= 100f;
 					}
 					else
 					{
-						num5 = 0f;
+						engineAmount = 0f;
 					}
 				}
 				else
 				{
-					num5 = StatsAndModiferManager.getTravelSpeed() * 0.01f;
-					num5 *= 100f;
+					engineAmount = StatsAndModiferManager.getTravelSpeed() * 0.01f;
+					engineAmount *= 100f;
 				}
-				if (num5 < 0f)
+				if (engineAmount < 0f)
 				{
-					num5 = 0f;
+					engineAmount = 0f;
 				}
-				ship.RunEngineGraphics(num5);
+				ship.RunEngineGraphics(engineAmount);
 				this.updateStations(ship);
 				if (ship.hasScanner)
 				{
@@ -1756,7 +1756,7 @@ public class ShipManager : FNode
 				}
 				if (CombatManager.inCombat && ship.debris != null && UIManager.GetInstance().inMain)
 				{
-					List<CRDebris> list2 = null;
+					List<CRDebris> salvagedDebris = null;
 					for (int m = 0; m < ship.debris.Count; m++)
 					{
 						ship.debris[m].explodeFromCenter();
@@ -1764,22 +1764,22 @@ public class ShipManager : FNode
 						CombatManager.checkOutOfBoundsAndAdjust(ship.debris[m]);
 						if (ship.debris[m].salvaged)
 						{
-							if (list2 == null)
+							if (salvagedDebris == null)
 							{
-								list2 = new List<CRDebris>();
+								salvagedDebris = new List<CRDebris>();
 							}
-							list2.Add(ship.debris[m]);
+							salvagedDebris.Add(ship.debris[m]);
 						}
 					}
-					if (list2 != null)
+					if (salvagedDebris != null)
 					{
-						foreach (CRDebris item2 in list2)
+						foreach (CRDebris salvaged in salvagedDebris)
 						{
-							item2.RemoveAllChildren();
-							item2.RemoveFromContainer();
-							ship.debris.Remove(item2);
+							salvaged.RemoveAllChildren();
+							salvaged.RemoveFromContainer();
+							ship.debris.Remove(salvaged);
 						}
-						list2.Clear();
+						salvagedDebris.Clear();
 					}
 				}
 			}
