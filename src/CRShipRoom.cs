@@ -117,8 +117,8 @@ public class CRShipRoom: FNode
 
     public Rect boundingBox()
     {
-        // The rect's x is centerPoint.x itself rather than a left edge, while y is centred by half
-        // the height.
+        // centerPoint.x is the room's left edge (Ship sets it so), while y is centred by half the
+        // height.
         Rect ret = new Rect(centerPoint.x, centerPoint.y-(height/2), width, height);
         return ret;
     }
