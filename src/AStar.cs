@@ -72,14 +72,14 @@ public class AStar : FNode
 			c.pathsprite.RemoveFromContainer();
 		}
 		crewman.Add(c);
-		List<specialTile> list = new List<specialTile>();
+		List<specialTile> platforms = new List<specialTile>();
 		if (specialTiles != null)
 		{
 			for (int i = 0; i < specialTiles.Count; i++)
 			{
 				if (specialTiles[i].isPlatform)
 				{
-					list.Add(specialTiles[i]);
+					platforms.Add(specialTiles[i]);
 				}
 			}
 		}
@@ -89,13 +89,13 @@ public class AStar : FNode
 		ending.x += 4f;
 		// This compares against the end field, which at this point still holds the previous
 		// search's end (or zero on a fresh instance), not the new ending argument.
-		float num = Vector2.Distance(starting, end);
-		if (num < 10f)
+		float distanceToPreviousEnd = Vector2.Distance(starting, end);
+		if (distanceToPreviousEnd < 10f)
 		{
 			Debug.Log("too close bug");
 			return;
 		}
-		Vector2 vector = new Vector2(ending.x, ending.y);
+		Vector2 requestedEnd = new Vector2(ending.x, ending.y);
 		// A target inside a solid obstacle tile is refused; a pending harvest order is cancelled
 		// unless the item is "ship".
 		if (mapp.getATileFromVector2(ending, obstacle) != null && mapp.getATileFromVector2(ending, obstacle).boundingBox().Contains(ending))
@@ -111,7 +111,7 @@ public class AStar : FNode
 		{
 			starting.x += 4f;
 			ladders = ladder;
-			specials = list;
+			specials = platforms;
 			obstacles = obstacle;
 			map = mapp;
 			if (currentPaths == null)
@@ -121,7 +121,7 @@ public class AStar : FNode
 			// The try limit is half the map area. For example, a 640 by 480 map gives 153600
 			// tries, counted once per neighbour examined in update.
 			maxTries = (int)Mathf.Floor(mapp.mapWidth * mapp.mapHeight) / 2;
-			List<AStar> list2 = null;
+			List<AStar> emptySearches = null;
 			// Removes the crewman from any search that is already running, so one crewman is never
 			// attached to two searches. A search left with no crewmen is collected and dropped
 			// afterwards, because currentPaths cannot be changed inside the foreach.
@@ -136,23 +136,23 @@ public class AStar : FNode
 						currentPath.crewman.Remove(crewmen);
 						if (currentPath.crewman.Count <= 0)
 						{
-							if (list2 == null)
+							if (emptySearches == null)
 							{
-								list2 = new List<AStar>();
+								emptySearches = new List<AStar>();
 							}
-							list2.Add(currentPath);
+							emptySearches.Add(currentPath);
 						}
 						break;
 					}
 				}
 			}
-			if (list2 != null)
+			if (emptySearches != null)
 			{
-				foreach (AStar item in list2)
+				foreach (AStar item in emptySearches)
 				{
 					currentPaths.Remove(item);
 				}
-				list2.Clear();
+				emptySearches.Clear();
 			}
 			if (openNodes == null)
 			{
@@ -168,7 +168,7 @@ public class AStar : FNode
 			end = map.getClosestGroundTileToClick(ending, obstacles);
 			end.y += 16f;
 			start.y += 16f;
-			float num2 = 1E+12f;
+			float closestPlatformDistance = 1E+12f;
 			specialTile specialTile = null;
 			// Picks the closest platform that sits below the click and within 8 units of it
 			// horizontally. It replaces the ground end only when it is nearer to the click than
@@ -177,20 +177,20 @@ public class AStar : FNode
 			{
 				if (special.isPlatform)
 				{
-					float num3 = Mathf.Abs(special.x - ending.x);
-					float num4 = Vector2.Distance(special.GetPosition(), ending);
-					if (num3 < 8f && special.y < ending.y && num4 < num2)
+					float platformOffsetX = Mathf.Abs(special.x - ending.x);
+					float platformDistance = Vector2.Distance(special.GetPosition(), ending);
+					if (platformOffsetX < 8f && special.y < ending.y && platformDistance < closestPlatformDistance)
 					{
-						num2 = num4;
+						closestPlatformDistance = platformDistance;
 						specialTile = special;
 					}
 				}
 			}
 			if (specialTile != null)
 			{
-				float num5 = Vector2.Distance(end, ending);
-				float num6 = Vector2.Distance(specialTile.GetPosition(), ending);
-				if (num6 < num5)
+				float groundEndDistance = Vector2.Distance(end, ending);
+				float platformEndDistance = Vector2.Distance(specialTile.GetPosition(), ending);
+				if (platformEndDistance < groundEndDistance)
 				{
 					end = specialTile.GetPosition();
 					end.y += 16f;
@@ -215,9 +215,9 @@ public class AStar : FNode
 			else
 			{
 				// Rejects ends within one tile of the map's top-right corner.
-				Vector2 vector2 = new Vector2(mapp.mapWidth - 8f, mapp.mapHeight - 8f);
-				float num7 = Vector2.Distance(end, vector2);
-				if (num7 <= 16f)
+				Vector2 topRightCorner = new Vector2(mapp.mapWidth - 8f, mapp.mapHeight - 8f);
+				float distanceToCorner = Vector2.Distance(end, topRightCorner);
+				if (distanceToCorner <= 16f)
 				{
 					Debug.Log("top corner bug");
 					if (crewman[0].goAndHarvest && crewman[0].itemToUse != string.Empty && !(crewman[0].itemToUse == "ship"))
@@ -228,10 +228,10 @@ public class AStar : FNode
 				}
 				else
 				{
-					float num8 = Mathf.Abs(end.x - vector.x);
+					float endDriftX = Mathf.Abs(end.x - requestedEnd.x);
 					// If the snapped end drifted more than two tiles (32 units) horizontally from
 					// the click, the ground that was found is treated as the wrong spot.
-					if (num8 > 32f)
+					if (endDriftX > 32f)
 					{
 						Debug.Log("didn't find right end spot");
 						if (crewman[0].goAndHarvest && crewman[0].itemToUse != string.Empty && !(crewman[0].itemToUse == "ship"))
@@ -284,16 +284,16 @@ public class AStar : FNode
 								{
 									continue;
 								}
-								bool flag = true;
+								bool canJoin = true;
 								for (int l = 0; l < currentPaths[k].crewman.Count; l++)
 								{
 									if (currentPaths[k].crewman[l] == crewman[0])
 									{
-										flag = false;
+										canJoin = false;
 										break;
 									}
 								}
-								if (flag)
+								if (canJoin)
 								{
 									currentPaths[k].crewman.Add(crewman[0]);
 									return;
@@ -315,43 +315,43 @@ public class AStar : FNode
 								return;
 							}
 						}
-						List<Vector2> list4 = new List<Vector2>();
-						List<Vector2> list5 = new List<Vector2>();
-						int num10 = 0;
+						List<Vector2> openNeighbours = new List<Vector2>();
+						List<Vector2> neighbours = new List<Vector2>();
+						int openNeighbourCount = 0;
 						int[] gridPositionForVector = mapp.getGridPositionForVector(new Vector2(aStarNode.point.x + 16f, aStarNode.point.y - 16f));
-						int[] array = new int[2];
-						int[] array2 = new int[2];
-						int[] array3 = new int[2];
-						int[] array4 = new int[2];
-						array[1] = gridPositionForVector[1] - 1;
-						array2[1] = gridPositionForVector[1] + 1;
-						array3[0] = gridPositionForVector[0] - 1;
-						array4[0] = gridPositionForVector[0] + 1;
-						Vector2 vector3 = new Vector2(aStarNode.point.x, aStarNode.point.y);
-						Vector2 vector4 = new Vector2(vector3.x, vector3.y + 16f);
-						Vector2 vector5 = new Vector2(vector3.x, vector3.y - 16f);
-						Vector2 vector6 = new Vector2(vector3.x - 16f, vector3.y);
-						Vector2 vector7 = new Vector2(vector3.x + 16f, vector3.y);
-						list5.Add(vector4);
-						list5.Add(vector5);
-						list5.Add(vector6);
-						list5.Add(vector7);
-						for (int n = 0; n < list5.Count; n++)
+						int[] cellAbove = new int[2];
+						int[] cellBelow = new int[2];
+						int[] cellLeft = new int[2];
+						int[] cellRight = new int[2];
+						cellAbove[1] = gridPositionForVector[1] - 1;
+						cellBelow[1] = gridPositionForVector[1] + 1;
+						cellLeft[0] = gridPositionForVector[0] - 1;
+						cellRight[0] = gridPositionForVector[0] + 1;
+						Vector2 startPoint = new Vector2(aStarNode.point.x, aStarNode.point.y);
+						Vector2 abovePoint = new Vector2(startPoint.x, startPoint.y + 16f);
+						Vector2 belowPoint = new Vector2(startPoint.x, startPoint.y - 16f);
+						Vector2 leftPoint = new Vector2(startPoint.x - 16f, startPoint.y);
+						Vector2 rightPoint = new Vector2(startPoint.x + 16f, startPoint.y);
+						neighbours.Add(abovePoint);
+						neighbours.Add(belowPoint);
+						neighbours.Add(leftPoint);
+						neighbours.Add(rightPoint);
+						for (int n = 0; n < neighbours.Count; n++)
 						{
 							// Rules for a neighbour: it is not the zero vector, there is no
 							// obstacle half a tile right and one tile up, it is not the current
 							// node, and it is not blocked by a platform. This test is repeated in
 							// update and must be kept the same in both places.
-							if (list5[n] != Vector2.zero && !hasTileAtPosition(new Vector2(list5[n].x + 8f, list5[n].y + 16f)) && list5[n] != aStarNode.point && !hasDoor(list5[n]) && !pathBLocked(list5[n]))
+							if (neighbours[n] != Vector2.zero && !hasTileAtPosition(new Vector2(neighbours[n].x + 8f, neighbours[n].y + 16f)) && neighbours[n] != aStarNode.point && !hasDoor(neighbours[n]) && !pathBLocked(neighbours[n]))
 							{
-								list4.Add(list5[n]);
-								num10++;
+								openNeighbours.Add(neighbours[n]);
+								openNeighbourCount++;
 							}
 						}
-						list5.Clear();
-						for (int num11 = 0; num11 < list4.Count; num11++)
+						neighbours.Clear();
+						for (int neighbourIndex = 0; neighbourIndex < openNeighbours.Count; neighbourIndex++)
 						{
-							AStarNode aStarNode2 = new AStarNode(list4[num11], start, end, getTileDistanceForVector2(list4[num11]));
+							AStarNode aStarNode2 = new AStarNode(openNeighbours[neighbourIndex], start, end, getTileDistanceForVector2(openNeighbours[neighbourIndex]));
 							openNodes.Add(aStarNode2);
 							// First-step cost starts at 20. It is lowered by 4 for moving in the
 							// end's vertical direction, by 12 for standing on ground, and by 8 for
@@ -386,16 +386,16 @@ public class AStar : FNode
 						// update.
 						closedNodes.Add(openNodes[0]);
 						openNodes.RemoveAt(0);
-						int num12 = 999999999;
-						float num13 = 10000000000f;
-						for (int num14 = 0; num14 < openNodes.Count; num14++)
+						int lowestF = 999999999;
+						float lowestFDistance = 10000000000f;
+						for (int openIndex = 0; openIndex < openNodes.Count; openIndex++)
 						{
-							float num15 = Vector2.Distance(openNodes[num14].point, start);
-							if (openNodes[num14].f < num12)
+							float distanceToStart = Vector2.Distance(openNodes[openIndex].point, start);
+							if (openNodes[openIndex].f < lowestF)
 							{
-								num12 = openNodes[num14].f;
-								num13 = num15;
-								currenNode = openNodes[num14];
+								lowestF = openNodes[openIndex].f;
+								lowestFDistance = distanceToStart;
+								currenNode = openNodes[openIndex];
 							}
 						}
 						openNodes.Remove(currenNode);
@@ -527,9 +527,9 @@ public class AStar : FNode
 	{
 		for (int i = 0; i < ladders.Count; i++)
 		{
-			float num = Vector2.Distance(v, ladders[i].GetPosition());
+			float ladderDistance = Vector2.Distance(v, ladders[i].GetPosition());
 			calculations++;
-			if (num < 8f)
+			if (ladderDistance < 8f)
 			{
 				return true;
 			}
@@ -543,14 +543,14 @@ public class AStar : FNode
 	/// </summary>
 	public void update()
 	{
-		int num = calculations;
-		List<Vector2> list = new List<Vector2>();
-		float num2 = 1E+12f;
+		int calculationsAtStart = calculations;
+		List<Vector2> openNeighbours = new List<Vector2>();
+		float lowestF = 1E+12f;
 		// currentPaths must hold at least one search here, or this division fails.
-		int num3 = maxCalc / currentPaths.Count;
-		if (num3 <= 0)
+		int stepsThisCall = maxCalc / currentPaths.Count;
+		if (stepsThisCall <= 0)
 		{
-			num3 = 1;
+			stepsThisCall = 1;
 		}
 		if (currenNode == null)
 		{
@@ -558,46 +558,46 @@ public class AStar : FNode
 		}
 		else
 		{
-			for (int i = 0; i < num3; i++)
+			for (int i = 0; i < stepsThisCall; i++)
 			{
 				calculations++;
-				float num4 = Vector2.Distance(currenNode.point, end);
+				float distanceToEnd = Vector2.Distance(currenNode.point, end);
 				// Being within 8 units of the end counts as arriving.
-				if (num4 <= 8f)
+				if (distanceToEnd <= 8f)
 				{
 					finished = true;
 					i = 100000;
 					break;
 				}
-				list.Clear();
-				List<Vector2> list2 = new List<Vector2>();
-				Vector2 vector = new Vector2(currenNode.point.x, currenNode.point.y);
-				Vector2 vector2 = new Vector2(vector.x, vector.y + 16f);
-				Vector2 vector3 = new Vector2(vector.x, vector.y - 16f);
-				Vector2 vector4 = new Vector2(vector.x - 16f, vector.y);
-				Vector2 vector5 = new Vector2(vector.x + 16f, vector.y);
-				list2.Add(vector2);
-				list2.Add(vector3);
-				list2.Add(vector4);
-				list2.Add(vector5);
-				for (int j = 0; j < list2.Count; j++)
+				openNeighbours.Clear();
+				List<Vector2> neighbours = new List<Vector2>();
+				Vector2 currentPoint = new Vector2(currenNode.point.x, currenNode.point.y);
+				Vector2 abovePoint = new Vector2(currentPoint.x, currentPoint.y + 16f);
+				Vector2 belowPoint = new Vector2(currentPoint.x, currentPoint.y - 16f);
+				Vector2 leftPoint = new Vector2(currentPoint.x - 16f, currentPoint.y);
+				Vector2 rightPoint = new Vector2(currentPoint.x + 16f, currentPoint.y);
+				neighbours.Add(abovePoint);
+				neighbours.Add(belowPoint);
+				neighbours.Add(leftPoint);
+				neighbours.Add(rightPoint);
+				for (int j = 0; j < neighbours.Count; j++)
 				{
-					if (list2[j] != Vector2.zero && !hasTileAtPosition(new Vector2(list2[j].x + 8f, list2[j].y + 16f)) && list2[j] != currenNode.point && !hasDoor(list2[j]) && !pathBLocked(list2[j]))
+					if (neighbours[j] != Vector2.zero && !hasTileAtPosition(new Vector2(neighbours[j].x + 8f, neighbours[j].y + 16f)) && neighbours[j] != currenNode.point && !hasDoor(neighbours[j]) && !pathBLocked(neighbours[j]))
 					{
-						list.Add(list2[j]);
+						openNeighbours.Add(neighbours[j]);
 					}
 				}
-				list2.Clear();
-				for (int k = 0; k < list.Count; k++)
+				neighbours.Clear();
+				for (int k = 0; k < openNeighbours.Count; k++)
 				{
 					calculations++;
 					currentTries++;
-					float num7 = Vector2.Distance(list[k], currenNode.point);
-					if (!(num7 <= 16f))
+					float stepDistance = Vector2.Distance(openNeighbours[k], currenNode.point);
+					if (!(stepDistance <= 16f))
 					{
 						continue;
 					}
-					AStarNode aStarNode = new AStarNode(list[k], start, end, getTileDistanceForVector2(list[k]));
+					AStarNode aStarNode = new AStarNode(openNeighbours[k], start, end, getTileDistanceForVector2(openNeighbours[k]));
 					// When heading down, nodes below the start count as grounded, so drops are not
 					// blocked by the height rule below.
 					if (end.y < start.y && aStarNode.point.y < start.y && aStarNode.distanceFromGround > 0)
@@ -619,28 +619,28 @@ public class AStar : FNode
 							// vertically, by 36 on ground, and by 30 near a ladder not level with
 							// the end. It is clamped at 0. For example, a grounded ladder step
 							// toward the end costs 48-16-36-30 = -34, which is clamped to 0.
-							int num9 = 48;
+							int stepCost = 48;
 							if (aStarNode.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
 							{
-								num9 -= 16;
+								stepCost -= 16;
 							}
 							else if (aStarNode.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
 							{
-								num9 -= 16;
+								stepCost -= 16;
 							}
 							if (tileUnder(aStarNode.point))
 							{
-								num9 -= 36;
+								stepCost -= 36;
 							}
 							if (Mathf.Abs(aStarNode.point.y - end.y) > 8f && hasLadder(aStarNode.point))
 							{
-								num9 -= 30;
+								stepCost -= 30;
 							}
-							if (num9 < 0)
+							if (stepCost < 0)
 							{
-								num9 = 0;
+								stepCost = 0;
 							}
-							aStarNode.g += num9;
+							aStarNode.g += stepCost;
 							aStarNode.addParent(currenNode, end);
 							openNodes.Add(aStarNode);
 						}
@@ -651,8 +651,8 @@ public class AStar : FNode
 							// re-parented.
 							foreach (AStarNode openNode in openNodes)
 							{
-								float num10 = Vector2.Distance(openNode.point, aStarNode.point);
-								if (!(num10 <= 8f))
+								float openNodeDistance = Vector2.Distance(openNode.point, aStarNode.point);
+								if (!(openNodeDistance <= 8f))
 								{
 									continue;
 								}
@@ -661,60 +661,60 @@ public class AStar : FNode
 								{
 									aStarNode2.distanceFromGround = 0;
 								}
-								int num11 = 48;
+								int recostedStepCost = 48;
 								if (aStarNode2.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
 								{
-									num11 -= 16;
+									recostedStepCost -= 16;
 								}
 								else if (aStarNode2.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
 								{
-									// This branch changes g directly instead of num11, so it does
-									// not follow the same cost rule as the other branches.
+									// This branch changes g directly instead of recostedStepCost, so it
+									// does not follow the same cost rule as the other branches.
 									aStarNode2.g -= 16;
 								}
 								if (tileUnder(aStarNode2.point))
 								{
-									num11 -= 36;
+									recostedStepCost -= 36;
 								}
 								if (Mathf.Abs(aStarNode2.point.y - end.y) > 8f && hasLadder(aStarNode2.point))
 								{
-									num11 -= 30;
+									recostedStepCost -= 30;
 								}
-								if (num11 < 0)
+								if (recostedStepCost < 0)
 								{
-									num11 = 0;
+									recostedStepCost = 0;
 								}
-								aStarNode2.g += num11;
+								aStarNode2.g += recostedStepCost;
 								aStarNode2.addParent(currenNode, end);
 								if (aStarNode2.f < openNode.f)
 								{
-									openNode.reAssignNode(list[k], end);
+									openNode.reAssignNode(openNeighbours[k], end);
 									if (end.y < start.y && openNode.point.y < start.y && openNode.distanceFromGround > 0)
 									{
 										openNode.distanceFromGround = 0;
 									}
-									int num12 = 48;
+									int reassignedStepCost = 48;
 									if (openNode.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
 									{
-										num12 -= 16;
+										reassignedStepCost -= 16;
 									}
 									else if (openNode.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
 									{
-										num12 -= 16;
+										reassignedStepCost -= 16;
 									}
 									if (tileUnder(openNode.point))
 									{
-										num12 -= 36;
+										reassignedStepCost -= 36;
 									}
 									if (Mathf.Abs(openNode.point.y - end.y) > 8f && hasLadder(openNode.point))
 									{
-										num12 -= 30;
+										reassignedStepCost -= 30;
 									}
-									if (num12 < 0)
+									if (reassignedStepCost < 0)
 									{
-										num12 = 0;
+										reassignedStepCost = 0;
 									}
-									openNode.g += num12;
+									openNode.g += reassignedStepCost;
 									openNode.addParent(currenNode, end);
 								}
 							}
@@ -722,14 +722,14 @@ public class AStar : FNode
 					}
 				}
 				AStarNode aStarNode3 = currenNode;
-				num2 = 1E+09f;
+				lowestF = 1E+09f;
 				AStarNode aStarNode4 = null;
 				for (int l = 0; l < openNodes.Count; l++)
 				{
 					calculations++;
-					if (openNodes[l].f < num2)
+					if (openNodes[l].f < lowestF)
 					{
-						num2 = openNodes[l].f;
+						lowestF = openNodes[l].f;
 						aStarNode4 = openNodes[l];
 					}
 				}
@@ -745,13 +745,13 @@ public class AStar : FNode
 				// whatever their f value, to cap memory and scan time.
 				if (openNodes.Count > 400)
 				{
-					List<AStarNode> list3 = new List<AStarNode>();
+					List<AStarNode> keptOpenNodes = new List<AStarNode>();
 					for (int m = 300; m < openNodes.Count; m++)
 					{
-						list3.Add(openNodes[m]);
+						keptOpenNodes.Add(openNodes[m]);
 					}
 					openNodes.Clear();
-					openNodes = list3;
+					openNodes = keptOpenNodes;
 				}
 				openNodes.Remove(currenNode);
 				closedNodes.Add(currenNode);
@@ -764,9 +764,9 @@ public class AStar : FNode
 				}
 				openNodes.Clear();
 				closedNodes.Clear();
-				bool flag = false;
+				bool reachedStart = false;
 				AStarNode aStarNode5 = currenNode;
-				while (!flag)
+				while (!reachedStart)
 				{
 					closedNodes.Add(aStarNode5);
 					if (aStarNode5.parentNode != null)
@@ -774,7 +774,7 @@ public class AStar : FNode
 						aStarNode5 = aStarNode5.parentNode;
 						continue;
 					}
-					flag = true;
+					reachedStart = true;
 					break;
 				}
 			}
@@ -789,8 +789,8 @@ public class AStar : FNode
 	public bool hasOPenPointAtPosition(Vector2 v)
 	{
 		Vector2 closestGroundTileToClick = map.getClosestGroundTileToClick(v, obstacles);
-		float num = Vector2.Distance(v, closestGroundTileToClick);
-		if (num <= 8f || closestGroundTileToClick == Vector2.zero)
+		float groundDistance = Vector2.Distance(v, closestGroundTileToClick);
+		if (groundDistance <= 8f || closestGroundTileToClick == Vector2.zero)
 		{
 			return true;
 		}
@@ -828,8 +828,8 @@ public class AStar : FNode
 			calculations++;
 			if (specialTile.isPlatform)
 			{
-				float num = Vector2.Distance(specialTile.GetPosition(), v);
-				if (specialTile.y < v.y && num <= 16f)
+				float platformDistance = Vector2.Distance(specialTile.GetPosition(), v);
+				if (specialTile.y < v.y && platformDistance <= 16f)
 				{
 					return 0;
 				}
@@ -840,15 +840,15 @@ public class AStar : FNode
 		{
 			return 0;
 		}
-		float num2 = Vector2.Distance(v, closestGroundTileToClick);
-		num2 /= 16f;
-		int num3 = (int)Mathf.Floor(num2);
-		num3 -= 2;
-		if (num3 < 0)
+		float groundDistance = Vector2.Distance(v, closestGroundTileToClick);
+		groundDistance /= 16f;
+		int heightInTiles = (int)Mathf.Floor(groundDistance);
+		heightInTiles -= 2;
+		if (heightInTiles < 0)
 		{
-			num3 = 0;
+			heightInTiles = 0;
 		}
-		return num3;
+		return heightInTiles;
 	}
 
 	public bool pathBLocked(Vector2 v)
@@ -953,23 +953,23 @@ public class AStar : FNode
 	/// </summary>
 	private bool tileUnder(Vector2 v)
 	{
-		float num = 1E+12f;
+		float closestPlatformDistance = 1E+12f;
 		foreach (specialTile special in specials)
 		{
 			calculations++;
 			if (special.isPlatform)
 			{
-				float num2 = Vector2.Distance(special.GetPosition(), v);
-				if (num2 <= 16f && special.y < v.y)
+				float platformDistance = Vector2.Distance(special.GetPosition(), v);
+				if (platformDistance <= 16f && special.y < v.y)
 				{
-					num = num2;
+					closestPlatformDistance = platformDistance;
 					return true;
 				}
 			}
 		}
 		Vector2 closestGroundTileToClick = map.getClosestGroundTileToClick(v, obstacles);
-		float num4 = Vector2.Distance(v, closestGroundTileToClick);
-		if (num4 <= 16f)
+		float groundDistance = Vector2.Distance(v, closestGroundTileToClick);
+		if (groundDistance <= 16f)
 		{
 			return true;
 		}
@@ -1009,8 +1009,8 @@ public class AStar : FNode
 		{
 			AStarNode aStarNode = openNodes[i];
 			calculations++;
-			float num = Vector2.Distance(node.point, aStarNode.point);
-			if (num <= 8f)
+			float distance = Vector2.Distance(node.point, aStarNode.point);
+			if (distance <= 8f)
 			{
 				return true;
 			}
@@ -1024,8 +1024,8 @@ public class AStar : FNode
 		{
 			AStarNode aStarNode = closedNodes[i];
 			calculations++;
-			float num = Vector2.Distance(node.point, aStarNode.point);
-			if (num <= 8f)
+			float distance = Vector2.Distance(node.point, aStarNode.point);
+			if (distance <= 8f)
 			{
 				return true;
 			}
@@ -1054,61 +1054,61 @@ public class AStar : FNode
 	/// </summary>
 	public void finishPath()
 	{
-		List<Vector2> list = new List<Vector2>();
+		List<Vector2> route = new List<Vector2>();
 		if (endNode == null)
 		{
 			endNode = currenNode;
 		}
-		bool flag = false;
-		List<Vector2> list2 = new List<Vector2>();
-		while (!flag)
+		bool reachedStart = false;
+		List<Vector2> pointsFromEnd = new List<Vector2>();
+		while (!reachedStart)
 		{
-			list2.Add(endNode.point);
+			pointsFromEnd.Add(endNode.point);
 			if (endNode.parentNode != null)
 			{
 				endNode = endNode.parentNode;
 				continue;
 			}
-			flag = true;
+			reachedStart = true;
 			break;
 		}
-		bool flag2 = false;
-		for (int num = list2.Count - 1; num > -1; num--)
+		bool inAir = false;
+		for (int pointIndex = pointsFromEnd.Count - 1; pointIndex > -1; pointIndex--)
 		{
-			Vector2 vector = list2[num];
-			Vector2 vector2 = list2[num];
-			float num2 = 0f;
-			if (num > 0)
+			Vector2 point = pointsFromEnd[pointIndex];
+			Vector2 nextPoint = pointsFromEnd[pointIndex];
+			float raise = 0f;
+			if (pointIndex > 0)
 			{
-				vector2 = list2[num - 1];
+				nextPoint = pointsFromEnd[pointIndex - 1];
 			}
 			// While in the air, each further point is raised by one extra tile. A point that lands
 			// on ground after two unsupported points gets no raise.
-			if (flag2)
+			if (inAir)
 			{
-				num2 += 16f;
+				raise += 16f;
 			}
-			if (vector2.y >= vector.y && !tileUnder(vector))
+			if (nextPoint.y >= point.y && !tileUnder(point))
 			{
-				flag2 = true;
-				num2 += 16f;
+				inAir = true;
+				raise += 16f;
 			}
-			else if (flag2)
+			else if (inAir)
 			{
-				flag2 = false;
+				inAir = false;
 			}
-			if (num >= 2 && num2 > 0f && !tileUnder(list2[num - 2]) && !tileUnder(list2[num - 1]) && tileUnder(vector))
+			if (pointIndex >= 2 && raise > 0f && !tileUnder(pointsFromEnd[pointIndex - 2]) && !tileUnder(pointsFromEnd[pointIndex - 1]) && tileUnder(point))
 			{
-				num2 = 0f;
+				raise = 0f;
 			}
-			vector.y += num2;
+			point.y += raise;
 			// If the raised point would sit inside a tile, it is set 16 units below that tile's
 			// position.
-			if (map.getATileFromVector2(new Vector2(vector.x, vector.y + 16f), obstacles) != null)
+			if (map.getATileFromVector2(new Vector2(point.x, point.y + 16f), obstacles) != null)
 			{
-				vector.y = map.getATileFromVector2(new Vector2(vector.x, vector.y + 16f), obstacles).GetPosition().y - 16f;
+				point.y = map.getATileFromVector2(new Vector2(point.x, point.y + 16f), obstacles).GetPosition().y - 16f;
 			}
-			list.Add(vector);
+			route.Add(point);
 		}
 		savedpath = new List<Vector2>();
 		for (int i = 0; i < crewman.Count; i++)
@@ -1133,42 +1133,42 @@ public class AStar : FNode
 			}
 			fDrawingSprite.SetLineCapStyle(FTDrawingCapStyle.ROUND);
 			fDrawingSprite.MoveTo(crewman[i].x, crewman[i].y - 8f);
-			if (list != null && list.Count > 0)
+			if (route != null && route.Count > 0)
 			{
-				for (int j = 0; j < list.Count; j++)
+				for (int j = 0; j < route.Count; j++)
 				{
-					Vector2 vector3 = list[j];
+					Vector2 pathPoint = route[j];
 					// Crewmen after the first that share this route, and that have no item to use,
 					// get an end point spread horizontally by up to 4 units per crewman (at most
 					// 32), so they do not stack. The spread is undone when it leaves no tile under
 					// the point or runs into a wall.
-					if (crewman[i].itemToUse == string.Empty && i != 0 && j == list.Count - 1)
+					if (crewman[i].itemToUse == string.Empty && i != 0 && j == route.Count - 1)
 					{
-						float num3 = 4 * crewman.Count;
-						if (num3 > 32f)
+						float spread = 4 * crewman.Count;
+						if (spread > 32f)
 						{
-							num3 = 32f;
+							spread = 32f;
 						}
-						vector3.x += UnityEngine.Random.Range(0f - num3, num3);
-						if (map.getATileFromVector2(new Vector2(vector3.x, vector3.y + 6f), obstacles) == null)
+						pathPoint.x += UnityEngine.Random.Range(0f - spread, spread);
+						if (map.getATileFromVector2(new Vector2(pathPoint.x, pathPoint.y + 6f), obstacles) == null)
 						{
-							vector3 = list[j];
+							pathPoint = route[j];
 						}
-						if (map.getATileFromVector2(new Vector2(vector3.x + 2f, vector3.y + 16f), obstacles) != null)
+						if (map.getATileFromVector2(new Vector2(pathPoint.x + 2f, pathPoint.y + 16f), obstacles) != null)
 						{
-							vector3 = list[j];
+							pathPoint = route[j];
 						}
 					}
-					crewman[i].addPathPoint(vector3);
+					crewman[i].addPathPoint(pathPoint);
 					// Drops the second-to-last point when it lies within 8 units of this point and
 					// nearly level with it, so the route does not end with a tiny back-step.
-					if (j == list.Count - 1 && list.Count > 1 && Mathf.Abs(list[list.Count - 2].y - vector3.y) < 2f && Vector2.Distance(list[list.Count - 2], vector3) < 8f && crewman[i].getPath().Count >= list.Count - 1)
+					if (j == route.Count - 1 && route.Count > 1 && Mathf.Abs(route[route.Count - 2].y - pathPoint.y) < 2f && Vector2.Distance(route[route.Count - 2], pathPoint) < 8f && crewman[i].getPath().Count >= route.Count - 1)
 					{
-						crewman[i].getPath().RemoveAt(list.Count - 2);
+						crewman[i].getPath().RemoveAt(route.Count - 2);
 					}
-					savedpath.Add(list[j]);
+					savedpath.Add(route[j]);
 					CRobject cRobject = new CRobject();
-					if (j != list.Count - 1)
+					if (j != route.Count - 1)
 					{
 						cRobject.width = 10f;
 						cRobject.height = 10f;
@@ -1177,8 +1177,8 @@ public class AStar : FNode
 					{
 						cRobject.setSprite("endmarker");
 					}
-					cRobject.x = vector3.x;
-					cRobject.y = vector3.y;
+					cRobject.x = pathPoint.x;
+					cRobject.y = pathPoint.y;
 					if (crewman[i].container != null)
 					{
 						crewman[i].container.AddChild(cRobject);
@@ -1188,9 +1188,9 @@ public class AStar : FNode
 					{
 						cRobject.isVisible = false;
 					}
-					if (j > 0 && list[j] != Vector2.zero)
+					if (j > 0 && route[j] != Vector2.zero)
 					{
-						fDrawingSprite.LineTo(vector3.x, vector3.y - 8f);
+						fDrawingSprite.LineTo(pathPoint.x, pathPoint.y - 8f);
 						fDrawingSprite.Flush();
 					}
 					crewman[i].addTempSprite(cRobject);
