@@ -288,11 +288,11 @@ public class Ship : CRobject
 
 	public List<string> GetBaseDetails()
 	{
-		List<string> list = new List<string>();
-		list.Add(this.shipName);
-		list.Add("Shields: " + this.shields);
-		list.Add("Armor: " + this.armor);
-		list.Add("speed: " + (this.topSpeed - 0.1f));
+		List<string> details = new List<string>();
+		details.Add(this.shipName);
+		details.Add("Shields: " + this.shields);
+		details.Add("Armor: " + this.armor);
+		details.Add("speed: " + (this.topSpeed - 0.1f));
 		int gunCount = 0;
 		if (this.guns != null)
 		{
@@ -306,8 +306,8 @@ public class Ship : CRobject
 				}
 			}
 		}
-		list.Add("Guns: " + gunCount);
-		return list;
+		details.Add("Guns: " + gunCount);
+		return details;
 	}
 
 	/// <summary>
@@ -589,7 +589,7 @@ public class Ship : CRobject
 		}
 		List<TMXTile> tiles = this.background.tiles;
 		List<TMXTile> tiles2 = this.obstacles.tiles;
-		List<Vector2> list = new List<Vector2>();
+		List<Vector2> fireSpots = new List<Vector2>();
 		for (int i = 0; i < tiles.Count; i++)
 		{
 			Vector2 tileSpot = new Vector2(tiles[i].x, tiles[i].y);
@@ -638,16 +638,16 @@ public class Ship : CRobject
 				}
 				if (canBurn)
 				{
-					list.Add(tileSpot);
+					fireSpots.Add(tileSpot);
 				}
 			}
 		}
-		if (list.Count > 0)
+		if (fireSpots.Count > 0)
 		{
 			int count = this.fires.Count;
 			CRSoundManager.playSoundEffect("hullleak");
-			int index = UnityEngine.Random.Range(0, list.Count);
-			Vector2 fireSpot = list[index];
+			int index = UnityEngine.Random.Range(0, fireSpots.Count);
+			Vector2 fireSpot = fireSpots[index];
 			FXObject fXObject = new FXObject();
 			fXObject.callSmallMissleExplodeSPACE();
 			fXObject.x = fireSpot.x;
@@ -682,7 +682,7 @@ public class Ship : CRobject
 			this.leaks = new List<HullLeak>();
 		}
 		List<TMXTile> tiles = this.background.tiles;
-		List<Vector2> list = new List<Vector2>();
+		List<Vector2> leakSpots = new List<Vector2>();
 		for (int i = 0; i < tiles.Count; i++)
 		{
 			Vector2 tileSpot = new Vector2(tiles[i].x, tiles[i].y);
@@ -701,16 +701,16 @@ public class Ship : CRobject
 				}
 				if (free)
 				{
-					list.Add(tileSpot);
+					leakSpots.Add(tileSpot);
 				}
 			}
 		}
-		if (list.Count > 0)
+		if (leakSpots.Count > 0)
 		{
 			int count = this.leaks.Count;
 			CRSoundManager.playSoundEffect("hullleak");
-			int index = UnityEngine.Random.Range(0, list.Count);
-			Vector2 leakSpot = list[index];
+			int index = UnityEngine.Random.Range(0, leakSpots.Count);
+			Vector2 leakSpot = leakSpots[index];
 			room.addHulLeak();
 			HullLeak hullLeak = new HullLeak();
 			this.leaks.Add(hullLeak);
@@ -759,7 +759,7 @@ public class Ship : CRobject
 
 	public string[] getItemFromLootList(float chance)
 	{
-		string[] array = new string[]
+		string[] loot = new string[]
 		{
 			string.Empty,
 			string.Empty
@@ -768,25 +768,25 @@ public class Ship : CRobject
 		// is a percent.
 		if (this.lootList.Count > 0)
 		{
-			float num = UnityEngine.Random.Range(0, 100);
-			if (num <= chance)
+			float roll = UnityEngine.Random.Range(0, 100);
+			if (roll <= chance)
 			{
 				int index = UnityEngine.Random.Range(0, this.lootList.Count);
-				array = this.lootList[index];
+				loot = this.lootList[index];
 				this.lootList.RemoveAt(index);
 			}
 		}
-		return array;
+		return loot;
 	}
 
 	public string[] getItemFromWreckedShip()
 	{
 		// 26% chance of a drop; within that, 29% a random station item, otherwise repair plates.
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num <= 25)
+		int dropRoll = UnityEngine.Random.Range(0, 100);
+		if (dropRoll <= 25)
 		{
-			int num2 = UnityEngine.Random.Range(0, 100);
-			if (num2 > 70)
+			int itemRoll = UnityEngine.Random.Range(0, 100);
+			if (itemRoll > 70)
 			{
 				if (this.stations.Count > 0)
 				{
@@ -832,15 +832,15 @@ public class Ship : CRobject
 
 	public void addFiresToRandomRoom()
 	{
-		Vector2 vector = this.getRandomSpotOnShip();
+		Vector2 fireSpot = this.getRandomSpotOnShip();
 		FXObject fXObject = new FXObject();
 		fXObject.callSmallMissleExplodeSPACE();
-		fXObject.x = vector.x;
-		fXObject.y = vector.y;
+		fXObject.x = fireSpot.x;
+		fXObject.y = fireSpot.y;
 		SpecialFX.runSpecialEffect(fXObject);
 		ShipFire shipFire = new ShipFire();
-		shipFire.x = vector.x;
-		shipFire.y = vector.y;
+		shipFire.x = fireSpot.x;
+		shipFire.y = fireSpot.y;
 		this.map.AddChild(shipFire);
 		shipFire.sortZ = 4f;
 		if (this.fires == null)
@@ -906,24 +906,24 @@ public class Ship : CRobject
 			}
 			// Offset is power/5, at most 10, moved on one axis per call; the position is reset
 			// first so offsets never add up.
-			float num = this.rattlePower / 5f;
-			if (num > 10f)
+			float offset = this.rattlePower / 5f;
+			if (offset > 10f)
 			{
-				num = 10f;
+				offset = 10f;
 			}
-			float num2 = UnityEngine.Random.Range(0, 10);
-			if (num2 > 5f)
+			float directionRoll = UnityEngine.Random.Range(0, 10);
+			if (directionRoll > 5f)
 			{
-				num *= -1f;
+				offset *= -1f;
 			}
-			float num3 = UnityEngine.Random.Range(0, 10);
-			if (num3 > 5f)
+			float axisRoll = UnityEngine.Random.Range(0, 10);
+			if (axisRoll > 5f)
 			{
-				this.x += num;
+				this.x += offset;
 			}
 			else
 			{
-				this.y += num;
+				this.y += offset;
 			}
 			this.rattleAmount--;
 			// On finish, snap back to the stored position floored to whole pixels.
@@ -988,7 +988,7 @@ public class Ship : CRobject
 		station.y = localMousePosition.y;
 		Vector2 origin = new Vector2(0f, 0f);
 		station.foundSpot = false;
-		bool flag = false;
+		bool foundTile = false;
 		foreach (TMXTile current in this.background.tiles)
 		{
 			Vector2 point = new Vector2(localMousePosition.x - station.width / 2f, localMousePosition.y - station.height / 2f);
@@ -996,10 +996,10 @@ public class Ship : CRobject
 			if (rect.Contains(point))
 			{
 				origin = new Vector2(current.x - current.width / 2f + station.width / 2f, current.y - current.height / 2f + station.height / 2f);
-				flag = true;
+				foundTile = true;
 			}
 		}
-		if (flag)
+		if (foundTile)
 		{
 			station.x = origin.x;
 			station.y = origin.y;
@@ -1020,12 +1020,12 @@ public class Ship : CRobject
 				current2.setColor(Color.white);
 			}
 		}
-		Vector2 vector = new Vector2(station.x, station.y);
+		Vector2 stationPosition = new Vector2(station.x, station.y);
 		if (this.doors != null && this.getDoors().Count > 0)
 		{
 			for (int i = 0; i < this.doors.Count; i++)
 			{
-				if (this.doors[i].boundingBox().Contains(vector))
+				if (this.doors[i].boundingBox().Contains(stationPosition))
 				{
 					station.setColor(Color.red);
 					station.intersectsWall = true;
@@ -1034,8 +1034,8 @@ public class Ship : CRobject
 		}
 		for (int j = 0; j < this.stations.Count; j++)
 		{
-			Vector2 vector2 = new Vector2(this.stations[j].x, this.stations[j].y);
-			if (station.boundingBox().Contains(vector2))
+			Vector2 otherStationPosition = new Vector2(this.stations[j].x, this.stations[j].y);
+			if (station.boundingBox().Contains(otherStationPosition))
 			{
 				this.stations[j].setColor(Color.red);
 				station.intersectsWall = true;
@@ -1188,12 +1188,12 @@ public class Ship : CRobject
 	/// </summary>
 	public void updateGuns()
 	{
-		bool flag = false;
-		int num = 0;
+		bool energyChanged = false;
+		int energyLeft = 0;
 		if (this.prevWeaponEnergy != this.weaponEnergy)
 		{
-			flag = true;
-			num = this.weaponEnergy;
+			energyChanged = true;
+			energyLeft = this.weaponEnergy;
 			this.prevWeaponEnergy = this.weaponEnergy;
 		}
 		if (this.guns != null)
@@ -1202,16 +1202,16 @@ public class Ship : CRobject
 			{
 				if (this.guns[i] != null)
 				{
-					if (flag)
+					if (energyChanged)
 					{
-						if (this.guns[i].energyCost <= num)
+						if (this.guns[i].energyCost <= energyLeft)
 						{
 							this.guns[i].isPowered = true;
-							num -= this.guns[i].energyCost;
+							energyLeft -= this.guns[i].energyCost;
 						}
 						else
 						{
-							num = 0;
+							energyLeft = 0;
 							this.guns[i].isPowered = false;
 						}
 					}
@@ -1240,15 +1240,15 @@ public class Ship : CRobject
 	/// </summary>
 	public int getNumberOfFreeGunSpots()
 	{
-		int num = this.maxGunSlots;
+		int freeSlots = this.maxGunSlots;
 		for (int i = 0; i < this.guns.Length; i++)
 		{
 			if (this.guns[i] != null)
 			{
-				num--;
+				freeSlots--;
 			}
 		}
-		return num;
+		return freeSlots;
 	}
 
 	public ShipGun[] getGuns()
@@ -1281,13 +1281,13 @@ public class Ship : CRobject
 
 	private void generateDoors(TMXobject ob)
 	{
-		bool flag = false;
+		bool placed = false;
 		// TMX object y counts from the top; flipping it against mapHeight gives the map's y-up
 		// coordinates. The door is placed on the first matching tile only, raised 8 units.
 		Vector2 position = new Vector2(ob.spot.x, ob.spot.y * -1f + this.map.mapHeight);
 		for (int i = 0; i < this.background.tiles.Count; i++)
 		{
-			if (this.background.tiles[i].boundingBox().Contains(position) && !flag)
+			if (this.background.tiles[i].boundingBox().Contains(position) && !placed)
 			{
 				ShipDoor shipDoor = new ShipDoor();
 				shipDoor.x = this.background.tiles[i].x;
@@ -1298,7 +1298,7 @@ public class Ship : CRobject
 					this.doors = new List<ShipDoor>();
 				}
 				this.doors.Add(shipDoor);
-				flag = true;
+				placed = true;
 			}
 		}
 	}
@@ -1442,61 +1442,61 @@ public class Ship : CRobject
 
 	public int[] getActorGridposition(CRactor player)
 	{
-		int[] array = new int[2];
+		int[] gridPosition = new int[2];
 		// Grid cells are 16 units wide; subtracting 8 shifts from tile centre to tile edge. Row is
 		// counted down from the map top, so y is flipped against mapHeight. Example: x=40 gives
 		// column floor(32/16)=2.
-		int num = (int)Mathf.Floor((player.desiredPosition.x - 8f) / 16f);
-		int num2 = (int)Mathf.Floor((this.map.mapHeight - player.desiredPosition.y + 16f + 8f) / 16f);
-		array[0] = num;
-		array[1] = num2;
-		return array;
+		int column = (int)Mathf.Floor((player.desiredPosition.x - 8f) / 16f);
+		int row = (int)Mathf.Floor((this.map.mapHeight - player.desiredPosition.y + 16f + 8f) / 16f);
+		gridPosition[0] = column;
+		gridPosition[1] = row;
+		return gridPosition;
 	}
 
 	public int[] getGridPositionForVector(Vector2 v)
 	{
-		int[] array = new int[2];
-		int num = (int)Mathf.Floor((v.x - 8f) / 16f);
+		int[] gridPosition = new int[2];
+		int column = (int)Mathf.Floor((v.x - 8f) / 16f);
 		// Same cell mapping as getActorGridposition, so a point and an actor standing on it land
 		// in the same cell.
-		int num2 = (int)Mathf.Floor((this.map.mapHeight - v.y + 16f + 8f) / 16f);
-		array[0] = num;
-		array[1] = num2;
-		return array;
+		int row = (int)Mathf.Floor((this.map.mapHeight - v.y + 16f + 8f) / 16f);
+		gridPosition[0] = column;
+		gridPosition[1] = row;
+		return gridPosition;
 	}
 
 	public void checkAndResolveMapCollision(CRactor actor)
 	{
-		bool flag = false;
+		bool foundFloor = false;
 		int[] actorGridposition = this.getActorGridposition(actor);
 		// Row index grows downward, so row-2 and row-1 are the cells above the actor's feet row;
 		// these six cells cover a two-wide, three-high block around the actor.
-		int[] array = new int[]
+		int[] ceilingLeftCell = new int[]
 		{
 			actorGridposition[0],
 			actorGridposition[1] - 2
 		};
-		int[] array2 = new int[]
+		int[] ceilingRightCell = new int[]
 		{
 			actorGridposition[0] + 1,
 			actorGridposition[1] - 2
 		};
-		int[] array3 = new int[]
+		int[] floorLeftCell = new int[]
 		{
 			actorGridposition[0],
 			actorGridposition[1]
 		};
-		int[] array4 = new int[]
+		int[] floorRightCell = new int[]
 		{
 			actorGridposition[0] + 1,
 			actorGridposition[1]
 		};
-		int[] array5 = new int[]
+		int[] rightWallCell = new int[]
 		{
 			actorGridposition[0] + 1,
 			actorGridposition[1] - 1
 		};
-		int[] array6 = new int[]
+		int[] leftWallCell = new int[]
 		{
 			actorGridposition[0],
 			actorGridposition[1] - 1
@@ -1509,16 +1509,16 @@ public class Ship : CRobject
 		// Floor check under the left foot, only when not climbing and not moving up; every
 		// tempTiles lookup is bounds-checked first because the grid position can fall outside the
 		// map.
-		if (!actor.onLadder && actor.yspeed <= 0f && array3[0] >= 0 && array3[1] >= 0 && array3[0] < this.obstacles.tempTiles.GetLength(0) && array3[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[array3[0], array3[1]] != null)
+		if (!actor.onLadder && actor.yspeed <= 0f && floorLeftCell[0] >= 0 && floorLeftCell[1] >= 0 && floorLeftCell[0] < this.obstacles.tempTiles.GetLength(0) && floorLeftCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[floorLeftCell[0], floorLeftCell[1]] != null)
 		{
-			TMXTile tMXTile = this.obstacles.tempTiles[array3[0], array3[1]];
+			TMXTile tMXTile = this.obstacles.tempTiles[floorLeftCell[0], floorLeftCell[1]];
 			// Tile must lie within half a tile plus one unit horizontally, so a tile only
 			// diagonally near is not treated as floor.
 			if (tMXTile.x < actor.desiredPosition.x + tMXTile.width / 2f + 1f && tMXTile.x > actor.desiredPosition.x - tMXTile.width / 2f - 1f)
 			{
 				actor.desiredPosition.y = tMXTile.y + tMXTile.height / 2f + actor.height / 2f;
 				actor.onGround = true;
-				flag = true;
+				foundFloor = true;
 				if (!actor.defiesGravity)
 				{
 					actor.yspeed = 0f;
@@ -1529,20 +1529,20 @@ public class Ship : CRobject
 				}
 			}
 		}
-		if (!actor.onLadder && actor.yspeed <= 0f && array4[0] >= 0 && array4[1] >= 0 && array4[0] < this.obstacles.tempTiles.GetLength(0) && array4[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[array4[0], array4[1]] != null)
+		if (!actor.onLadder && actor.yspeed <= 0f && floorRightCell[0] >= 0 && floorRightCell[1] >= 0 && floorRightCell[0] < this.obstacles.tempTiles.GetLength(0) && floorRightCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[floorRightCell[0], floorRightCell[1]] != null)
 		{
-			TMXTile tMXTile2 = this.obstacles.tempTiles[array4[0], array4[1]];
+			TMXTile tMXTile2 = this.obstacles.tempTiles[floorRightCell[0], floorRightCell[1]];
 			if (tMXTile2.x < actor.desiredPosition.x + tMXTile2.width / 2f + 1f && tMXTile2.x > actor.desiredPosition.x - tMXTile2.width / 2f - 1f)
 			{
 				actor.desiredPosition.y = tMXTile2.y + tMXTile2.height / 2f + actor.height / 2f;
 				actor.onGround = true;
-				flag = true;
+				foundFloor = true;
 				actor.yspeed = 0f;
 			}
 		}
-		if (array5[0] >= 0 && array5[1] >= 0 && array5[0] < this.obstacles.tempTiles.GetLength(0) && array5[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[array5[0], array5[1]] != null)
+		if (rightWallCell[0] >= 0 && rightWallCell[1] >= 0 && rightWallCell[0] < this.obstacles.tempTiles.GetLength(0) && rightWallCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[rightWallCell[0], rightWallCell[1]] != null)
 		{
-			TMXTile tMXTile3 = this.obstacles.tempTiles[array5[0], array5[1]];
+			TMXTile tMXTile3 = this.obstacles.tempTiles[rightWallCell[0], rightWallCell[1]];
 			// Right-side wall: push the actor left so its right edge sits one unit clear of the
 			// tile.
 			if (tMXTile3.x > actor.desiredPosition.x - tMXTile3.width / 2f - actor.width / 2f - 2f)
@@ -1551,9 +1551,9 @@ public class Ship : CRobject
 				actor.AIencounteredwall = true;
 			}
 		}
-		if (array6[0] >= 0 && array6[1] >= 0 && array6[0] < this.obstacles.tempTiles.GetLength(0) && array6[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[array6[0], array6[1]] != null)
+		if (leftWallCell[0] >= 0 && leftWallCell[1] >= 0 && leftWallCell[0] < this.obstacles.tempTiles.GetLength(0) && leftWallCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[leftWallCell[0], leftWallCell[1]] != null)
 		{
-			TMXTile tMXTile4 = this.obstacles.tempTiles[array6[0], array6[1]];
+			TMXTile tMXTile4 = this.obstacles.tempTiles[leftWallCell[0], leftWallCell[1]];
 			// Left-side wall only counts when the tile is left of the actor, above its feet by
 			// more than 2 units, and actually overlapping, so floor tiles under the feet do not
 			// shove sideways.
@@ -1565,9 +1565,9 @@ public class Ship : CRobject
 		}
 		// Ceiling checks run only while moving up; vertical speed is halved instead of zeroed so
 		// the actor eases back down.
-		if (!actor.onLadder && actor.desiredPosition.y > actor.y && array[0] >= 0 && array[1] >= 0 && array[0] < this.obstacles.tempTiles.GetLength(0) && array[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[array[0], array[1]] != null)
+		if (!actor.onLadder && actor.desiredPosition.y > actor.y && ceilingLeftCell[0] >= 0 && ceilingLeftCell[1] >= 0 && ceilingLeftCell[0] < this.obstacles.tempTiles.GetLength(0) && ceilingLeftCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[ceilingLeftCell[0], ceilingLeftCell[1]] != null)
 		{
-			TMXTile tMXTile5 = this.obstacles.tempTiles[array[0], array[1]];
+			TMXTile tMXTile5 = this.obstacles.tempTiles[ceilingLeftCell[0], ceilingLeftCell[1]];
 			if (tMXTile5.x > actor.x - tMXTile5.width / 2f && tMXTile5.x < actor.x + tMXTile5.width / 2f)
 			{
 				actor.desiredPosition.y = tMXTile5.y - tMXTile5.height / 2f - actor.height / 2f;
@@ -1578,9 +1578,9 @@ public class Ship : CRobject
 		}
 		// Unlike the other checks this one requires indices above zero, so row 0 and column 0
 		// never count as ceiling here.
-		if (!actor.onLadder && actor.desiredPosition.y > actor.y && array2[0] > 0 && array2[1] > 0 && array2[0] < this.obstacles.tempTiles.GetLength(0) && array2[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[array2[0], array2[1]] != null)
+		if (!actor.onLadder && actor.desiredPosition.y > actor.y && ceilingRightCell[0] > 0 && ceilingRightCell[1] > 0 && ceilingRightCell[0] < this.obstacles.tempTiles.GetLength(0) && ceilingRightCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[ceilingRightCell[0], ceilingRightCell[1]] != null)
 		{
-			TMXTile tMXTile6 = this.obstacles.tempTiles[array2[0], array2[1]];
+			TMXTile tMXTile6 = this.obstacles.tempTiles[ceilingRightCell[0], ceilingRightCell[1]];
 			if (tMXTile6.x > actor.x - tMXTile6.width / 2f && tMXTile6.x < actor.x + tMXTile6.width / 2f)
 			{
 				actor.desiredPosition.y = tMXTile6.y - tMXTile6.height / 2f - actor.height / 2f;
@@ -1588,7 +1588,7 @@ public class Ship : CRobject
 				actor.onCeiling = true;
 			}
 		}
-		if (!flag && actor.onGround)
+		if (!foundFloor && actor.onGround)
 		{
 			actor.onGround = false;
 		}
@@ -1618,17 +1618,17 @@ public class Ship : CRobject
 		Vector2 position = new Vector2(ob.spot.x - 8f, y);
 		// 99 is used when a room property is missing or empty; a non-numeric property makes
 		// int.Parse throw.
-		int num = 99;
-		int num2 = 99;
+		int firstConnection = 99;
+		int secondConnection = 99;
 		if (ob.property1 != null && ob.property1 != string.Empty)
 		{
-			num = int.Parse(ob.property1);
+			firstConnection = int.Parse(ob.property1);
 		}
 		if (ob.property2 != null && ob.property2 != string.Empty)
 		{
-			num2 = int.Parse(ob.property2);
+			secondConnection = int.Parse(ob.property2);
 		}
-		CRShipRoom cRShipRoom = new CRShipRoom(ob.width, ob.height, position, num, num2);
+		CRShipRoom cRShipRoom = new CRShipRoom(ob.width, ob.height, position, firstConnection, secondConnection);
 		this.rooms.Add(cRShipRoom);
 		// roomNo equals the index in rooms, which is what getSpecificRoom relies on.
 		cRShipRoom.roomNo = this.rooms.IndexOf(cRShipRoom);
@@ -1737,18 +1737,18 @@ public class Ship : CRobject
 	{
 		if (this.initialDestruction > 0f)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num >= 80)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 80)
 			{
 				this.addFiresToRandomRoom();
 			}
-			num = UnityEngine.Random.Range(0, 100);
-			if (num >= 80)
+			roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 80)
 			{
 				this.addHullLeakToRoom(this.getRandomRoom());
 			}
-			num = UnityEngine.Random.Range(0, 100);
-			if (num >= 94)
+			roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 94)
 			{
 				Vector2 position = this.getRandomObstacleSpot();
 				SpecialFX.generateExplosions(position, this.map, UnityEngine.Random.Range(0, 2), 32f);
@@ -1765,8 +1765,8 @@ public class Ship : CRobject
 				{
 					if (!this.showCrewOnDeath)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						if (num < 75)
+						int deathRoll = UnityEngine.Random.Range(0, 100);
+						if (deathRoll < 75)
 						{
 							current.setHealth(0f);
 							current.deathGasp = true;
@@ -1851,7 +1851,7 @@ public class Ship : CRobject
 			{
 				this.destructCooldown = UnityEngine.Random.Range(5, 10);
 				FXObject fXObject = new FXObject();
-				int num = UnityEngine.Random.Range(0, 100);
+				int roll = UnityEngine.Random.Range(0, 100);
 				// While deadcounter runs the ship stays visible; once it hits 0 the remaining crew
 				// aboard die and the ship fades.
 				if (this.deadcounter <= 0f)
@@ -1869,40 +1869,40 @@ public class Ship : CRobject
 				{
 					this.deadcounter -= 0.1f * SettingsManager.modspeed * Time.deltaTime;
 				}
-				int num2 = UnityEngine.Random.Range(0, 100);
-				if (num2 < 25)
+				int effectRoll = UnityEngine.Random.Range(0, 100);
+				if (effectRoll < 25)
 				{
 					fXObject.callDestroyedeffectSPACE();
 				}
-				else if (num2 >= 25 && num2 < 50)
+				else if (effectRoll >= 25 && effectRoll < 50)
 				{
 					fXObject.callLargeMissleExplodeSPACE();
 				}
-				else if (num2 >= 50 && num2 <= 75)
+				else if (effectRoll >= 50 && effectRoll <= 75)
 				{
 					fXObject.callmetalxplodeSPACE();
 				}
-				else if (num2 > 75 && this.destructionGraphicss != null && this.destructionGraphicss.Count > 0)
+				else if (effectRoll > 75 && this.destructionGraphicss != null && this.destructionGraphicss.Count > 0)
 				{
 					fXObject.callRedHitGFX();
 					SpecialFX.GenerateSpark(Vector2.zero, this.destructionGraphicss[UnityEngine.Random.Range(0, this.destructionGraphicss.Count)], 0.2f, true, null);
 				}
-				int num3 = UnityEngine.Random.Range(0, 100);
-				Vector2 vector = new Vector2(0f, 0f);
-				if (this.initialDestruction <= 0f && num3 > 75)
+				int spotRoll = UnityEngine.Random.Range(0, 100);
+				Vector2 effectSpot = new Vector2(0f, 0f);
+				if (this.initialDestruction <= 0f && spotRoll > 75)
 				{
 					// Picks the index by destructionGraphics size but reads destructionGraphicss;
 					// both come from the same entries, so the counts match.
 					int index = UnityEngine.Random.Range(0, this.destructionGraphics.Count);
-					vector = new Vector2(this.destructionGraphicss[index].x, this.destructionGraphicss[index].y);
+					effectSpot = new Vector2(this.destructionGraphicss[index].x, this.destructionGraphicss[index].y);
 				}
 				else
 				{
-					vector = this.getRandomSpotOnShip();
+					effectSpot = this.getRandomSpotOnShip();
 					this.setAndRattleShip(30f);
 				}
-				fXObject.x = vector.x;
-				fXObject.y = vector.y;
+				fXObject.x = effectSpot.x;
+				fXObject.y = effectSpot.y;
 				this.AddChild(fXObject);
 				SpecialFX.runSpecialEffect(fXObject);
 			}
@@ -1911,8 +1911,8 @@ public class Ship : CRobject
 				for (int k = 0; k < this.destructionGraphicss.Count; k++)
 				{
 					this.destructionGraphicss[k].explode();
-					int num4 = UnityEngine.Random.Range(0, 100);
-					if (num4 > 95)
+					int explosionRoll = UnityEngine.Random.Range(0, 100);
+					if (explosionRoll > 95)
 					{
 						SpecialFX.generateExplosions(Vector2.zero, this.destructionGraphicss[k], UnityEngine.Random.Range(0, 3), this.destructionGraphicss[k].height / 2f);
 					}
@@ -1933,7 +1933,7 @@ public class Ship : CRobject
 	{
 		if (d.container != null && d.isVisible && !d.salvaged && ship.boundingBox().Contains(d.GetPosition()))
 		{
-			bool flag = false;
+			bool markSalvaged = false;
 			if (d.hasInventoryItem() && !IUI.isInventoryFull())
 			{
 				if (d.getItemString() != null && d.getItemString() != string.Empty && d.getItemString() != " ")
@@ -1951,7 +1951,7 @@ public class Ship : CRobject
 						CRSoundManager.playSoundEffect("gotitem");
 					}
 				}
-				flag = true;
+				markSalvaged = true;
 			}
 			else if (d.hasInventoryItem() && IUI.isInventoryFull())
 			{
@@ -1961,29 +1961,29 @@ public class Ship : CRobject
 			{
 				TextAlertManager.newSingleStringAlert("Scavenged $" + d.GetAmount());
 				StatsAndModiferManager.addDy(d.GetAmount());
-				flag = true;
+				markSalvaged = true;
 				TextFX child2 = new TextFX("+$" + d.GetAmount(), Vector2.zero, this.HexToColor(this.DByellow()));
 				ship.AddChild(child2);
 				SpecialFX.runTextEffect(child2);
 				string str = "MoneyCollect_0";
 				// Picks a coin sound 1 to 3, with 0 folded into 1.
-				int num = UnityEngine.Random.Range(0, 4);
-				if (num < 1)
+				int coinSound = UnityEngine.Random.Range(0, 4);
+				if (coinSound < 1)
 				{
-					num = 1;
+					coinSound = 1;
 				}
-				else if (num > 3)
+				else if (coinSound > 3)
 				{
-					num = 3;
+					coinSound = 3;
 				}
-				str += num;
+				str += coinSound;
 				CRSoundManager.playSoundEffect(str);
 			}
 			if (!d.hasInventoryItem() && !d.HasMoney())
 			{
-				flag = true;
+				markSalvaged = true;
 			}
-			if (flag)
+			if (markSalvaged)
 			{
 				d.salvaged = true;
 			}
