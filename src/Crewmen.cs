@@ -1870,16 +1870,16 @@ public class Crewmen : CRactor
 	/// </summary>
 	public void rollForAnger()
 	{
-		int num = UnityEngine.Random.Range(0, 2000);
-		int num2 = 810;
+		int roll = UnityEngine.Random.Range(0, 2000);
+		int windowEnd = 810;
 		if (personalityType == 1)
 		{
-			num2 = 819;
+			windowEnd = 819;
 		}
-		if (num >= 809 && num < num2)
+		if (roll >= 809 && roll < windowEnd)
 		{
-			num = UnityEngine.Random.Range(0, 100);
-			if (num > 90 && num <= 95)
+			roll = UnityEngine.Random.Range(0, 100);
+			if (roll > 90 && roll <= 95)
 			{
 				angry = true;
 			}
@@ -1898,21 +1898,21 @@ public class Crewmen : CRactor
 		}
 		// The first window is 1 in 1000, or 10 in 1000 for personality 2. The follow-up needs more
 		// than 70 (29%), or more than 40 (59%) for personality 2.
-		int num = UnityEngine.Random.Range(0, 1000);
-		int num2 = 502;
+		int roll = UnityEngine.Random.Range(0, 1000);
+		int bound = 502;
 		if (personalityType == 2)
 		{
-			num2 = 511;
+			bound = 511;
 		}
-		if (num >= 501 && num < num2)
+		if (roll >= 501 && roll < bound)
 		{
-			num = UnityEngine.Random.Range(0, 100);
-			num2 = 70;
+			roll = UnityEngine.Random.Range(0, 100);
+			bound = 70;
 			if (personalityType == 2)
 			{
-				num2 = 40;
+				bound = 40;
 			}
-			if (num > num2)
+			if (roll > bound)
 			{
 				return true;
 			}
@@ -1926,27 +1926,27 @@ public class Crewmen : CRactor
 		// or below a quarter of its maximum.
 		if (getPath().Count <= 0 && !inUse && !IsTalking() && bored <= boredOrig / 4f)
 		{
-			int num = UnityEngine.Random.Range(0, 1000);
+			int roll = UnityEngine.Random.Range(0, 1000);
 			if (inUse)
 			{
-				num -= 100;
+				roll -= 100;
 			}
-			int num2 = 502;
+			int bound = 502;
 			if (personalityType == 1)
 			{
-				num2 = 551;
+				bound = 551;
 			}
 			// The window is 1 in 1000, or 50 in 1000 for personality 1. The follow-up needs more
 			// than 70 (29%), or more than 45 (54%) for personality 1.
-			if (num >= 501 && num < num2)
+			if (roll >= 501 && roll < bound)
 			{
-				num = UnityEngine.Random.Range(0, 100);
-				num2 = 70;
+				roll = UnityEngine.Random.Range(0, 100);
+				bound = 70;
 				if (personalityType == 1)
 				{
-					num2 = 45;
+					bound = 45;
 				}
-				if (num > num2)
+				if (roll > bound)
 				{
 					wantsToTalk = true;
 				}
@@ -1979,8 +1979,8 @@ public class Crewmen : CRactor
 		{
 			return;
 		}
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num > 50)
+		int breakRoll = UnityEngine.Random.Range(0, 100);
+		if (breakRoll > 50)
 		{
 			Crewmen crewmanById = CrewmenManager.getCrewmanById(itemToUse);
 			// The partner is released only if it is talking back to this crewman, so an unrelated
@@ -1992,8 +1992,8 @@ public class Crewmen : CRactor
 				crewmanById.needsPath = true;
 				if (brainSlug != null && crewmanById.brainSlug == null)
 				{
-					int num2 = UnityEngine.Random.Range(0, 100);
-					if (num2 == 56)
+					int slugRoll = UnityEngine.Random.Range(0, 100);
+					if (slugRoll == 56)
 					{
 						addBrainSlug();
 						string text = crewmanById.lastName;
@@ -2117,20 +2117,20 @@ public class Crewmen : CRactor
 			{
 				frowny = false;
 			}
-			float num = 0.008f;
+			float decayRate = 0.008f;
 			// Each need only decays while positive, so it can dip slightly below zero by one
 			// frame's step and then stays there.
 			if (hunger > 0f)
 			{
-				hunger -= num * SettingsManager.modspeed * Time.deltaTime;
+				hunger -= decayRate * SettingsManager.modspeed * Time.deltaTime;
 			}
 			if (sleep > 0f)
 			{
-				sleep -= num * SettingsManager.modspeed * Time.deltaTime;
+				sleep -= decayRate * SettingsManager.modspeed * Time.deltaTime;
 			}
 			if (bored > 0f)
 			{
-				bored -= num * SettingsManager.modspeed * Time.deltaTime;
+				bored -= decayRate * SettingsManager.modspeed * Time.deltaTime;
 			}
 			// While unhappy, the frown repeats when frownCooldown runs out and then waits 29
 			// units. The first wait starts at 45.
@@ -2200,10 +2200,10 @@ public class Crewmen : CRactor
 		}
 		if (miscFloat <= 0f)
 		{
-			int num = 30;
+			int baseWait = 30;
 			if (personalityType == 3)
 			{
-				num = 20;
+				baseWait = 20;
 			}
 			inUse = false;
 			Vector2 randomSpotOnShip = ShipManager.getShipByIndex(getCurrentShipIndex()).getRandomSpotOnShip();
@@ -2213,8 +2213,9 @@ public class Crewmen : CRactor
 			clearTempSprites();
 			addPathPoint(randomSpotOnShip);
 			needsPath = true;
-			// Next wait is num plus 5 to num: 35 to 60 by default, 25 to 40 for personality 3.
-			miscFloat = num + UnityEngine.Random.Range(5f, num);
+			// Next wait is baseWait plus 5 to baseWait: 35 to 60 by default, 25 to 40 for
+			// personality 3.
+			miscFloat = baseWait + UnityEngine.Random.Range(5f, baseWait);
 		}
 		else
 		{
@@ -2362,7 +2363,7 @@ public class Crewmen : CRactor
 
 	public List<string> PlanetDetails()
 	{
-		List<string> list = new List<string>();
+		List<string> lines = new List<string>();
 		string item = "Race: " + race;
 		string item2 = "Rank: " + rankString;
 		string text = "Health: " + (int)Mathf.Floor(getHealth()) + "/" + (int)Mathf.Floor(GetHpOriginal());
@@ -2375,20 +2376,20 @@ public class Crewmen : CRactor
 		string item5 = "Scanning: " + scanLevel;
 		string item6 = "Tactical: " + tacticalLevel;
 		string item7 = "Repair: " + repairLevel;
-		list.Add(item);
-		list.Add(item2);
-		list.Add(text);
-		list.Add(item3);
-		list.Add(item4);
-		list.Add(item5);
-		list.Add(item6);
-		list.Add(item7);
-		return list;
+		lines.Add(item);
+		lines.Add(item2);
+		lines.Add(text);
+		lines.Add(item3);
+		lines.Add(item4);
+		lines.Add(item5);
+		lines.Add(item6);
+		lines.Add(item7);
+		return lines;
 	}
 
 	public List<string> details()
 	{
-		List<string> list = new List<string>();
+		List<string> lines = new List<string>();
 		string item = firstName + " " + lastName;
 		string item2 = "Health: " + (int)Mathf.Floor(health) + "/" + (int)Mathf.Floor(hpOriginal + extraHP);
 		string item3 = "Navigation: " + navigationLevel;
@@ -2396,14 +2397,14 @@ public class Crewmen : CRactor
 		string item5 = "Scanning: " + scanLevel;
 		string item6 = "Tactical: " + tacticalLevel;
 		string item7 = "Repair: " + repairLevel;
-		list.Add(item);
-		list.Add(item2);
-		list.Add(item3);
-		list.Add(item4);
-		list.Add(item5);
-		list.Add(item6);
-		list.Add(item7);
-		return list;
+		lines.Add(item);
+		lines.Add(item2);
+		lines.Add(item3);
+		lines.Add(item4);
+		lines.Add(item5);
+		lines.Add(item6);
+		lines.Add(item7);
+		return lines;
 	}
 
 	public void clearUsing()
@@ -2741,16 +2742,16 @@ public class Crewmen : CRactor
 			// successor is within 64, and no other point lies within 6 of it.
 			if (!(Vector2.Distance(p, path[i]) < 2f) && !(Vector2.Distance(p, path[i]) > 64f) && (i >= path.Count - 1 || !(Vector2.Distance(path[i + 1], path[i]) > 64f)))
 			{
-				bool flag = false;
+				bool hasNearbyPoint = false;
 				foreach (Vector2 item in path)
 				{
 					if (item != path[i] && Vector2.Distance(path[i], item) < 6f)
 					{
-						flag = true;
+						hasNearbyPoint = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!hasNearbyPoint)
 				{
 					pathsprite.LineTo(path[i].x, path[i].y);
 					p = path[i];
@@ -2771,23 +2772,23 @@ public class Crewmen : CRactor
 		{
 			hitCeilingCounter++;
 		}
-		float num = Vector2.Distance(GetPosition(), path[0]);
-		float num2 = Mathf.Abs(GetPosition().x - path[0].x);
-		float num3 = Mathf.Abs(GetPosition().y - path[0].y);
+		float distanceToPoint = Vector2.Distance(GetPosition(), path[0]);
+		float horizontalGap = Mathf.Abs(GetPosition().x - path[0].x);
+		float verticalGap = Mathf.Abs(GetPosition().y - path[0].y);
 		if (hitCeilingCounter > 11)
 		{
-			num3 = 100f;
+			verticalGap = 100f;
 		}
 		// A wall between the crewman and its target over a 32-unit height gap also counts as
 		// unreachable.
-		if (num3 > 32f && CrewmenManager.HasWallBetweenPoints(GetPosition(), path[0]))
+		if (verticalGap > 32f && CrewmenManager.HasWallBetweenPoints(GetPosition(), path[0]))
 		{
-			num3 = 100f;
+			verticalGap = 100f;
 		}
 		// Giving up applies only on planets and only for targets more than 64 units above.
-		if (num3 > 64f && path[0].y > y && CrewmenManager.onPlanet && PlanetManager.getLevel().area.map == container)
+		if (verticalGap > 64f && path[0].y > y && CrewmenManager.onPlanet && PlanetManager.getLevel().area.map == container)
 		{
-			missedPointClearPath(num);
+			missedPointClearPath(distanceToPoint);
 		}
 		else if (getPath().Count > 0)
 		{
@@ -2797,7 +2798,7 @@ public class Crewmen : CRactor
 			}
 			// A point is passed when it is in the stop box or within 1 unit horizontally, and
 			// within 32 vertically.
-			if ((stopBox().Contains(path[0]) || num2 <= 1f) && num3 <= 32f)
+			if ((stopBox().Contains(path[0]) || horizontalGap <= 1f) && verticalGap <= 32f)
 			{
 				hitCeilingCounter = 0;
 				path.RemoveAt(0);
@@ -2840,8 +2841,8 @@ public class Crewmen : CRactor
 			pathsprite = null;
 		}
 		string itemToUse = this.itemToUse;
-		bool flag = goAndHarvest;
-		bool flag2 = isAttacking;
+		bool wasHarvesting = goAndHarvest;
+		bool wasAttacking = isAttacking;
 		clearTempSprites();
 		clearPath();
 		stopAll();
@@ -2853,11 +2854,11 @@ public class Crewmen : CRactor
 			yspeed = 0f;
 			isJumping = false;
 		}
-		if (flag)
+		if (wasHarvesting)
 		{
 			previousWasHarvest = true;
 		}
-		if (flag2)
+		if (wasAttacking)
 		{
 			isAttacking = true;
 			this.itemToUse = itemToUse;
@@ -2877,16 +2878,16 @@ public class Crewmen : CRactor
 		needsPath = true;
 		if (pathAttempts <= 0)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num < 35)
+			int messageRoll = UnityEngine.Random.Range(0, 100);
+			if (messageRoll < 35)
 			{
 				newMessage("Whoops");
 			}
-			else if (num >= 35 && num < 70)
+			else if (messageRoll >= 35 && messageRoll < 70)
 			{
 				newMessage("Didn't quite make it");
 			}
-			else if (num >= 70)
+			else if (messageRoll >= 70)
 			{
 				newMessage("I need a new path");
 			}
@@ -2914,7 +2915,7 @@ public class Crewmen : CRactor
 			pathsprite.RemoveFromContainer();
 			pathsprite = null;
 		}
-		bool flag = goAndHarvest;
+		bool wasHarvesting = goAndHarvest;
 		clearTempSprites();
 		clearPath();
 		stopAll();
@@ -2926,7 +2927,7 @@ public class Crewmen : CRactor
 			yspeed = 0f;
 			isJumping = false;
 		}
-		if (flag)
+		if (wasHarvesting)
 		{
 			previousWasHarvest = true;
 		}
@@ -2968,14 +2969,14 @@ public class Crewmen : CRactor
 	{
 		if (!PauseManager.tacticalPause)
 		{
-			float num = 0f;
+			float slowdown = 0f;
 			if (conditions.Count > 0)
 			{
 				foreach (StatusCondition condition in conditions)
 				{
 					if (condition.halfSpeed)
 					{
-						num = 0f - runSpeed / 2f;
+						slowdown = 0f - runSpeed / 2f;
 					}
 				}
 			}
@@ -2983,7 +2984,7 @@ public class Crewmen : CRactor
 			moveBackward = false;
 			if (!AIencounteredwall)
 			{
-				xspeed = 0f - runSpeed - traits.getMovementModifiers() - num;
+				xspeed = 0f - runSpeed - traits.getMovementModifiers() - slowdown;
 			}
 			if (v.x > x + 3f)
 			{
@@ -3008,14 +3009,14 @@ public class Crewmen : CRactor
 	{
 		if (!PauseManager.tacticalPause)
 		{
-			float num = 0f;
+			float slowdown = 0f;
 			if (conditions.Count > 0)
 			{
 				foreach (StatusCondition condition in conditions)
 				{
 					if (condition.halfSpeed)
 					{
-						num = 0f - runSpeed / 2f;
+						slowdown = 0f - runSpeed / 2f;
 					}
 				}
 			}
@@ -3023,7 +3024,7 @@ public class Crewmen : CRactor
 			moveForward = false;
 			if (!AIencounteredwall)
 			{
-				xspeed = runSpeed + traits.getMovementModifiers() + num;
+				xspeed = runSpeed + traits.getMovementModifiers() + slowdown;
 			}
 			if (v.x < x - 3f)
 			{
@@ -3049,21 +3050,21 @@ public class Crewmen : CRactor
 	/// </summary>
 	public new void move()
 	{
-		float num = 0f;
+		float slowdown = 0f;
 		if (conditions.Count > 0)
 		{
 			foreach (StatusCondition condition in conditions)
 			{
 				if (condition.halfSpeed)
 				{
-					num = runSpeed / 2f;
+					slowdown = runSpeed / 2f;
 				}
 			}
 		}
-		num += conditionSpeed;
+		slowdown += conditionSpeed;
 		if (moveBackward)
 		{
-			xspeed = 0f - (runSpeed + traits.getMovementModifiers()) + num;
+			xspeed = 0f - (runSpeed + traits.getMovementModifiers()) + slowdown;
 			if (inUse && isUsingStation)
 			{
 				clearUsing();
@@ -3078,7 +3079,7 @@ public class Crewmen : CRactor
 		}
 		if (moveForward)
 		{
-			xspeed = runSpeed + traits.getMovementModifiers() - num;
+			xspeed = runSpeed + traits.getMovementModifiers() - slowdown;
 			if (inUse && isUsingStation)
 			{
 				inUse = false;
@@ -3100,8 +3101,8 @@ public class Crewmen : CRactor
 	{
 		if (path.Count > 0)
 		{
-			float num = Vector2.Distance(GetPosition(), path[0]);
-			if ((double)num <= 8.1)
+			float distanceToPoint = Vector2.Distance(GetPosition(), path[0]);
+			if ((double)distanceToPoint <= 8.1)
 			{
 				return true;
 			}
@@ -3114,38 +3115,38 @@ public class Crewmen : CRactor
 	/// </summary>
 	public int getMaxArmor()
 	{
-		int num = 0;
+		int maxArmor = 0;
 		if (headpeice != null)
 		{
-			num += headpeice.armorValueOrig;
+			maxArmor += headpeice.armorValueOrig;
 		}
 		if (chestpeice != null)
 		{
-			num += chestpeice.armorValueOrig;
+			maxArmor += chestpeice.armorValueOrig;
 		}
 		if (leggings != null)
 		{
-			num += leggings.armorValueOrig;
+			maxArmor += leggings.armorValueOrig;
 		}
-		return num;
+		return maxArmor;
 	}
 
 	public int getCurrentArmor()
 	{
-		int num = 0;
+		int currentArmor = 0;
 		if (headpeice != null)
 		{
-			num += headpeice.armorValue;
+			currentArmor += headpeice.armorValue;
 		}
 		if (chestpeice != null)
 		{
-			num += chestpeice.armorValue;
+			currentArmor += chestpeice.armorValue;
 		}
 		if (leggings != null)
 		{
-			num += leggings.armorValue;
+			currentArmor += leggings.armorValue;
 		}
-		return num;
+		return currentArmor;
 	}
 
 	public void clearTempSprites()
