@@ -38,9 +38,9 @@ public class CommData : FNode {
 			if (xmlNode.ChildNodes[i].Name == "response")
 			{
 				DialogueNode dialogueNode = new DialogueNode();
-				foreach (object obj in xmlNode.ChildNodes[i].ChildNodes)
+				foreach (object responsePart in xmlNode.ChildNodes[i].ChildNodes)
 				{
-					XmlNode xmlNode2 = (XmlNode)obj;
+					XmlNode xmlNode2 = (XmlNode)responsePart;
 					if (xmlNode2.Name == "text")
 					{
 						dialogueNode.nodeText = xmlNode2.InnerText;
@@ -52,9 +52,9 @@ public class CommData : FNode {
 						// same choice element overwrite earlier ones because amount and
 						// requirement are shared.
 						dialogueNode.addChoice(dialogueChoice);
-						foreach (object obj2 in xmlNode2.ChildNodes)
+						foreach (object choicePart in xmlNode2.ChildNodes)
 						{
-							XmlNode xmlNode3 = (XmlNode)obj2;
+							XmlNode xmlNode3 = (XmlNode)choicePart;
 							if (xmlNode3.Name == "ctext")
 							{
 								dialogueChoice.choiceText = xmlNode3.InnerText;
