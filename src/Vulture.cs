@@ -52,7 +52,7 @@ public class Vulture : Enemy
 		this.singleSprite.run = new FAtlasElement[6];
 		for (int i = 0; i < 6; i++)
 		{
-			// num2 keeps this loop variable from clashing with the direction roll.
+			// The run frames are numbered from 1.
 			int frameNumber = i + 1;
 			this.singleSprite.run[i] = Futile.atlasManager.GetElementWithName("enemy_vulture_run" + frameNumber);
 		}
