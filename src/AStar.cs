@@ -270,8 +270,8 @@ public class AStar : FNode
 					{
 						// Seeds the open list with the start node. Its last argument is the height
 						// above ground in tiles, as given by getTileDistanceForVector2.
-						AStarNode aStarNode = new AStarNode(start, start, end, getTileDistanceForVector2(start));
-						openNodes.Add(aStarNode);
+						AStarNode startNode = new AStarNode(start, start, end, getTileDistanceForVector2(start));
+						openNodes.Add(startNode);
 						if (currentPaths != null)
 						{
 							// If another search with live crewmen already has a start and end
@@ -318,7 +318,7 @@ public class AStar : FNode
 						List<Vector2> openNeighbours = new List<Vector2>();
 						List<Vector2> neighbours = new List<Vector2>();
 						int openNeighbourCount = 0;
-						int[] gridPositionForVector = mapp.getGridPositionForVector(new Vector2(aStarNode.point.x + 16f, aStarNode.point.y - 16f));
+						int[] gridPositionForVector = mapp.getGridPositionForVector(new Vector2(startNode.point.x + 16f, startNode.point.y - 16f));
 						int[] cellAbove = new int[2];
 						int[] cellBelow = new int[2];
 						int[] cellLeft = new int[2];
@@ -327,7 +327,7 @@ public class AStar : FNode
 						cellBelow[1] = gridPositionForVector[1] + 1;
 						cellLeft[0] = gridPositionForVector[0] - 1;
 						cellRight[0] = gridPositionForVector[0] + 1;
-						Vector2 startPoint = new Vector2(aStarNode.point.x, aStarNode.point.y);
+						Vector2 startPoint = new Vector2(startNode.point.x, startNode.point.y);
 						Vector2 abovePoint = new Vector2(startPoint.x, startPoint.y + 16f);
 						Vector2 belowPoint = new Vector2(startPoint.x, startPoint.y - 16f);
 						Vector2 leftPoint = new Vector2(startPoint.x - 16f, startPoint.y);
@@ -342,7 +342,7 @@ public class AStar : FNode
 							// obstacle half a tile right and one tile up, it is not the current
 							// node, and it is not blocked by a platform. This test is repeated in
 							// update and must be kept the same in both places.
-							if (neighbours[n] != Vector2.zero && !hasTileAtPosition(new Vector2(neighbours[n].x + 8f, neighbours[n].y + 16f)) && neighbours[n] != aStarNode.point && !hasDoor(neighbours[n]) && !pathBLocked(neighbours[n]))
+							if (neighbours[n] != Vector2.zero && !hasTileAtPosition(new Vector2(neighbours[n].x + 8f, neighbours[n].y + 16f)) && neighbours[n] != startNode.point && !hasDoor(neighbours[n]) && !pathBLocked(neighbours[n]))
 							{
 								openNeighbours.Add(neighbours[n]);
 								openNeighbourCount++;
@@ -351,35 +351,35 @@ public class AStar : FNode
 						neighbours.Clear();
 						for (int neighbourIndex = 0; neighbourIndex < openNeighbours.Count; neighbourIndex++)
 						{
-							AStarNode aStarNode2 = new AStarNode(openNeighbours[neighbourIndex], start, end, getTileDistanceForVector2(openNeighbours[neighbourIndex]));
-							openNodes.Add(aStarNode2);
+							AStarNode neighbourNode = new AStarNode(openNeighbours[neighbourIndex], start, end, getTileDistanceForVector2(openNeighbours[neighbourIndex]));
+							openNodes.Add(neighbourNode);
 							// First-step cost starts at 20. It is lowered by 4 for moving in the
 							// end's vertical direction, by 12 for standing on ground, and by 8 for
 							// a ladder while heading up. A cost of 0 is raised to 1. For example,
 							// a grounded step on a ladder while climbing costs 20-4-12-8 = -4,
 							// which stays -4, since only exactly 0 is bumped.
-							aStarNode2.g += 20;
-							if (aStarNode2.point.y <= start.y && end.y < start.y)
+							neighbourNode.g += 20;
+							if (neighbourNode.point.y <= start.y && end.y < start.y)
 							{
-								aStarNode2.g -= 4;
+								neighbourNode.g -= 4;
 							}
-							else if (aStarNode2.point.y > start.y && end.y > start.y)
+							else if (neighbourNode.point.y > start.y && end.y > start.y)
 							{
-								aStarNode2.g -= 4;
+								neighbourNode.g -= 4;
 							}
-							if (tileUnder(aStarNode2.point))
+							if (tileUnder(neighbourNode.point))
 							{
-								aStarNode2.g -= 12;
+								neighbourNode.g -= 12;
 							}
-							if (end.y > start.y && hasLadder(aStarNode2.point))
+							if (end.y > start.y && hasLadder(neighbourNode.point))
 							{
-								aStarNode2.g -= 8;
+								neighbourNode.g -= 8;
 							}
-							if (aStarNode2.g == 0)
+							if (neighbourNode.g == 0)
 							{
-								aStarNode2.g = 1;
+								neighbourNode.g = 1;
 							}
-							aStarNode2.addParent(aStarNode, end);
+							neighbourNode.addParent(startNode, end);
 						}
 						// Closes the start node and makes the open node with the lowest f the
 						// current node. The search then carries on through the frame-sliced
@@ -597,42 +597,42 @@ public class AStar : FNode
 					{
 						continue;
 					}
-					AStarNode aStarNode = new AStarNode(openNeighbours[k], start, end, getTileDistanceForVector2(openNeighbours[k]));
+					AStarNode neighbourNode = new AStarNode(openNeighbours[k], start, end, getTileDistanceForVector2(openNeighbours[k]));
 					// When heading down, nodes below the start count as grounded, so drops are not
 					// blocked by the height rule below.
-					if (end.y < start.y && aStarNode.point.y < start.y && aStarNode.distanceFromGround > 0)
+					if (end.y < start.y && neighbourNode.point.y < start.y && neighbourNode.distanceFromGround > 0)
 					{
-						aStarNode.distanceFromGround = 0;
+						neighbourNode.distanceFromGround = 0;
 					}
 					// While climbing toward an end above the current node, a step is refused when
 					// the two nodes' heights above ground add up to 3 or more tiles and the new
 					// node is in the air. This stops long unsupported climbs.
-					if (aStarNode.distanceFromGround + currenNode.distanceFromGround >= 3 && aStarNode.distanceFromGround > 0 && end.y > currenNode.y)
+					if (neighbourNode.distanceFromGround + currenNode.distanceFromGround >= 3 && neighbourNode.distanceFromGround > 0 && end.y > currenNode.y)
 					{
 						continue;
 					}
-					if (!isAlreadyInClosedList(aStarNode))
+					if (!isAlreadyInClosedList(neighbourNode))
 					{
-						if (!isAlreadyInOpenList(aStarNode))
+						if (!isAlreadyInOpenList(neighbourNode))
 						{
 							// Step cost is 48, then lowered by 16 for heading toward the end
 							// vertically, by 36 on ground, and by 30 near a ladder not level with
 							// the end. It is clamped at 0. For example, a grounded ladder step
 							// toward the end costs 48-16-36-30 = -34, which is clamped to 0.
 							int stepCost = 48;
-							if (aStarNode.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
+							if (neighbourNode.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
 							{
 								stepCost -= 16;
 							}
-							else if (aStarNode.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
+							else if (neighbourNode.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
 							{
 								stepCost -= 16;
 							}
-							if (tileUnder(aStarNode.point))
+							if (tileUnder(neighbourNode.point))
 							{
 								stepCost -= 36;
 							}
-							if (Mathf.Abs(aStarNode.point.y - end.y) > 8f && hasLadder(aStarNode.point))
+							if (Mathf.Abs(neighbourNode.point.y - end.y) > 8f && hasLadder(neighbourNode.point))
 							{
 								stepCost -= 30;
 							}
@@ -640,9 +640,9 @@ public class AStar : FNode
 							{
 								stepCost = 0;
 							}
-							aStarNode.g += stepCost;
-							aStarNode.addParent(currenNode, end);
-							openNodes.Add(aStarNode);
+							neighbourNode.g += stepCost;
+							neighbourNode.addParent(currenNode, end);
+							openNodes.Add(neighbourNode);
 						}
 						else
 						{
@@ -651,32 +651,32 @@ public class AStar : FNode
 							// re-parented.
 							foreach (AStarNode openNode in openNodes)
 							{
-								float openNodeDistance = Vector2.Distance(openNode.point, aStarNode.point);
+								float openNodeDistance = Vector2.Distance(openNode.point, neighbourNode.point);
 								if (!(openNodeDistance <= 8f))
 								{
 									continue;
 								}
-								AStarNode aStarNode2 = new AStarNode(openNode.point, start, end, getTileDistanceForVector2(openNode.point));
-								if (end.y < start.y && aStarNode2.point.y < start.y && aStarNode2.distanceFromGround > 0)
+								AStarNode recostedNode = new AStarNode(openNode.point, start, end, getTileDistanceForVector2(openNode.point));
+								if (end.y < start.y && recostedNode.point.y < start.y && recostedNode.distanceFromGround > 0)
 								{
-									aStarNode2.distanceFromGround = 0;
+									recostedNode.distanceFromGround = 0;
 								}
 								int recostedStepCost = 48;
-								if (aStarNode2.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
+								if (recostedNode.point.y < currenNode.point.y && end.y < start.y && currenNode.point.y > end.y)
 								{
 									recostedStepCost -= 16;
 								}
-								else if (aStarNode2.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
+								else if (recostedNode.point.y > currenNode.point.y && end.y > start.y && currenNode.point.y < end.y)
 								{
 									// This branch changes g directly instead of recostedStepCost, so it
 									// does not follow the same cost rule as the other branches.
-									aStarNode2.g -= 16;
+									recostedNode.g -= 16;
 								}
-								if (tileUnder(aStarNode2.point))
+								if (tileUnder(recostedNode.point))
 								{
 									recostedStepCost -= 36;
 								}
-								if (Mathf.Abs(aStarNode2.point.y - end.y) > 8f && hasLadder(aStarNode2.point))
+								if (Mathf.Abs(recostedNode.point.y - end.y) > 8f && hasLadder(recostedNode.point))
 								{
 									recostedStepCost -= 30;
 								}
@@ -684,9 +684,9 @@ public class AStar : FNode
 								{
 									recostedStepCost = 0;
 								}
-								aStarNode2.g += recostedStepCost;
-								aStarNode2.addParent(currenNode, end);
-								if (aStarNode2.f < openNode.f)
+								recostedNode.g += recostedStepCost;
+								recostedNode.addParent(currenNode, end);
+								if (recostedNode.f < openNode.f)
 								{
 									openNode.reAssignNode(openNeighbours[k], end);
 									if (end.y < start.y && openNode.point.y < start.y && openNode.distanceFromGround > 0)
@@ -721,26 +721,26 @@ public class AStar : FNode
 						}
 					}
 				}
-				AStarNode aStarNode3 = currenNode;
+				AStarNode expandedNode = currenNode;
 				lowestF = 1E+09f;
-				AStarNode aStarNode4 = null;
+				AStarNode lowestFNode = null;
 				for (int l = 0; l < openNodes.Count; l++)
 				{
 					calculations++;
 					if (openNodes[l].f < lowestF)
 					{
 						lowestF = openNodes[l].f;
-						aStarNode4 = openNodes[l];
+						lowestFNode = openNodes[l];
 					}
 				}
 				// The search stops as broken when the open list is empty or when the best node is
 				// still the current node.
-				if (aStarNode4 == null || aStarNode4 == currenNode)
+				if (lowestFNode == null || lowestFNode == currenNode)
 				{
 					broken = true;
 					break;
 				}
-				currenNode = aStarNode4;
+				currenNode = lowestFNode;
 				// Once the open list grows past 400 nodes, the first 300 entries are thrown away,
 				// whatever their f value, to cap memory and scan time.
 				if (openNodes.Count > 400)
@@ -758,20 +758,20 @@ public class AStar : FNode
 				// If the newly chosen node's parent is more than 24 units from the node just
 				// expanded, the search has jumped to a different branch. Open and closed lists are
 				// then reset to just the chain of parents of the new current node.
-				if (!(Vector2.Distance(aStarNode3.GetPosition(), currenNode.parentNode.GetPosition()) > 24f))
+				if (!(Vector2.Distance(expandedNode.GetPosition(), currenNode.parentNode.GetPosition()) > 24f))
 				{
 					continue;
 				}
 				openNodes.Clear();
 				closedNodes.Clear();
 				bool reachedStart = false;
-				AStarNode aStarNode5 = currenNode;
+				AStarNode chainNode = currenNode;
 				while (!reachedStart)
 				{
-					closedNodes.Add(aStarNode5);
-					if (aStarNode5.parentNode != null)
+					closedNodes.Add(chainNode);
+					if (chainNode.parentNode != null)
 					{
-						aStarNode5 = aStarNode5.parentNode;
+						chainNode = chainNode.parentNode;
 						continue;
 					}
 					reachedStart = true;
