@@ -28,57 +28,57 @@ public class CommData : FNode {
 		// must not contain a single quote.
 		string xpath = dir + id + "']";
 		// SelectSingleNode returns null when no dialogue matches, and the loop below then throws
-		// on xmlNode.ChildNodes.
-		XmlNode xmlNode = documentElement.SelectSingleNode(xpath);
+		// on dialogueElement.ChildNodes.
+		XmlNode dialogueElement = documentElement.SelectSingleNode(xpath);
 		dialoguetree = new DialogueTree();
 		// Only "response" children become nodes, so a response's index in the tree is its position
 		// among response elements, and goto values refer to that position.
-		for (int i = 0; i < xmlNode.ChildNodes.Count; i++)
+		for (int i = 0; i < dialogueElement.ChildNodes.Count; i++)
 		{
-			if (xmlNode.ChildNodes[i].Name == "response")
+			if (dialogueElement.ChildNodes[i].Name == "response")
 			{
 				DialogueNode dialogueNode = new DialogueNode();
-				foreach (object responsePart in xmlNode.ChildNodes[i].ChildNodes)
+				foreach (object responsePart in dialogueElement.ChildNodes[i].ChildNodes)
 				{
-					XmlNode xmlNode2 = (XmlNode)responsePart;
-					if (xmlNode2.Name == "text")
+					XmlNode responsePartNode = (XmlNode)responsePart;
+					if (responsePartNode.Name == "text")
 					{
-						dialogueNode.nodeText = xmlNode2.InnerText;
+						dialogueNode.nodeText = responsePartNode.InnerText;
 					}
-					else if (xmlNode2.Name == "choice")
+					else if (responsePartNode.Name == "choice")
 					{
 						DialogueChoice dialogueChoice = new DialogueChoice();
 						// The choice is added before its fields are parsed; later fields in the
 						// same choice element overwrite earlier ones because amount and
 						// requirement are shared.
 						dialogueNode.addChoice(dialogueChoice);
-						foreach (object choicePart in xmlNode2.ChildNodes)
+						foreach (object choicePart in responsePartNode.ChildNodes)
 						{
-							XmlNode xmlNode3 = (XmlNode)choicePart;
-							if (xmlNode3.Name == "ctext")
+							XmlNode choicePartNode = (XmlNode)choicePart;
+							if (choicePartNode.Name == "ctext")
 							{
-								dialogueChoice.choiceText = xmlNode3.InnerText;
+								dialogueChoice.choiceText = choicePartNode.InnerText;
 							}
-							else if (xmlNode3.Name == "hex" && xmlNode3.InnerText != null && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "hex" && choicePartNode.InnerText != null && choicePartNode.InnerText != string.Empty)
 							{
-								dialogueChoice.hexValue = xmlNode3.InnerText;
+								dialogueChoice.hexValue = choicePartNode.InnerText;
 							}
-							else if (xmlNode3.Name == "goto")
+							else if (choicePartNode.Name == "goto")
 							{
 								// int.Parse throws on empty or non-numeric text. Values below 900
 								// are node indices; 999, 989, 988, 987, 990, 991 and values above
 								// 9980 are actions handled by CommunicationsScreen.
-								dialogueChoice.indexToGoTo = int.Parse(xmlNode3.InnerText);
+								dialogueChoice.indexToGoTo = int.Parse(choicePartNode.InnerText);
 							}
-							else if (xmlNode3.Name == "req" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "req" && choicePartNode.InnerText != string.Empty)
 							{
 								// The whole text must be exactly "993"; it only marks the choice
 								// to show an alert when it raises a planet level.
-								if (xmlNode3.InnerText == "993")
+								if (choicePartNode.InnerText == "993")
 								{
 									dialogueChoice.alert = true;
 								}
-								string[] reqParts = xmlNode3.InnerText.Split(new char[]
+								string[] reqParts = choicePartNode.InnerText.Split(new char[]
 								{
 									'='
 								});
@@ -113,51 +113,51 @@ public class CommData : FNode {
 									dialogueChoice.maplevel = int.Parse(reqParts[1]);
 								}
 							}
-							else if (xmlNode3.Name == "addpl" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "addpl" && choicePartNode.InnerText != string.Empty)
 							{
 								dialogueChoice.givesNewPlanetLevel = true;
 								// Format "planet*level"; amountToGive is the target level, not an
 								// increment.
-								string[] planetAndLevel = xmlNode3.InnerText.Split(new char[]
+								string[] planetAndLevel = choicePartNode.InnerText.Split(new char[]
 								{
 									'*'
 								});
 								dialogueChoice.planetToUpgrade = planetAndLevel[0];
 								dialogueChoice.amountToGive = int.Parse(planetAndLevel[1]);
 							}
-							else if (xmlNode3.Name == "itemreq" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "itemreq" && choicePartNode.InnerText != string.Empty)
 							{
 								dialogueChoice.requiresItem = true;
 								// Format "item*count", for example "scrap*5" needs a stack of at
 								// least 5. This shares amount with giveDY and addrep, so a choice
 								// combining them keeps whichever is parsed last.
-								string[] itemAndCount = xmlNode3.InnerText.Split(new char[]
+								string[] itemAndCount = choicePartNode.InnerText.Split(new char[]
 								{
 									'*'
 								});
 								dialogueChoice.requirement = itemAndCount[0];
 								dialogueChoice.amount = int.Parse(itemAndCount[1]);
 							}
-							else if (xmlNode3.Name == "giveDY" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "giveDY" && choicePartNode.InnerText != string.Empty)
 							{
 								dialogueChoice.givesMoney = true;
-								dialogueChoice.amount = int.Parse(xmlNode3.InnerText);
+								dialogueChoice.amount = int.Parse(choicePartNode.InnerText);
 							}
-							else if (xmlNode3.Name == "dropItem" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "dropItem" && choicePartNode.InnerText != string.Empty)
 							{
 								dialogueChoice.dropsItem = true;
-								dialogueChoice.itemToDrop = xmlNode3.InnerText;
+								dialogueChoice.itemToDrop = choicePartNode.InnerText;
 							}
-							else if (xmlNode3.Name == "questitem" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "questitem" && choicePartNode.InnerText != string.Empty)
 							{
 								dialogueChoice.givesQuestItem = true;
-								dialogueChoice.itemToDrop = xmlNode3.InnerText;
+								dialogueChoice.itemToDrop = choicePartNode.InnerText;
 							}
-							else if (xmlNode3.Name == "addrep" && xmlNode3.InnerText != string.Empty)
+							else if (choicePartNode.Name == "addrep" && choicePartNode.InnerText != string.Empty)
 							{
 								// Format "faction*amount"; amount may be negative. A zero amount
 								// or an unknown faction leaves the choice without any rep flag.
-								string[] factionAndAmount = xmlNode3.InnerText.Split(new char[]
+								string[] factionAndAmount = choicePartNode.InnerText.Split(new char[]
 								{
 									'*'
 								});
