@@ -1699,22 +1699,22 @@ public class Crewmen : CRactor
 				{
 					color = HexToColor(DBlime());
 				}
-				PopMod item = new PopMod();
-				item.amount = traits.liveHPAdjustment;
-				item.descriptor = "hp";
-				item.color = color;
-				hpadjusts.Add(item);
+				PopMod hpAdjustment = new PopMod();
+				hpAdjustment.amount = traits.liveHPAdjustment;
+				hpAdjustment.descriptor = "hp";
+				hpAdjustment.color = color;
+				hpadjusts.Add(hpAdjustment);
 				traits.liveHPAdjustment = 0f;
 			}
 			// A crewman with a crew experience modifier pushes it each frame to every crewman in
 			// the same container, including itself.
 			if ((double)traits.getCrewXMPmod() != 0.0)
 			{
-				foreach (Crewmen item2 in CrewmenManager.getAllCrewmen())
+				foreach (Crewmen crewmate in CrewmenManager.getAllCrewmen())
 				{
-					if (item2.container == container)
+					if (crewmate.container == container)
 					{
-						item2.SETtempEXP(traits.getCrewXMPmod());
+						crewmate.SETtempEXP(traits.getCrewXMPmod());
 					}
 				}
 			}
@@ -2364,46 +2364,46 @@ public class Crewmen : CRactor
 	public List<string> PlanetDetails()
 	{
 		List<string> lines = new List<string>();
-		string item = "Race: " + race;
-		string item2 = "Rank: " + rankString;
+		string raceLine = "Race: " + race;
+		string rankLine = "Rank: " + rankString;
 		string text = "Health: " + (int)Mathf.Floor(getHealth()) + "/" + (int)Mathf.Floor(GetHpOriginal());
 		if (extraHP > 0)
 		{
 			text = text + " +" + extraHP;
 		}
-		string item3 = "Navigation: " + navigationLevel;
-		string item4 = "Engineering: " + engineeringLevel;
-		string item5 = "Scanning: " + scanLevel;
-		string item6 = "Tactical: " + tacticalLevel;
-		string item7 = "Repair: " + repairLevel;
-		lines.Add(item);
-		lines.Add(item2);
+		string navigationLine = "Navigation: " + navigationLevel;
+		string engineeringLine = "Engineering: " + engineeringLevel;
+		string scanLine = "Scanning: " + scanLevel;
+		string tacticalLine = "Tactical: " + tacticalLevel;
+		string repairLine = "Repair: " + repairLevel;
+		lines.Add(raceLine);
+		lines.Add(rankLine);
 		lines.Add(text);
-		lines.Add(item3);
-		lines.Add(item4);
-		lines.Add(item5);
-		lines.Add(item6);
-		lines.Add(item7);
+		lines.Add(navigationLine);
+		lines.Add(engineeringLine);
+		lines.Add(scanLine);
+		lines.Add(tacticalLine);
+		lines.Add(repairLine);
 		return lines;
 	}
 
 	public List<string> details()
 	{
 		List<string> lines = new List<string>();
-		string item = firstName + " " + lastName;
-		string item2 = "Health: " + (int)Mathf.Floor(health) + "/" + (int)Mathf.Floor(hpOriginal + extraHP);
-		string item3 = "Navigation: " + navigationLevel;
-		string item4 = "Engineering: " + engineeringLevel;
-		string item5 = "Scanning: " + scanLevel;
-		string item6 = "Tactical: " + tacticalLevel;
-		string item7 = "Repair: " + repairLevel;
-		lines.Add(item);
-		lines.Add(item2);
-		lines.Add(item3);
-		lines.Add(item4);
-		lines.Add(item5);
-		lines.Add(item6);
-		lines.Add(item7);
+		string nameLine = firstName + " " + lastName;
+		string healthLine = "Health: " + (int)Mathf.Floor(health) + "/" + (int)Mathf.Floor(hpOriginal + extraHP);
+		string navigationLine = "Navigation: " + navigationLevel;
+		string engineeringLine = "Engineering: " + engineeringLevel;
+		string scanLine = "Scanning: " + scanLevel;
+		string tacticalLine = "Tactical: " + tacticalLevel;
+		string repairLine = "Repair: " + repairLevel;
+		lines.Add(nameLine);
+		lines.Add(healthLine);
+		lines.Add(navigationLine);
+		lines.Add(engineeringLine);
+		lines.Add(scanLine);
+		lines.Add(tacticalLine);
+		lines.Add(repairLine);
 		return lines;
 	}
 
@@ -3212,9 +3212,9 @@ public class Crewmen : CRactor
 				clearTempSprites();
 				previousWasHarvest = false;
 				previousWasGuard = true;
-				TextFX child = new TextFX("guard", Vector2.zero, Color.black);
-				AddChild(child);
-				SpecialFX.runTextEffect(child);
+				TextFX guardText = new TextFX("guard", Vector2.zero, Color.black);
+				AddChild(guardText);
+				SpecialFX.runTextEffect(guardText);
 				CrewmenManager.handlecrewmenUsedSelectedOption(item);
 			}
 			else if (item.isGather)
@@ -3230,9 +3230,9 @@ public class Crewmen : CRactor
 				stopAll();
 				clearPath();
 				clearTempSprites();
-				TextFX child2 = new TextFX("harvest", Vector2.zero, Color.black);
-				AddChild(child2);
-				SpecialFX.runTextEffect(child2);
+				TextFX harvestText = new TextFX("harvest", Vector2.zero, Color.black);
+				AddChild(harvestText);
+				SpecialFX.runTextEffect(harvestText);
 				CrewmenManager.handlecrewmenUsedSelectedOption(item);
 			}
 			else if (item.isReturn)
@@ -3244,9 +3244,9 @@ public class Crewmen : CRactor
 				previousWasGuard = false;
 				previousWasHarvest = false;
 				stopAll();
-				TextFX child3 = new TextFX("Return", Vector2.zero, Color.black);
-				AddChild(child3);
-				SpecialFX.runTextEffect(child3);
+				TextFX returnText = new TextFX("Return", Vector2.zero, Color.black);
+				AddChild(returnText);
+				SpecialFX.runTextEffect(returnText);
 				CrewmenManager.handlecrewmenUsedSelectedOption(item);
 			}
 		}
