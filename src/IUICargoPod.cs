@@ -67,11 +67,11 @@ public class IUICargoPod : INVUIelement
 	/// </summary>
 	public bool searchAndStackAndItem(CRInventoryItem item)
 	{
-		foreach (CRInventoryItem item2 in items)
+		foreach (CRInventoryItem stack in items)
 		{
-			if (item.saveName == item2.saveName && item2.numberInStack < item2.maxStack)
+			if (item.saveName == stack.saveName && stack.numberInStack < stack.maxStack)
 			{
-				item2.updateStacks(1);
+				stack.updateStacks(1);
 				return true;
 			}
 		}
