@@ -193,9 +193,9 @@ public class IUIcaptains : INVUIelement
 	public void snapItemToPos(CRInventoryItem item)
 	{
 		bool flag = false;
-		foreach (CRInventoryItem item2 in items)
+		foreach (CRInventoryItem listedItem in items)
 		{
-			if (item2 == item)
+			if (listedItem == item)
 			{
 				flag = true;
 			}
