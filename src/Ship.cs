@@ -587,12 +587,12 @@ public class Ship : CRobject
 		{
 			this.fires = new List<ShipFire>();
 		}
-		List<TMXTile> tiles = this.background.tiles;
-		List<TMXTile> tiles2 = this.obstacles.tiles;
+		List<TMXTile> backgroundTiles = this.background.tiles;
+		List<TMXTile> obstacleTiles = this.obstacles.tiles;
 		List<Vector2> fireSpots = new List<Vector2>();
-		for (int i = 0; i < tiles.Count; i++)
+		for (int i = 0; i < backgroundTiles.Count; i++)
 		{
-			Vector2 tileSpot = new Vector2(tiles[i].x, tiles[i].y);
+			Vector2 tileSpot = new Vector2(backgroundTiles[i].x, backgroundTiles[i].y);
 			// desiredPos is the tile 16 units below, one tile down; fire may only start on a tile
 			// resting on an obstacle tile and not in a doorway.
 			Vector2 desiredPos = new Vector2(tileSpot.x, tileSpot.y - 16f);
@@ -618,9 +618,9 @@ public class Ship : CRobject
 			}
 			if (canBurn && this.doors != null && this.doors.Count > 0)
 			{
-				foreach (ShipDoor current in this.doors)
+				foreach (ShipDoor door in this.doors)
 				{
-					if (current.boundingBox().Contains(desiredPos))
+					if (door.boundingBox().Contains(desiredPos))
 					{
 						canBurn = false;
 					}
@@ -629,9 +629,9 @@ public class Ship : CRobject
 			if (canBurn)
 			{
 				canBurn = false;
-				foreach (TMXTile current2 in tiles2)
+				foreach (TMXTile obstacleTile in obstacleTiles)
 				{
-					if (!canBurn && current2.boundingBox().Contains(desiredPos))
+					if (!canBurn && obstacleTile.boundingBox().Contains(desiredPos))
 					{
 						canBurn = true;
 					}
@@ -660,11 +660,11 @@ public class Ship : CRobject
 			this.map.AddChild(shipFire);
 			shipFire.sortZ = 4f;
 			this.fires.Add(shipFire);
-			foreach (CRShipRoom current3 in this.rooms)
+			foreach (CRShipRoom shipRoom in this.rooms)
 			{
-				if (current3.boundingBox().Contains(shipFire.GetPosition()))
+				if (shipRoom.boundingBox().Contains(shipFire.GetPosition()))
 				{
-					shipFire.roomno = current3.roomNo;
+					shipFire.roomno = shipRoom.roomNo;
 				}
 			}
 			// The danger alarm plays only for the first fire on the ship.
@@ -749,12 +749,12 @@ public class Ship : CRobject
 		{
 			this.lootList = new List<string[]>();
 		}
-		string[] item2 = new string[]
+		string[] lootEntry = new string[]
 		{
 			item,
 			hoverInfo
 		};
-		this.lootList.Add(item2);
+		this.lootList.Add(lootEntry);
 	}
 
 	public string[] getItemFromLootList(float chance)
@@ -989,13 +989,13 @@ public class Ship : CRobject
 		Vector2 origin = new Vector2(0f, 0f);
 		station.foundSpot = false;
 		bool foundTile = false;
-		foreach (TMXTile current in this.background.tiles)
+		foreach (TMXTile backgroundTile in this.background.tiles)
 		{
 			Vector2 point = new Vector2(localMousePosition.x - station.width / 2f, localMousePosition.y - station.height / 2f);
-			Rect rect = new Rect(current.x - current.width / 2f, current.y - current.height / 2f, current.width, current.height);
-			if (rect.Contains(point))
+			Rect tileRect = new Rect(backgroundTile.x - backgroundTile.width / 2f, backgroundTile.y - backgroundTile.height / 2f, backgroundTile.width, backgroundTile.height);
+			if (tileRect.Contains(point))
 			{
-				origin = new Vector2(current.x - current.width / 2f + station.width / 2f, current.y - current.height / 2f + station.height / 2f);
+				origin = new Vector2(backgroundTile.x - backgroundTile.width / 2f + station.width / 2f, backgroundTile.y - backgroundTile.height / 2f + station.height / 2f);
 				foundTile = true;
 			}
 		}
@@ -1006,18 +1006,18 @@ public class Ship : CRobject
 			station.foundSpot = true;
 		}
 		station.intersectsWall = false;
-		foreach (TMXTile current2 in this.obstacles.tiles)
+		foreach (TMXTile obstacleTile in this.obstacles.tiles)
 		{
-			Rect rect2 = new Rect(current2.x - current2.width / 2f + 2f, current2.y - current2.height / 2f + 2f, current2.width - 4f, current2.height - 4f);
-			if (station.boundingBox().CheckIntersect(rect2))
+			Rect wallRect = new Rect(obstacleTile.x - obstacleTile.width / 2f + 2f, obstacleTile.y - obstacleTile.height / 2f + 2f, obstacleTile.width - 4f, obstacleTile.height - 4f);
+			if (station.boundingBox().CheckIntersect(wallRect))
 			{
-				current2.setColor(Color.red);
+				obstacleTile.setColor(Color.red);
 				station.intersectsWall = true;
 				station.setColor(Color.red);
 			}
-			else if (current2.currentColor() != Color.white)
+			else if (obstacleTile.currentColor() != Color.white)
 			{
-				current2.setColor(Color.white);
+				obstacleTile.setColor(Color.white);
 			}
 		}
 		Vector2 stationPosition = new Vector2(station.x, station.y);
@@ -1126,9 +1126,9 @@ public class Ship : CRobject
 		}
 		else
 		{
-			foreach (HullLeak current in this.leaks)
+			foreach (HullLeak leak in this.leaks)
 			{
-				this.addASavedLeakToRoom(current);
+				this.addASavedLeakToRoom(leak);
 			}
 		}
 		if (this.fires == null)
@@ -1137,9 +1137,9 @@ public class Ship : CRobject
 		}
 		else
 		{
-			foreach (ShipFire current2 in this.fires)
+			foreach (ShipFire fire in this.fires)
 			{
-				this.addASavedFireToShip(current2);
+				this.addASavedFireToShip(fire);
 			}
 		}
 		if (this.shipSaveName == "tutorial")
@@ -1160,14 +1160,14 @@ public class Ship : CRobject
 		this.shieldsprite.y = this.adjY;
 		if (this.engineeffects.Count > 0)
 		{
-			foreach (ShipEngineEffect current3 in this.engineeffects)
+			foreach (ShipEngineEffect engineEffect in this.engineeffects)
 			{
-				base.AddChild(current3);
-				current3.MoveToBack();
-				if (current3.goesInfront)
+				base.AddChild(engineEffect);
+				engineEffect.MoveToBack();
+				if (engineEffect.goesInfront)
 				{
-					current3.MoveToFront();
-					current3.sortZ = 6f;
+					engineEffect.MoveToFront();
+					engineEffect.sortZ = 6f;
 				}
 			}
 		}
@@ -1305,31 +1305,31 @@ public class Ship : CRobject
 
 	private void generateGameObjects()
 	{
-		foreach (TMXobject current in this.map.objects)
+		foreach (TMXobject mapObject in this.map.objects)
 		{
-			if (current.type == "door")
+			if (mapObject.type == "door")
 			{
-				this.generateDoors(current);
+				this.generateDoors(mapObject);
 			}
-			else if (current.type == "room")
+			else if (mapObject.type == "room")
 			{
-				this.generateARoom(current);
+				this.generateARoom(mapObject);
 			}
-			else if (current.type == "elevator")
+			else if (mapObject.type == "elevator")
 			{
-				this.generateAnEleveator(current);
+				this.generateAnEleveator(mapObject);
 			}
 		}
 		if (this.elevators != null && this.elevators.Count > 0)
 		{
-			foreach (ShipElevator current2 in this.elevators)
+			foreach (ShipElevator elevator in this.elevators)
 			{
 				// Each elevator takes the number of the room that contains its position.
 				for (int i = 0; i < this.rooms.Count; i++)
 				{
-					if (this.rooms[i].boundingBox().Contains(current2.GetPosition()))
+					if (this.rooms[i].boundingBox().Contains(elevator.GetPosition()))
 					{
-						current2.roomNo = this.rooms[i].roomNo;
+						elevator.roomNo = this.rooms[i].roomNo;
 					}
 				}
 			}
@@ -1394,12 +1394,12 @@ public class Ship : CRobject
 		{
 			this.leaks = new List<HullLeak>();
 		}
-		foreach (CRShipRoom current in this.rooms)
+		foreach (CRShipRoom room in this.rooms)
 		{
-			if (current.boundingBox().CheckIntersect(leak.boundingBox()))
+			if (room.boundingBox().CheckIntersect(leak.boundingBox()))
 			{
-				current.addHulLeak();
-				leak.roomNo = current.roomNo;
+				room.addHulLeak();
+				leak.roomNo = room.roomNo;
 			}
 		}
 		this.map.AddChild(leak);
@@ -1408,9 +1408,9 @@ public class Ship : CRobject
 		fXObject.callmetalxplodeSPACE();
 		this.map.AddChild(fXObject);
 		SpecialFX.runSpecialEffect(fXObject);
-		foreach (Stations current2 in this.stations)
+		foreach (Stations station in this.stations)
 		{
-			if (current2.boundingBox().Contains(new Vector2(leak.x, leak.y)))
+			if (station.boundingBox().Contains(new Vector2(leak.x, leak.y)))
 			{
 				leak.isObscured = true;
 			}
@@ -1511,12 +1511,12 @@ public class Ship : CRobject
 		// map.
 		if (!actor.onLadder && actor.yspeed <= 0f && floorLeftCell[0] >= 0 && floorLeftCell[1] >= 0 && floorLeftCell[0] < this.obstacles.tempTiles.GetLength(0) && floorLeftCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[floorLeftCell[0], floorLeftCell[1]] != null)
 		{
-			TMXTile tMXTile = this.obstacles.tempTiles[floorLeftCell[0], floorLeftCell[1]];
+			TMXTile floorLeftTile = this.obstacles.tempTiles[floorLeftCell[0], floorLeftCell[1]];
 			// Tile must lie within half a tile plus one unit horizontally, so a tile only
 			// diagonally near is not treated as floor.
-			if (tMXTile.x < actor.desiredPosition.x + tMXTile.width / 2f + 1f && tMXTile.x > actor.desiredPosition.x - tMXTile.width / 2f - 1f)
+			if (floorLeftTile.x < actor.desiredPosition.x + floorLeftTile.width / 2f + 1f && floorLeftTile.x > actor.desiredPosition.x - floorLeftTile.width / 2f - 1f)
 			{
-				actor.desiredPosition.y = tMXTile.y + tMXTile.height / 2f + actor.height / 2f;
+				actor.desiredPosition.y = floorLeftTile.y + floorLeftTile.height / 2f + actor.height / 2f;
 				actor.onGround = true;
 				foundFloor = true;
 				if (!actor.defiesGravity)
@@ -1531,10 +1531,10 @@ public class Ship : CRobject
 		}
 		if (!actor.onLadder && actor.yspeed <= 0f && floorRightCell[0] >= 0 && floorRightCell[1] >= 0 && floorRightCell[0] < this.obstacles.tempTiles.GetLength(0) && floorRightCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[floorRightCell[0], floorRightCell[1]] != null)
 		{
-			TMXTile tMXTile2 = this.obstacles.tempTiles[floorRightCell[0], floorRightCell[1]];
-			if (tMXTile2.x < actor.desiredPosition.x + tMXTile2.width / 2f + 1f && tMXTile2.x > actor.desiredPosition.x - tMXTile2.width / 2f - 1f)
+			TMXTile floorRightTile = this.obstacles.tempTiles[floorRightCell[0], floorRightCell[1]];
+			if (floorRightTile.x < actor.desiredPosition.x + floorRightTile.width / 2f + 1f && floorRightTile.x > actor.desiredPosition.x - floorRightTile.width / 2f - 1f)
 			{
-				actor.desiredPosition.y = tMXTile2.y + tMXTile2.height / 2f + actor.height / 2f;
+				actor.desiredPosition.y = floorRightTile.y + floorRightTile.height / 2f + actor.height / 2f;
 				actor.onGround = true;
 				foundFloor = true;
 				actor.yspeed = 0f;
@@ -1542,24 +1542,24 @@ public class Ship : CRobject
 		}
 		if (rightWallCell[0] >= 0 && rightWallCell[1] >= 0 && rightWallCell[0] < this.obstacles.tempTiles.GetLength(0) && rightWallCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[rightWallCell[0], rightWallCell[1]] != null)
 		{
-			TMXTile tMXTile3 = this.obstacles.tempTiles[rightWallCell[0], rightWallCell[1]];
+			TMXTile rightWallTile = this.obstacles.tempTiles[rightWallCell[0], rightWallCell[1]];
 			// Right-side wall: push the actor left so its right edge sits one unit clear of the
 			// tile.
-			if (tMXTile3.x > actor.desiredPosition.x - tMXTile3.width / 2f - actor.width / 2f - 2f)
+			if (rightWallTile.x > actor.desiredPosition.x - rightWallTile.width / 2f - actor.width / 2f - 2f)
 			{
-				actor.desiredPosition.x = tMXTile3.x - tMXTile3.width / 2f - actor.width / 2f - 1f;
+				actor.desiredPosition.x = rightWallTile.x - rightWallTile.width / 2f - actor.width / 2f - 1f;
 				actor.AIencounteredwall = true;
 			}
 		}
 		if (leftWallCell[0] >= 0 && leftWallCell[1] >= 0 && leftWallCell[0] < this.obstacles.tempTiles.GetLength(0) && leftWallCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[leftWallCell[0], leftWallCell[1]] != null)
 		{
-			TMXTile tMXTile4 = this.obstacles.tempTiles[leftWallCell[0], leftWallCell[1]];
+			TMXTile leftWallTile = this.obstacles.tempTiles[leftWallCell[0], leftWallCell[1]];
 			// Left-side wall only counts when the tile is left of the actor, above its feet by
 			// more than 2 units, and actually overlapping, so floor tiles under the feet do not
 			// shove sideways.
-			if (tMXTile4.y > actor.y - actor.height / 2f - 2f && tMXTile4.x < actor.x && actor.boundingBox().CheckIntersect(tMXTile4.boundingBox()))
+			if (leftWallTile.y > actor.y - actor.height / 2f - 2f && leftWallTile.x < actor.x && actor.boundingBox().CheckIntersect(leftWallTile.boundingBox()))
 			{
-				actor.desiredPosition.x = tMXTile4.x + tMXTile4.width / 2f + actor.width / 2f;
+				actor.desiredPosition.x = leftWallTile.x + leftWallTile.width / 2f + actor.width / 2f;
 				actor.AIencounteredwall = true;
 			}
 		}
@@ -1567,10 +1567,10 @@ public class Ship : CRobject
 		// the actor eases back down.
 		if (!actor.onLadder && actor.desiredPosition.y > actor.y && ceilingLeftCell[0] >= 0 && ceilingLeftCell[1] >= 0 && ceilingLeftCell[0] < this.obstacles.tempTiles.GetLength(0) && ceilingLeftCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[ceilingLeftCell[0], ceilingLeftCell[1]] != null)
 		{
-			TMXTile tMXTile5 = this.obstacles.tempTiles[ceilingLeftCell[0], ceilingLeftCell[1]];
-			if (tMXTile5.x > actor.x - tMXTile5.width / 2f && tMXTile5.x < actor.x + tMXTile5.width / 2f)
+			TMXTile ceilingLeftTile = this.obstacles.tempTiles[ceilingLeftCell[0], ceilingLeftCell[1]];
+			if (ceilingLeftTile.x > actor.x - ceilingLeftTile.width / 2f && ceilingLeftTile.x < actor.x + ceilingLeftTile.width / 2f)
 			{
-				actor.desiredPosition.y = tMXTile5.y - tMXTile5.height / 2f - actor.height / 2f;
+				actor.desiredPosition.y = ceilingLeftTile.y - ceilingLeftTile.height / 2f - actor.height / 2f;
 				actor.yspeed /= 2f;
 				actor.onCeiling = true;
 				actor.onCeiling = true;
@@ -1580,10 +1580,10 @@ public class Ship : CRobject
 		// never count as ceiling here.
 		if (!actor.onLadder && actor.desiredPosition.y > actor.y && ceilingRightCell[0] > 0 && ceilingRightCell[1] > 0 && ceilingRightCell[0] < this.obstacles.tempTiles.GetLength(0) && ceilingRightCell[1] < this.obstacles.tempTiles.GetLength(1) && this.obstacles.tempTiles[ceilingRightCell[0], ceilingRightCell[1]] != null)
 		{
-			TMXTile tMXTile6 = this.obstacles.tempTiles[ceilingRightCell[0], ceilingRightCell[1]];
-			if (tMXTile6.x > actor.x - tMXTile6.width / 2f && tMXTile6.x < actor.x + tMXTile6.width / 2f)
+			TMXTile ceilingRightTile = this.obstacles.tempTiles[ceilingRightCell[0], ceilingRightCell[1]];
+			if (ceilingRightTile.x > actor.x - ceilingRightTile.width / 2f && ceilingRightTile.x < actor.x + ceilingRightTile.width / 2f)
 			{
-				actor.desiredPosition.y = tMXTile6.y - tMXTile6.height / 2f - actor.height / 2f;
+				actor.desiredPosition.y = ceilingRightTile.y - ceilingRightTile.height / 2f - actor.height / 2f;
 				actor.yspeed /= 2f;
 				actor.onCeiling = true;
 			}
@@ -1759,18 +1759,18 @@ public class Ship : CRobject
 			// Without showCrewOnDeath, 75% of crew aboard die at once and the rest are thrown
 			// clear; with it, all are thrown.
 			this.setAndRattleShip(100f);
-			foreach (Crewmen current in CrewmenManager.getAllCrewmen())
+			foreach (Crewmen crewman in CrewmenManager.getAllCrewmen())
 			{
-				if (current.container == this.map)
+				if (crewman.container == this.map)
 				{
 					if (!this.showCrewOnDeath)
 					{
 						int deathRoll = UnityEngine.Random.Range(0, 100);
 						if (deathRoll < 75)
 						{
-							current.setHealth(0f);
-							current.deathGasp = true;
-							current.isVisible = false;
+							crewman.setHealth(0f);
+							crewman.deathGasp = true;
+							crewman.isVisible = false;
 						}
 						else
 						{
@@ -1778,7 +1778,7 @@ public class Ship : CRobject
 							{
 								this.actors = new List<Crewmen>();
 							}
-							this.actors.Add(current);
+							this.actors.Add(crewman);
 						}
 					}
 					else
@@ -1787,43 +1787,43 @@ public class Ship : CRobject
 						{
 							this.actors = new List<Crewmen>();
 						}
-						this.actors.Add(current);
+						this.actors.Add(crewman);
 					}
 				}
 			}
 			if (this.actors != null && this.actors.Count > 0)
 			{
 				this.showCrewOnDeath = false;
-				foreach (Crewmen current2 in this.actors)
+				foreach (Crewmen thrownCrewman in this.actors)
 				{
-					CrewmenManager.RemoveCrewman(current2);
-					current2.stopAll();
-					current2.clearAI();
-					current2.clearUsing();
-					current2.onGround = false;
-					current2.isJumping = true;
-					current2.yspeed = 100f;
-					current2.animate();
-					current2.runSpeed = UnityEngine.Random.Range(-current2.runSpeed, current2.runSpeed) / 2f;
-					current2.rotation += UnityEngine.Random.Range(-0.1f, 0.1f);
+					CrewmenManager.RemoveCrewman(thrownCrewman);
+					thrownCrewman.stopAll();
+					thrownCrewman.clearAI();
+					thrownCrewman.clearUsing();
+					thrownCrewman.onGround = false;
+					thrownCrewman.isJumping = true;
+					thrownCrewman.yspeed = 100f;
+					thrownCrewman.animate();
+					thrownCrewman.runSpeed = UnityEngine.Random.Range(-thrownCrewman.runSpeed, thrownCrewman.runSpeed) / 2f;
+					thrownCrewman.rotation += UnityEngine.Random.Range(-0.1f, 0.1f);
 				}
 			}
-			foreach (Stations current3 in this.stations)
+			foreach (Stations station in this.stations)
 			{
-				current3.isVisible = false;
+				station.isVisible = false;
 			}
 			if (this.doors != null)
 			{
-				foreach (ShipDoor current4 in this.doors)
+				foreach (ShipDoor door in this.doors)
 				{
-					current4.isVisible = false;
+					door.isVisible = false;
 				}
 			}
 			if (this.elevators != null)
 			{
-				foreach (ShipElevator current5 in this.elevators)
+				foreach (ShipElevator elevator in this.elevators)
 				{
-					current5.isVisible = false;
+					elevator.isVisible = false;
 				}
 			}
 			this.destroyed = true;
@@ -1856,11 +1856,11 @@ public class Ship : CRobject
 				// aboard die and the ship fades.
 				if (this.deadcounter <= 0f)
 				{
-					foreach (Crewmen current6 in CrewmenManager.getAllCrewmen())
+					foreach (Crewmen crewman in CrewmenManager.getAllCrewmen())
 					{
-						if (current6.container == this.map)
+						if (crewman.container == this.map)
 						{
-							current6.setHealth(0f);
+							crewman.setHealth(0f);
 						}
 					}
 					this.alpha -= 0.05f * SettingsManager.modspeed * Time.deltaTime;
@@ -1945,9 +1945,9 @@ public class Ship : CRobject
 					{
 						CombatManager.addItemToPickUp(cRInventoryItem);
 						TextAlertManager.newSingleStringAlert("salvaged " + cRInventoryItem.itemName);
-						TextFX child = new TextFX("+item", Vector2.zero, this.HexToColor(this.DBwhite()));
-						ship.AddChild(child);
-						SpecialFX.runTextEffect(child);
+						TextFX itemText = new TextFX("+item", Vector2.zero, this.HexToColor(this.DBwhite()));
+						ship.AddChild(itemText);
+						SpecialFX.runTextEffect(itemText);
 						CRSoundManager.playSoundEffect("gotitem");
 					}
 				}
@@ -1962,9 +1962,9 @@ public class Ship : CRobject
 				TextAlertManager.newSingleStringAlert("Scavenged $" + d.GetAmount());
 				StatsAndModiferManager.addDy(d.GetAmount());
 				markSalvaged = true;
-				TextFX child2 = new TextFX("+$" + d.GetAmount(), Vector2.zero, this.HexToColor(this.DByellow()));
-				ship.AddChild(child2);
-				SpecialFX.runTextEffect(child2);
+				TextFX moneyText = new TextFX("+$" + d.GetAmount(), Vector2.zero, this.HexToColor(this.DByellow()));
+				ship.AddChild(moneyText);
+				SpecialFX.runTextEffect(moneyText);
 				string str = "MoneyCollect_0";
 				// Picks a coin sound 1 to 3, with 0 folded into 1.
 				int coinSound = UnityEngine.Random.Range(0, 4);
@@ -2003,9 +2003,9 @@ public class Ship : CRobject
 	/// </summary>
 	public void getDestructionGraphics()
 	{
-		foreach (ShipEngineEffect current in this.engineeffects)
+		foreach (ShipEngineEffect engineEffect in this.engineeffects)
 		{
-			current.RemoveFromContainer();
+			engineEffect.RemoveFromContainer();
 		}
 		this.engineeffects.Clear();
 		this.destructionGraphicss = new List<DestructionGraphic>();
@@ -2014,11 +2014,11 @@ public class Ship : CRobject
 			tMXLayer.isVisible = false;
 		}
 		base.setIsVisible(false);
-		foreach (KeyValuePair<string, Vector2> current2 in this.destructionGraphics)
+		foreach (KeyValuePair<string, Vector2> graphicEntry in this.destructionGraphics)
 		{
-			DestructionGraphic destructionGraphic = new DestructionGraphic(current2.Key);
-			destructionGraphic.x = current2.Value.x;
-			destructionGraphic.y = current2.Value.y;
+			DestructionGraphic destructionGraphic = new DestructionGraphic(graphicEntry.Key);
+			destructionGraphic.x = graphicEntry.Value.x;
+			destructionGraphic.y = graphicEntry.Value.y;
 			base.AddChild(destructionGraphic);
 			this.destructionGraphicss.Add(destructionGraphic);
 		}
