@@ -2366,10 +2366,10 @@ public class Crewmen : CRactor
 		List<string> lines = new List<string>();
 		string raceLine = "Race: " + race;
 		string rankLine = "Rank: " + rankString;
-		string text = "Health: " + (int)Mathf.Floor(getHealth()) + "/" + (int)Mathf.Floor(GetHpOriginal());
+		string healthLine = "Health: " + (int)Mathf.Floor(getHealth()) + "/" + (int)Mathf.Floor(GetHpOriginal());
 		if (extraHP > 0)
 		{
-			text = text + " +" + extraHP;
+			healthLine = healthLine + " +" + extraHP;
 		}
 		string navigationLine = "Navigation: " + navigationLevel;
 		string engineeringLine = "Engineering: " + engineeringLevel;
@@ -2378,7 +2378,7 @@ public class Crewmen : CRactor
 		string repairLine = "Repair: " + repairLevel;
 		lines.Add(raceLine);
 		lines.Add(rankLine);
-		lines.Add(text);
+		lines.Add(healthLine);
 		lines.Add(navigationLine);
 		lines.Add(engineeringLine);
 		lines.Add(scanLine);
