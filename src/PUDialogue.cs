@@ -15,7 +15,6 @@ public class PUDialogue : CRobject
 	public List<CRactor> actors; 
 
 	List<DialogueButton> choices;
-	List<int> choiceIndexes = new List<int>();
 	bool showingChoices;
 
 
@@ -171,7 +170,6 @@ public class PUDialogue : CRobject
 			button.RemoveFromContainer();
 		}
 		choices.Clear ();
-		choiceIndexes.Clear ();
 	}
 
 	private void showChoices()
@@ -224,7 +222,6 @@ public class PUDialogue : CRobject
 			newButton.y = spacing;
 			this.AddChild(newButton);
 			choices.Add (newButton);
-			choiceIndexes.Add (dialoguetree.responses[currentNode].choices.IndexOf(choice));
 			spacing -= (newButton.height + 2);
 		}
 		showingChoices = true;
@@ -249,9 +246,9 @@ public class PUDialogue : CRobject
 			choices[x].hovering(mouse);
 			if(clicked && choices[x].clicked(mouse))
 			{
-				// Choices are looked up through choiceIndexes, which maps each button position x to
-				// its index in the node's choice list, since showChoices may filter some out.
-				DialogueChoice picked = dialoguetree.getANodeByIndex(currentNode).choices[choiceIndexes[x]];
+				// The clicked button holds its own choice, since showChoices may filter some out and
+				// button position x then differs from the index in the node's choice list.
+				DialogueChoice picked = choices[x].choice;
 				if(picked.givesNewPlanetLevel && picked.planetToUpgrade != string.Empty && StatsAndModiferManager.getPlanetZoneLevel(picked.planetToUpgrade) < picked.amountToGive)
 				{
 					StatsAndModiferManager.adjustPlanetZoneLevel(picked.planetToUpgrade, picked.amountToGive);
