@@ -343,13 +343,13 @@ public class StatsAndModiferManager : FNode {
         {
             String[] s = sections[i].Split('=');
 
-            // If the name exists with an equal or higher level, nothing is changed.
-            if (s[0] == str && int.Parse(s[1]) >= amount)
+            // The first entry with the name decides: at an equal or higher level nothing is changed.
+            if (s[0] == str)
             {
-                return;
-            }
-            if (s[0] == str && int.Parse(s[1]) < amount)
-            {
+                if (int.Parse(s[1]) >= amount)
+                {
+                    return;
+                }
                 index = i;
                 break;
             }
