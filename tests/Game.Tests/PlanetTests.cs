@@ -22,6 +22,12 @@ public class PlanetTests
 	public static PlanetLevel LandAt(string system, int money, int armor = 40)
 	{
 		TestGame.LoadFromMenu(Save.Replace("Trade Co", system).Replace("<money>1000<", "<money>" + money + "<").Replace("<armor>40<", "<armor>" + armor + "<"));
+		return Land();
+	}
+
+	/// <summary>From space with a game loaded: P, the system's first drop zone and LAND.</summary>
+	public static PlanetLevel Land()
+	{
 		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20");
 		Assert.Contains("\"LAND\"", TestGame.Screen());
 		TestGame.Play("mouse 872 224", "click", "wait 700");
@@ -205,8 +211,7 @@ public class PlanetTests
 		TestGame.LoadFromMenu(Save.Replace("<fleetIndex>0</fleetIndex></crewman><crewman><id>c2", "<fleetIndex>1</fleetIndex></crewman><crewman><id>c2")
 			.Replace("</crewman></crew>", "</crewman><crewman><id>c3</id><race>human</race><FirstName>Ann</FirstName><LastName>Reed</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>248</x><y>40</y><fleetIndex>0</fleetIndex></crewman></crew>")
 			.Replace("</ship></ships>", "</ship><ship><shipType>human_corvette_one</shipType><name>Second Corvette</name><id>s2</id><shields>10</shields><armor>40</armor></ship></ships>"));
-		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
-		Assert.Contains("scene: PlanetManager", TestGame.Screen());
+		Land();
 		// Rose (brown hair) is selected; the HUD's right arrow goes down the crew list past Iris, round to Ann.
 		TestGame.Play(TestGame.Over("fbrown"), "click", "wait 5");
 		Assert.Contains("\"Rose Banks\"", TestGame.Screen());
@@ -225,8 +230,7 @@ public class PlanetTests
 		// The first crewman is a Bashien, who can't take a Srill; the captain's cargo holds one, and it lands with the crew.
 		TestGame.LoadFromMenu(Save.Replace("<race>human</race><FirstName>Iris", "<race>bashien</race><FirstName>Iris")
 			.Replace("</ships>", "</ships><captainItems><items><name>inventory_krill</name><stack>1</stack></items></captainItems>"));
-		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
-		Assert.Contains("scene: PlanetManager", TestGame.Screen());
+		Land();
 		Crewmen iris = CrewmenManager.getCrewmanByIndex(0);
 		Assert.True(iris.nosrill);
 		TestGame.Play("key I", "wait 90");
@@ -272,7 +276,7 @@ public class PlanetTests
 		}
 		// A save whose crew have already met the trenches' war treasure, so the old nuke is the one event left.
 		TestGame.LoadFromMenu(Save.Replace("<CurrentSystem>Trade Co</CurrentSystem>", "<CurrentSystem>Ott</CurrentSystem><events>wartreasure</events>"));
-		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
+		Land();
 		Assert.Equal("ott_trenches", PlanetManager.getLevel().area.saveString);
 		Assert.Contains("\"Old Nuke\"", TestGame.Screen());
 	}

@@ -94,9 +94,7 @@ public class SaveLoadTests
 			+ "<ships><ship><shipType>human_corvette_one</shipType><name>Human Corvette</name><id>s1</id><shields>10</shields><armor>40</armor></ship></ships></savedata>");
 		int value = CrewmenManager.getCrewmanByIndex(0).chestpeice.armorValue;
 		Assert.True(value > 0);
-		// P, the drop zone and LAND (as PlanetTests.LandAt), then F8.
-		TestGame.Play("key P", "wait 90", "mouse 472 520", "click", "wait 20", "mouse 872 224", "click", "wait 700");
-		Assert.True(PlanetManager.getInstance().landed);
+		PlanetTests.Land();
 		TestGame.Play("key F8", "wait 2");
 		TestGame.LoadFromMenu(File.ReadAllText(Save1));
 		TestGame.WaitUntil(() => TestGame.Screen().Contains("scene: PlanetManager") && PlanetManager.getInstance().landed);
