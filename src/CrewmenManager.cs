@@ -1464,7 +1464,7 @@ public class CrewmenManager : FNode
             if (i >= instance.crew.Count)
             {
                 instance.selectedCrewmenIndexes.Remove(i);
-                return null;
+                return getSelectedCrewmen();
             }
 
             if (instance.crew[i].getHealth() > 0)
@@ -1638,14 +1638,16 @@ public class CrewmenManager : FNode
             if (currentToggle < crew.Count)
             {
                 // Crew on other ships are skipped by moving first along with the toggle. The loop
-                // ends once a crewmember is selected and the toggle moves past it. It does not
-                // stop if no one is on the current ship.
-                while (currentToggle == first)
+                // ends once a crewmember is selected and the toggle moves past it, or when every
+                // crewmember has been skipped because no one is on the current ship.
+                int skipped = 0;
+                while (currentToggle == first && skipped < crew.Count)
                 {
 
                     if (crew[currentToggle].getCurrentShipIndex() != ShipManager.getCurrentIndex())
                     {
                         currentToggle += 1;
+                        skipped += 1;
                         if (currentToggle >= crew.Count)
                         {
                             currentToggle = 0;
@@ -2398,7 +2400,7 @@ public class CrewmenManager : FNode
                 if (c.offScreenEmote != null)
                 {
                     c.offScreenEmote.RemoveAllChildren();
-                    c.RemoveFromContainer();
+                    c.offScreenEmote.RemoveFromContainer();
                 }
                 c.clearBullets();
                 crew.Remove(c);
