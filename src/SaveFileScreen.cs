@@ -17,6 +17,11 @@ public class SaveFileScreen : FContainer {
 	private FLabel returnLabel;
 	private FWipeSprite boarder;
 	private bool pleaseDelete=false;
+	/// <summary>
+	/// Set while building when a slot is corrupted (its file is already cleared); the first update
+	/// then leaves through Return.
+	/// </summary>
+	private bool cleared = false;
 	private bool tempSaveLabel = false;
 	private bool inGame = false;
 
@@ -171,6 +176,12 @@ public class SaveFileScreen : FContainer {
 
 	
 	public void update(){
+		// Leaving from update, not from the constructor, so that the caller's switch to this
+		// screen comes first and Return's scene is the one that stays.
+		if(cleared){
+			returnButtonPressed();
+			return;
+		}
 		// The load label is shown only while some slot is selected.
 		if (selectedSave != 9999 && load.isVisible == false) {
 			load.isVisible = true;
@@ -456,7 +467,6 @@ FLabel spaceShip3 = new FLabel("emulogic", "Blank");
 	
 	void ShowSaveLabels(){
 		int i=-170;
-		bool cleared = false;
 		if(SaveDataManager.save1Occupied()){
 			// The whole container is emptied and the captain from the save replaces the
 			// placeholder.
@@ -553,7 +563,7 @@ FLabel spaceShip3 = new FLabel("emulogic", "Blank");
 				corrupted.x=SaveFiles[0].x+16;
 				corrupted.y=25;
 				save1container.AddChild(corrupted);
-				// A corrupted slot makes the screen leave at once through Return after building.
+				// A corrupted slot makes the screen leave through Return on its first update.
 				cleared = true;
 			}
 			
@@ -786,12 +796,6 @@ FLabel spaceShip3 = new FLabel("emulogic", "Blank");
 			tempSaveContainer.AddChild (priorSaveTime);
 			}
 			AddChild (tempSaveContainer);
-		}
-		
-		// Runs after all slots are built, so a corrupted slot still tears down a fully built
-		// screen.
-		if(cleared){
-			returnButtonPressed();
 		}
 		
 	}
