@@ -279,11 +279,11 @@ public class Stations :CRinteractable
 		d.setAsDemolish();
 		if (isPowered())
 		{
-			p.setAsPowerUp();
+			p.setAsPowerDown();
 		}
 		else
 		{
-			p.setAsPowerDown();
+			p.setAsPowerUp();
 		}
 		options.addOption(p);
 		options.addOption(d);
@@ -593,7 +593,7 @@ public class Stations :CRinteractable
 		
 		options.clearOptions();
 		SELoption p = new SELoption();
-		p.setAsPowerDown();
+		p.setAsPowerUp();
 		SELoption d = new SELoption();
 		d.setAsDemolish();
 		options.addOption(p);
