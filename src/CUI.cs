@@ -362,7 +362,6 @@ public class CUI : CRUIobject
 			// The inventory scroll index is kept across displayItems, which replaces invView.
 			int index = this.invView.currentIndex;
 			this.displayItems();
-			this.invView.currentIndex = index;
 			if (index < 0)
 			{
 				index = 0;
@@ -374,6 +373,7 @@ public class CUI : CRUIobject
                     index = IUI.getallitems().Count - 1;
 				}
 			}
+			this.invView.currentIndex = index;
 			this.invView.updateList();
 		}
 		if (this.file.swapped)
