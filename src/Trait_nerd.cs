@@ -1,8 +1,8 @@
 public class Trait_nerd :Trait
 {
 	/// <summary>
-	/// Both flags are set, but the manager stops at the accuracy flag, so only accuracy drops by
-	/// 0.05.
+	/// Accuracy drops by 0.05. The manager counts a trait's one modifier under its first flag only,
+	/// with EXP before accuracy, so no EXP flag is set: it would take the 0.05 off EXP instead.
 	/// </summary>
 	public Trait_nerd()
 	{
@@ -10,7 +10,6 @@ public class Trait_nerd :Trait
 		modifier = -.05f;
 		description = "Book smart, not street smart. Slightly worse accuracy when firing a gun, slightly faster increase of EXP.";
 		improvesWeaponAccuracy = true;
-		isEXPmodifier = true;
 		saveString = "nerd";
 	}
 }
