@@ -115,9 +115,9 @@ public class AtlasLoader : FNode
 	
 	public static void LoadAnAtlas(string path, string atlas)
 	{
-		if(HasAtlas(atlas) == 9999)
+		// A name already queued and not yet loaded is not queued again.
+		if(HasAtlas(atlas) == 9999 && !instance.atlasesToLoad.ContainsKey(atlas))
 		{
-			// Queuing a name again before it finishes loading makes Dictionary.Add throw.
 			instance.atlasesToLoad.Add(atlas,path);
 			LoadedAllAtlases = false;
 		}
