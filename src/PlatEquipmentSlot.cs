@@ -66,8 +66,7 @@ public class PlatEquipmentSlot : FContainer {
 	public void setWeaponType(int type)
 	{
 		weaponType = type;
-		// The type argument is stored but the gun is always generated from the same fixed string.
-		slotsGun = MasterItemGenerator.generatePlayerGunByInt("never again");
+		slotsGun = MasterItemGenerator.generatePlayerGunByInt(type.ToString());
 		setupType();
 		this.equipmentName.color = Color.gray;
 		AddChild(image);
