@@ -163,4 +163,21 @@ public class SaveLoadTests
 		Assert.Contains("scene: PlanetManager", TestGame.Screen());
 		Assert.Contains("\"Save Game\"", TestGame.Screen());
 	}
+
+	[Fact]
+	public void ACorruptedSlotIsClearedAndTheLoadScreenGoesBackToTheTitle()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.Start();
+		// A captain and no ship.
+		File.WriteAllText(Save1, "<savedata><crew><crewman><id>c1</id><race>human</race><FirstName>Ada</FirstName><LastName>Vance</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG></crewman></crew></savedata>");
+		TestGame.Play(TestGame.ToMenu);
+		TestGame.Play(TestGame.Over("Load Game"), "click", "wait 30");
+		Assert.Contains("scene: TitleScreen", TestGame.Screen());
+		Assert.Contains("\"New Game\"", TestGame.Screen());
+		Assert.DoesNotContain("<savedata>", File.ReadAllText(Save1));
+	}
 }

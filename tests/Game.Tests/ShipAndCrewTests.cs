@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -339,5 +341,70 @@ public class ShipAndCrewTests
 		Assert.Empty(ada.GetAllUpgrades());
 		Assert.Contains(augment, UIManager.GetInstance().getallInveotryItems());
 		Assert.True(UIManager.GetInstance().inCrewScreen);
+	}
+
+	[Fact]
+	public void TabOnTheSecondShipWithNoCrewAboardSelectsNobody()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		LoadFleetSave();
+		TestGame.Play(TestGame.Over("muiright"), "click", "wait 60");
+		Assert.Equal(1, ShipManager.getCurrentIndex());
+		// The first Tab picks everyone on the ship, the next ones one at a time; each must return.
+		Assert.True(Task.Run(() => TestGame.Play("key Tab", "wait 2", "key Tab", "wait 2", "key Tab", "wait 2")).Wait(TimeSpan.FromSeconds(60)));
+		Assert.Empty(CrewmenManager.getSelectedCrewmen());
+	}
+
+	[Fact]
+	public void TheCrewFilesCargoStripScrolledToItsLastItemStillShowsItemsOnceThatItemIsEquipped()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.LoadFromMenu(FleetSave.Replace("<items><name>inventory_shield</name><stack>1</stack></items>",
+			"<items><name>inventory_shield</name><stack>1</stack></items><items><name>inventory_gun_needlepistol</name><stack>1</stack></items><items><name>inventory_armor_bounty_helmet</name><stack>1</stack></items>"));
+		TestGame.Play("key C", "wait 90");
+		CUI files = TestGame.Find<CUI>();
+		CrewFile file = TestGame.Find<CrewFile>(files);
+		TestGame.Play(TestGame.Over("crewui_erightbtnUP"), "click", "wait 2", "click", "wait 2");
+		CRInventoryItem helmet = Assert.Single(TestGame.Find<CUIinv>(files).items, i => i.isVisible);
+		Assert.True(helmet.getIsArmor());
+		TestGame.Drag(TestGame.Over(helmet), TestGame.Over(file, file.width / 2f - 1f, -file.height / 2f + 1f));
+		Assert.Equal("Experimental Human Helmet", CrewmenManager.getCrewmanByIndex(0).headpeice.name);
+		Assert.Contains(TestGame.Find<CUIinv>(files).items, i => i.isVisible);
+	}
+
+	// As the game writes it: a damaged, powered navigation station and one crewman, Nerdy and quick on the trigger.
+	const string RepairSave = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
+		+ "<crewman><id>c1</id><race>human</race><FirstName>Ada</FirstName><LastName>Vance</LastName><skin>tan</skin><gender>female</gender><hair>fblond</hair><health>30</health><healthOG>30</healthOG><x>184</x><y>40</y><fleetIndex>0</fleetIndex><trait>nerd</trait><trait>fastshot</trait></crewman>"
+		+ "</crew><starmap><maplevel>1</maplevel><CurrentSystem>Trade Co</CurrentSystem><starmapX>40</starmapX><starmapY>30</starmapY></starmap><ships>"
+		+ "<ship><shipType>human_corvette_one</shipType><name>Human Corvette</name><id>s1</id><shields>10</shields><armor>40</armor>"
+		+ "<station><id>Navigation48a89</id><savenamestring>station_navigation_huaman_one</savenamestring><damaged>true</damaged><power>true</power><x>24</x><y>40</y></station>"
+		+ "</ship></ships><inventoryItems /></savedata>";
+
+	[Fact]
+	public void ANerdyCrewmanRepairsAStationGainingRepairExpAndItOffersOnePowerOptionForItsState()
+	{
+		if (TestGame.Isolate())
+		{
+			return;
+		}
+		TestGame.LoadFromMenu(RepairSave);
+		Crewmen ada = CrewmenManager.getCrewmanByIndex(0);
+		Stations nav = ShipManager.getShipByIndex(0).getAllStations()[0];
+		Assert.True(nav.isDamaged());
+		TestGame.Play(TestGame.Over(ada), "click", TestGame.Over(nav), "rclick");
+		TestGame.WaitUntil(() => !nav.isDamaged());
+		Assert.True(ada.repEXP > 0f);
+		Assert.Equal(2, nav.getoptions().Count);
+		Assert.Contains(nav.getoptions(), o => nav.isPowered() ? o.isPowerDown : o.isPowerup);
+		TestGame.Play("key C", "wait 200");
+		// The traits panel's down arrow shows the second trait.
+		TestGame.Play(TestGame.Over("downSM"), "click", "wait 200");
+		Assert.Contains("\"Fast Reaction Time - This \"", TestGame.Screen());
 	}
 }
