@@ -38,6 +38,13 @@ public class ShipAndCrewTests
 		return station;
 	}
 
+	// A drop point on the crew file: its lower right corner, as with the placeholder art its box is mostly covered by the
+	// page arrow.
+	static string OnFile(CrewFile file)
+	{
+		return TestGame.Over(file, file.width / 2f - 1f, -file.height / 2f + 1f);
+	}
+
 	// A save in the game's format: four crewmen on the starting corvette, a second corvette and a shield augment in
 	// the cargo, at Trade Co.
 	const string FleetSave = "<savedata><tutorialComplete>true</tutorialComplete><tutorialLevel>15</tutorialLevel><money>1000</money><crew>"
@@ -191,9 +198,7 @@ public class ShipAndCrewTests
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
 		TestGame.Play("key C", "wait 90");
 		CUI files = TestGame.Find<CUI>();
-		CrewFile file = TestGame.Find<CrewFile>(files);
-		// The file's lower right corner: with the placeholder art its box is mostly covered by the page arrow.
-		string onFile = TestGame.Over(file, file.width / 2f - 1f, -file.height / 2f + 1f);
+		string onFile = OnFile(TestGame.Find<CrewFile>(files));
 		// The cargo strip is rebuilt after each drop.
 		TestGame.Drag(TestGame.Over(TestGame.Find<CUIinv>(files).items.First(i => i.getIsArmor())), onFile);
 		Assert.Equal("Experimental Human Helmet", crewman.headpeice.name);
@@ -369,11 +374,10 @@ public class ShipAndCrewTests
 			"<items><name>inventory_shield</name><stack>1</stack></items><items><name>inventory_gun_needlepistol</name><stack>1</stack></items><items><name>inventory_armor_bounty_helmet</name><stack>1</stack></items>"));
 		TestGame.Play("key C", "wait 90");
 		CUI files = TestGame.Find<CUI>();
-		CrewFile file = TestGame.Find<CrewFile>(files);
 		TestGame.Play(TestGame.Over("crewui_erightbtnUP"), "click", "wait 2", "click", "wait 2");
 		CRInventoryItem helmet = Assert.Single(TestGame.Find<CUIinv>(files).items, i => i.isVisible);
 		Assert.True(helmet.getIsArmor());
-		TestGame.Drag(TestGame.Over(helmet), TestGame.Over(file, file.width / 2f - 1f, -file.height / 2f + 1f));
+		TestGame.Drag(TestGame.Over(helmet), OnFile(TestGame.Find<CrewFile>(files)));
 		Assert.Equal("Experimental Human Helmet", CrewmenManager.getCrewmanByIndex(0).headpeice.name);
 		Assert.Contains(TestGame.Find<CUIinv>(files).items, i => i.isVisible);
 	}
